@@ -1,0 +1,76 @@
+using RalviTor.Framework;
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Mirenor.PaiBloks
+{
+    /// <summary>
+    /// 带标题的列表
+    /// </summary>
+    public class SeriesTitlePanel : SeriesNoTitlePanel
+    {
+        private Button mTitle;
+        private Text mAgeRange;
+        private Text mSlogan;
+        private Button mBtnVideoPlane;
+
+        private VideoPlayerMgr mVideoPlayerMgr;
+        private string mThumbVideoPath = string.Empty;
+
+        protected override void InitData()
+        {
+            FindHeadTitleVarible(transform, ref mTitle, ref mAgeRange, ref mSlogan, ref mBtnVideoPlane, ref mVideoPlayerMgr);
+            base.InitData();
+            mVideoPlayerMgr.OnVideoReady = () =>
+            {
+                mVideoPlayerMgr.Play();
+            };
+        }
+
+        public void SetData(Sprite bgTex, string seriesName, Color videoBgColor, string thumbVideoPath, Color bgColor, Sprite imgTitle,
+           bool isDisplaySeries, string ageRange, string solgan, Action<string> onBtnVideoPlaneClick,
+           Sprite bgPoint, Sprite role, Sprite tale, Sprite talePoint, bool isPlayVideo)
+        {
+            SetData(bgTex, bgColor, bgPoint, role, tale, talePoint);
+            mBtnVideoPlane.image.color = videoBgColor;
+            mThumbVideoPath = thumbVideoPath;
+            mTitle.image.sprite = imgTitle;
+            mTitle.interactable = isDisplaySeries;
+            mTitle.transform.localScale = Vector3.one;
+            mTitle.onClick.RemoveAllListeners();
+            mTitle.onClick.AddListener(() =>
+            {
+                mCurPanel.OnBtnTitleClick(seriesName);
+            });
+            mAgeRange.text = ageRange;
+            mAgeRange.color = mMainColor;
+            mSlogan.text = solgan;
+            mBtnVideoPlane.onClick.RemoveAllListeners();
+            mBtnVideoPlane.onClick.AddListener(() =>
+             {
+                 onBtnVideoPlaneClick.InvokeGracefully(seriesName);
+             });
+            UpdateView(isPlayVideo);
+
+            ShowVideo();
+        }
+
+        /// <summary>
+        /// 更新界面
+        /// </summary>
+        private void UpdateView(bool isPlayVideo)
+        {
+            mBtnVideoPlane.gameObject.SetActive(isPlayVideo);
+            mRole.gameObject.SetActive(!isPlayVideo);
+        }
+
+        public override void ShowVideo()
+        {
+            if (string.IsNullOrEmpty(mThumbVideoPath)) return;
+            mVideoPlayerMgr.IsAutoPlay = true;
+            mVideoPlayerMgr.Loop = true;
+            mVideoPlayerMgr.LoadVideo(StringHelper.Film2Url(mThumbVideoPath));
+        }
+    }
+}

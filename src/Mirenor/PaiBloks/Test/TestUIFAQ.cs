@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+using RalviTor.Framework;
+using UnityEngine.UI;
+using RalviTor.Localize;
+using Mirenor.PaiBloks;
+using RalviTor.FAQ;
+
+namespace Mirenor.PaiBloks.Test
+{
+
+	public class TestUIFAQ : MonoBehaviour
+	{
+		[SerializeField]
+		SystemLanguage mSystemLanguage = SystemLanguage.ChineseSimplified;
+
+		IEnumerator Start()
+		{
+			PTMonoSingleton<ResMgr>.Instance.InitResMgr();
+			PTSingleton<Mirenor.PaiBloks.ConfigManager>.Instance.Load();
+			yield return new WaitForEndOfFrame();
+			PTFAQCanvas.SetSettingDefaultValue (false, Speed.Fast);
+			PTFAQCanvas.SetSettingBlockCallbacks (
+				(bool musicOn) => {
+				AudioManager.Instance.SendMsg (new AudioMsgWithBool (6002, musicOn));
+				AudioManager.Instance.SendMsg (new AudioMsgWithBool (6001, musicOn));
+				},
+				(Speed speed)=>{ Debug.Log (speed);}
+			);
+			PTFAQCanvas.Instance.Show ();
+		}
+	}
+}

@@ -1,0 +1,11 @@
+/*
+ * An empty UIPageData subtype with no members of its own.
+ */
+using RalviTor.Framework;
+
+namespace Mirenor.PaiBloks
+{
+    public class UIAccountData : UIPageData
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using RalviTor.Framework;
+
+namespace Mirenor.PaiBloks
+{
+	public class UIMaskLoadingPanelData : UIPageData {
+		
+	}
+}

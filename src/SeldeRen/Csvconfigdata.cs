@@ -1,0 +1,71 @@
+namespace SeldeRen
+{
+	public class Csvconfigdata
+	{
+		public const string BundleName = "CSVCONFIGDATA";
+		public const string I18N = "I18N";
+		public const string SKU = "SKU";
+		public const string SKUCARBIRTHDAYCAKE = "SKUCARBIRTHDAYCAKE";
+		public const string SKUCARBLUEWARSHIP = "SKUCARBLUEWARSHIP";
+		public const string SKUCARDIAOCHE = "SKUCARDIAOCHE";
+		public const string SKUCARELKSLED = "SKUCARELKSLED";
+		public const string SKUCARFINLANDSANTACLAUS = "SKUCARFINLANDSANTACLAUS";
+		public const string SKUCARGAOKONGZUOYECHE = "SKUCARGAOKONGZUOYECHE";
+		public const string SKUCARHEAVYTRUCK2 = "SKUCARHEAVYTRUCK2";
+		public const string SKUCARJIAOPAO_BT = "SKUCARJIAOPAO_BT";
+		public const string SKUCARJINGCHE = "SKUCARJINGCHE";
+		public const string SKUCARJINGCHE_RF = "SKUCARJINGCHE_RF";
+		public const string SKUCARJINGCHE_UP = "SKUCARJINGCHE_UP";
+		public const string SKUCARJINGCHE_UP_RF = "SKUCARJINGCHE_UP_RF";
+		public const string SKUCARJINGXIAOCHE_CP = "SKUCARJINGXIAOCHE_CP";
+		public const string SKUCARJIUHUCHE = "SKUCARJIUHUCHE";
+		public const string SKUCARJIUHUCHE_RF = "SKUCARJIUHUCHE_RF";
+		public const string SKUCARMINIBUS = "SKUCARMINIBUS";
+		public const string SKUCARMINICRANE = "SKUCARMINICRANE";
+		public const string SKUCARMINIFANDOUCHE = "SKUCARMINIFANDOUCHE";
+		public const string SKUCARMINIJEEP = "SKUCARMINIJEEP";
+		public const string SKUCARNEIBU = "SKUCARNEIBU";
+		public const string SKUCARPAOPAODIGITALTRAIN = "SKUCARPAOPAODIGITALTRAIN";
+		public const string SKUCARPAOPAOENGINEERINGTRAIN = "SKUCARPAOPAOENGINEERINGTRAIN";
+		public const string SKUCARPAOPAOICECREAMCART = "SKUCARPAOPAOICECREAMCART";
+		public const string SKUCARPAOPAOTRUCK = "SKUCARPAOPAOTRUCK";
+		public const string SKUCARPATROLCAR = "SKUCARPATROLCAR";
+		public const string SKUCARPIKACHE = "SKUCARPIKACHE";
+		public const string SKUCARPUPPY = "SKUCARPUPPY";
+		public const string SKUCARQIDIANCHUAN = "SKUCARQIDIANCHUAN";
+		public const string SKUCARQIDIANCHUAN_UP = "SKUCARQIDIANCHUAN_UP";
+		public const string SKUCARQIHUANJIMUXIANG = "SKUCARQIHUANJIMUXIANG";
+		public const string SKUCARQINGJIECHE = "SKUCARQINGJIECHE";
+		public const string SKUCARQINGZHANGCHE = "SKUCARQINGZHANGCHE";
+		public const string SKUCARQINGZHANGCHE_RF = "SKUCARQINGZHANGCHE_RF";
+		public const string SKUCARRACECAR_RF_UP2 = "SKUCARRACECAR_RF_UP2";
+		public const string SKUCARROOMJEEP_RF = "SKUCARROOMJEEP_RF";
+		public const string SKUCARSAICHE = "SKUCARSAICHE";
+		public const string SKUCARSAICHE_RF = "SKUCARSAICHE_RF";
+		public const string SKUCARSAICHE_RF_UP = "SKUCARSAICHE_RF_UP";
+		public const string SKUCARSANTACLAUS = "SKUCARSANTACLAUS";
+		public const string SKUCARTUITUJI = "SKUCARTUITUJI";
+		public const string SKUCARTUITUJI_RF = "SKUCARTUITUJI_RF";
+		public const string SKUCARTUITUJI_UP = "SKUCARTUITUJI_UP";
+		public const string SKUCARTUITUJI_UP_RF = "SKUCARTUITUJI_UP_RF";
+		public const string SKUCARWAJUEJI = "SKUCARWAJUEJI";
+		public const string SKUCARXIANGSHITUOCHE = "SKUCARXIANGSHITUOCHE";
+		public const string SKUCARXIANGSHITUOCHE_RF = "SKUCARXIANGSHITUOCHE_RF";
+		public const string SKUCARXIAOFANGCHE = "SKUCARXIAOFANGCHE";
+		public const string SKUCARXIAOFANGCHE002 = "SKUCARXIAOFANGCHE002";
+		public const string SKUCARXIAOHUAXIANGJI = "SKUCARXIAOHUAXIANGJI";
+		public const string SKUCARXIAOMUMA = "SKUCARXIAOMUMA";
+		public const string SKUCARYUEYECHE = "SKUCARYUEYECHE";
+		public const string SKUCARYUEYECHE_RF = "SKUCARYUEYECHE_RF";
+		public const string SKUCARYUEYECHE_UP = "SKUCARYUEYECHE_UP";
+		public const string SKUCARYUEYECHE_UP_RF = "SKUCARYUEYECHE_UP_RF";
+		public const string SKUCARZHISHENGJI = "SKUCARZHISHENGJI";
+		public const string SKUCARZHISHENGJI002 = "SKUCARZHISHENGJI002";
+		public const string SKUCTRLTYPEINFO = "SKUCTRLTYPEINFO";
+		public const string SKUMOREINFO = "SKUMOREINFO";
+		public const string SKUMORESERIESINFO = "SKUMORESERIESINFO";
+		public const string SKUSCENEINFO = "SKUSCENEINFO";
+		public const string SKUSERIES = "SKUSERIES";
+		public const string SKUSTORYTHEME = "SKUSTORYTHEME";
+	}
+}

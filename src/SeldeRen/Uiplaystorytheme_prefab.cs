@@ -1,0 +1,8 @@
+namespace SeldeRen
+{
+	public class Uiplaystorytheme_prefab
+	{
+		public const string BundleName = "UIPLAYSTORYTHEME_PREFAB";
+		public const string UIPLAYSTORYTHEME = "UIPLAYSTORYTHEME";
+	}
+}
