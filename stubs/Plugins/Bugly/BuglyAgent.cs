@@ -1,0 +1,1 @@
+// Stand-in for the Bugly crash-report plug-in: logs what it is given.
