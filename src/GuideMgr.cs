@@ -28,6 +28,11 @@ public class GuideMgr : PTMgrBehaviour, ISingleton
 
     }
 
+    // Getting Instance makes the manager, whose OnSingletonInit registers the guide event; nothing more to do.
+    public void Init()
+    {
+    }
+
     public void OnSingletonInit()
     {
         RegisterEvent(GuideEvent.StartUIPlayGuide);
@@ -47,7 +52,7 @@ public class GuideMgr : PTMgrBehaviour, ISingleton
 
     private void StartGuideUIPlay()
     {
-        if (RalviTor.Core.PTSingleton<CommonDataManager>.Instance.GetGuideUIPlayOver())
+        if (RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.GetGuideUIPlayOver())
             return;
 
         var prefab = mResLoader.LoadSync<GameObject>("GuideUIPlayPanel");
@@ -59,6 +64,6 @@ public class GuideMgr : PTMgrBehaviour, ISingleton
     public void CloseGuideUIPlay()
     {
         Debug.Log("Close");
-        RalviTor.Core.PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
+        RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
     }
 }

@@ -77,6 +77,10 @@ public class I18nItem : RalviTor.Utils.CVS.IConfigItem, ILanguageDefine
                 return this.French;
             case "fr_config":
                 return this.FrenchConfig;
+            case "pt":
+                return this.Portuguese;
+            case "pt_config":
+                return this.PortugueseConfig;
         }
 
         // Reached for unrecognised names. A matched column that is itself empty or null is

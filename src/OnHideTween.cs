@@ -4,6 +4,7 @@
  */
 using DG.Tweening;
 using UnityEngine;
+using Mirenor.PaiBloks;
 
 public class OnHideTween : MonoBehaviour
 {

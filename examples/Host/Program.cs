@@ -1,5 +1,96 @@
-// The host's part: placeholder until the engine stand-in's player loop lands.
+// The host's part: registers the build's scenes (or a one-object scene) and hands over to the engine stand-in's player loop.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+
 public static class Program
 {
-    public static int Main(string[] args) { return 0; }
+    public static int Main(string[] args)
+    {
+        Assembly.Load("Assembly-CSharp");
+        if (args.Length > 0)
+        {
+            Type type = PrefabText.ComponentType(args[0]);
+            if (type == null)
+            {
+                Console.Error.WriteLine("no component type " + args[0]);
+                return 1;
+            }
+            // Inactive until the values are set, so Awake sees them as it would a scene's serialized values.
+            GameObject go = new GameObject(args[0]);
+            go.SetActive(false);
+            go.AddComponent(type);
+            for (int i = 1; i < args.Length; i++)
+            {
+                int eq = args[i].IndexOf('=');
+                if (eq <= 0 || !PrefabText.SetValue(go, args[i].Substring(0, eq), args[i].Substring(eq + 1)))
+                {
+                    Console.Error.WriteLine("cannot set " + args[i]);
+                    return 1;
+                }
+            }
+            go.SetActive(true);
+        }
+        else
+        {
+            string missing = RegisterAppScenes();
+            if (missing != null)
+            {
+                Console.Error.WriteLine("missing component types: " + missing);
+                return 1;
+            }
+            SceneManager.LoadScene(0);
+        }
+        PlayerLoop.Run(Console.In);
+        return 0;
+    }
+
+    // ---- The build's scenes. Returns the names of component types that are not compiled, or null. ----
+    static string RegisterAppScenes()
+    {
+        Type mediaPlayer = PrefabText.ComponentType("MediaPlayerCtrl");
+        Type splash = PrefabText.ComponentType("PTSplash");
+        Type appLoader = PrefabText.ComponentType("AppLoader");
+        Type uiCtrl = PrefabText.ComponentType("UICtrl");
+        string missing = null;
+        foreach (var pair in new[] { Tuple.Create("MediaPlayerCtrl", mediaPlayer), Tuple.Create("PTSplash", splash), Tuple.Create("AppLoader", appLoader), Tuple.Create("UICtrl", uiCtrl) })
+        {
+            if (pair.Item2 == null)
+            {
+                missing = missing == null ? pair.Item1 : missing + ", " + pair.Item1;
+            }
+        }
+        if (missing != null)
+        {
+            return missing;
+        }
+        SceneManager.RegisterScene(0, "Splash", () =>
+        {
+            new GameObject("VideoManager", mediaPlayer);
+            new GameObject("PTSplash", splash);
+        });
+        SceneManager.RegisterScene(1, "Main", () =>
+        {
+            GameObject loading = Object.Instantiate(Resources.Load<GameObject>("LoadingCanvas"));
+            loading.name = "LoadingCanvas";
+            // UICtrl waits inactive on its own object; AppLoader shows it, then destroys itself.
+            GameObject ui = new GameObject("UICtrl");
+            ui.SetActive(false);
+            ui.AddComponent(uiCtrl);
+            GameObject loader = new GameObject("AppLoader");
+            loader.SetActive(false);
+            Component component = loader.AddComponent(appLoader);
+            foreach (FieldInfo f in appLoader.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (f.FieldType == uiCtrl)
+                {
+                    f.SetValue(component, ui.GetComponent(uiCtrl));
+                }
+            }
+            loader.SetActive(true);
+        });
+        return null;
+    }
 }

@@ -11,7 +11,7 @@ namespace Mirenor.PaiBloks
         {
             get
             {
-                if (Platform.IsEditor)
+                if (PlatformHelper.IsEditor)
                 {
                     // Replace changes every "Assets" in the path. So <project>/Assets becomes
                     // <project>/PersistentDataPath, which keeps editor data beside the project.

@@ -41,6 +41,8 @@ namespace Mirenor.PaiBloks
         public const byte STATE_SCAN_CLOSE = 3;
         public const byte STATE_SCAN_NONE = 4;
         public const byte STATE_SCAN_PAUSE = 5;
+        //camera permission granted: the scan menu's OpenScan message
+        public const int PermissionCameraOpenGranted = (int)UIScanMenuEvent.OpenScan;
 
         public const int SPEED_BLOCK_FAST = 1;
         public const int SPEED_BLOCK_SLOW = 0;

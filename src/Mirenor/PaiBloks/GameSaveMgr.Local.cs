@@ -84,6 +84,11 @@ namespace Mirenor.PaiBloks
         }
         #endregion
         #region public interface
+        public override void OnSingletonInit()
+        {
+            Load();
+        }
+
         public GameSaveDataFile Load()
         {
             mSkuSavedDataFile = null;

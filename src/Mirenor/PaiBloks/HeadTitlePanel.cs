@@ -16,7 +16,7 @@ namespace Mirenor.PaiBloks
 
         protected override void InitData()
         {
-            FindHeadTitleVarible(transform, out mTitle, out mAgeRange, out mSlogan, out mBtnVideoPlane, out mVideoPlayerMgr);
+            FindHeadTitleVarible(transform, ref mTitle, ref mAgeRange, ref mSlogan, ref mBtnVideoPlane, ref mVideoPlayerMgr);
 
             mVideoPlayerMgr.OnVideoReady = () => {
                 mVideoPlayerMgr.Play();

@@ -53,7 +53,7 @@ namespace Mirenor.PaiBloks
             TaldeTor.Instance.GetLocalResVersion(OnGetResVersion);
             // Only a first launch is blocked without network; later launches go on to the update
             // and let its result decide.
-            if (NetWorkUtil.IsNoNet && RalviTor.Core.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
+            if (NetWorkUtil.IsNoNet && RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
             {
                 PopSystemTipWindow(UpdateStatus.NONET);
             }
@@ -78,7 +78,7 @@ namespace Mirenor.PaiBloks
             if (timer >= mTimeInterval)
             {
                 timer = 0;
-                if (NetWorkUtil.IsNoNet && RalviTor.Core.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
+                if (NetWorkUtil.IsNoNet && RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
                 {
                     PopSystemTipWindow(UpdateStatus.NONET);
                 }
@@ -151,7 +151,7 @@ namespace Mirenor.PaiBloks
             if (obj == UpdateStatus.Failed || obj == UpdateStatus.NONET || obj == UpdateStatus.TimeOut || obj == UpdateStatus.NotAvalibaleSpace)
             {
                 //如果是处于第一次进入游戏，弹窗强制刷新
-                if (RalviTor.Core.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
+                if (RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
                 {
                     PopSystemTipWindow(obj);
                     return;
@@ -174,7 +174,7 @@ namespace Mirenor.PaiBloks
             {
                 GameDataModule.ResHasNew = false;
                 TaldeTor.Instance.GetLocalResVersion(OnGetResVersion);
-                RalviTor.Core.PTSingleton<CommonDataManager>.Instance.SetAPPCurVersion();
+                RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.SetAPPCurVersion();
                 mFinished = true;
             }
 
@@ -208,7 +208,7 @@ namespace Mirenor.PaiBloks
 
             if (LanguageUtil.IsChinese)
             {
-                if (RalviTor.Core.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
+                if (RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
                 {
                     content = content + "才可继续游戏";
                     BtnAfterText = "退出游戏";
@@ -222,7 +222,7 @@ namespace Mirenor.PaiBloks
                 contentFontSize = 22;
                 BtnUpdateText = "Update";
                 BtnAfterText = "Later";
-                if (RalviTor.Core.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
+                if (RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
                 {
                     content = content + " to continue game.";
                     BtnAfterText = "Exit";
@@ -249,7 +249,7 @@ namespace Mirenor.PaiBloks
             mLoadingCanvas.PromptBox.BtnAfter.onClick.AddListener(delegate () {
                 mLoadingCanvas.PromptBox.Hide();
                 //在第一次进入游戏的状况下，如果用户选择取消，则退出游戏
-                if (RalviTor.Core.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
+                if (RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
                 {
                     Application.Quit();
                 }

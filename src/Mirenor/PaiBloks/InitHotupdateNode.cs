@@ -18,7 +18,7 @@ namespace Mirenor.PaiBloks
         protected override void OnBegin()
         {
             //添加热更新脚本
-            GameObject plugin = RalviTor.Core.PTMonoSingleton<PTUGame>.Instance.gameObject;
+            GameObject plugin = RalviTor.Framework.PTMonoSingleton<PTUGame>.Instance.gameObject;
             mHotUpdate = plugin.AddComponent<HotUpdate>();
         }
 

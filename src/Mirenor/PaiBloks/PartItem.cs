@@ -20,6 +20,17 @@ namespace Mirenor.PaiBloks
             Init();
         }
 
+        public void SetData(Color bgColor, Texture partTexture, string amount, bool isShowCorner, System.Action onClick)
+        {
+            Init();
+            mImgBg.color = bgColor;
+            mImgPart.texture = partTexture;
+            mTxtNum.text = amount;
+            mImgCorner.gameObject.SetActive(isShowCorner);
+            mBtnPart.onClick.RemoveAllListeners();
+            mBtnPart.onClick.AddListener(() => onClick());
+        }
+
         public void SetCorner(Color color, string text)
         {
             mImgCorner.color = color;

@@ -125,6 +125,8 @@ namespace Mirenor.PaiBloks
             RegisterEvent<SkuEvent>(SkuEvent.UpdateMoreSKUInfoPageIndex);
             RegisterEvent<SkuEvent>(SkuEvent.UpdateMoreSKUInfoCheckIndex);
             RegisterEvent<SkuEvent>(SkuEvent.UpdateMovieData);
+            RegisterEvent<SkuEvent>(SkuEvent.UpdateSKUCarListPageIndex);
+            RegisterEvent<SkuEvent>(SkuEvent.QRCSkuActived);
 
             mSkuSaveMgr = PTMonoSingleton<SKUSaveMgr>.Instance;
 

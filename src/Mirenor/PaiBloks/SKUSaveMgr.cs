@@ -65,24 +65,24 @@ public class SKUSaveMgr : RalviTor.Framework.PTMonoSingleton<SKUSaveMgr>
         return mSkuSavedDataFile;
     }
 
-    //第一次创建配置数据表
+    //第一次创建配置数据表: one entry per Sku row
     void FirstCreateData()
     {
         SKUSavedDataFile skuSavedDataFile = new SKUSavedDataFile();
         skuSavedDataFile.Datas = new List<Mirenor.PaiBloks.SKUSavedData>();
 
         var skuConfig = RalviTor.Framework.PTSingleton<ConfigManager>.Instance.GetConfig<SkuConfig>();
-        for (int i = 0; i < 25; i++)
+        for (int i = 0; i < skuConfig.Items.Count; i++)
         {
             var item = skuConfig.GetItemById(i);
 
             //存档标记
-            bool activated = RalviTor.Core.PTSingleton<CommonDataManager>.Instance.GetCarsState(i) == 1;
+            bool activated = RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.GetCarsState(i) == 1;
 
             skuSavedDataFile.Datas.Add(new SKUSavedData() { SKUID = item.SkuId, Activated = activated });
 
             //存档删除
-            RalviTor.Core.PTSingleton<CommonDataManager>.Instance.DelCarsData(i);
+            RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.DelCarsData(i);
         }
 
         mSkuSavedDataFile = skuSavedDataFile;
@@ -142,11 +142,11 @@ public class SKUSaveMgr : RalviTor.Framework.PTMonoSingleton<SKUSaveMgr>
 
     public void SetDisableInstruction()
     {
-        RalviTor.Core.PTSingleton<CommonDataManager>.Instance.WheelVideoState = -1;
+        RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.WheelVideoState = -1;
     }
     public bool IsEnableShowInstruction()
     {
-        return RalviTor.Core.PTSingleton<CommonDataManager>.Instance.WheelVideoState == 0;
+        return RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.WheelVideoState == 0;
     }
 
     /// <summary>

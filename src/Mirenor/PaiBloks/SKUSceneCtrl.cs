@@ -84,7 +84,7 @@ namespace Mirenor.PaiBloks
 		/// </summary>
 		public void UnLoad()
 		{
-			RalviTor.Core.PTSingleton<Common.PBResLoader>.Instance.Release();
+			RalviTor.Framework.PTSingleton<Common.PBResLoader>.Instance.Release();
 			mResLoader.Recycle2Cache();
 			mResLoader = null;
 

@@ -44,7 +44,7 @@ namespace Mirenor.PaiBloks
 
         protected override void InitData()
         {
-            FindNoTitleVarible(transform, out mBgPoint, out mRole, out mTale, out mGrid_4, out mSpanGrid);
+            FindNoTitleVarible(transform, ref mBgPoint, ref mRole, ref mTale, ref mGrid_4, ref mSpanGrid);
         }
 
         protected override void OnInDisable()

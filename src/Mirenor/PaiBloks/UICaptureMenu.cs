@@ -51,7 +51,7 @@ namespace Mirenor.PaiBloks
 		{
 			yield return new WaitForEndOfFrame();
 
-			if(Platform.IsAndroid) {
+			if(PlatformHelper.IsAndroid) {
 
 				Screen.orientation = ScreenOrientation.LandscapeLeft;
 

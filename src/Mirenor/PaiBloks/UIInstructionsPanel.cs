@@ -349,7 +349,7 @@ namespace Mirenor.PaiBloks
             if (mData.IsNeedLock)
             {
                 //判断当前主题是否被解锁
-                bool isLock = RalviTor.Core.PTSingleton<CommonDataManager>.Instance.GetStoryThemeLockState(mData.mSkuStoryThemeItem.ThemeTitleTextKey) == 1;
+                bool isLock = RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.GetStoryThemeLockState(mData.mSkuStoryThemeItem.ThemeTitleTextKey) == 1;
 
                 pageItem.UpdateLockView(!isLock);
             }

@@ -535,7 +535,7 @@ namespace Mirenor.PaiBloks
                     itemEntity = transContent.GetChild(index).GetComponent<PartItem>();
                 }
                 itemEntity.gameObject.SetActive(true);
-                string largeParticlesType = PPBlockDB.Instance.GetLargeParticlesType(partInfo.PrefabName);
+                var largeParticlesType = PPBlockDB.Instance.GetLargeParticlesType(partInfo.PrefabName);
                 Texture partTexture = PBResLoader.Instance.Load<Texture>(PPBlockDB.Instance.GetABNameForThumb(partInfo.PrefabName), partInfo.ThumbName);
                 string partAmount = $"x{partInfo.Count}";
                 int partIndex = index;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.IO;
 using System;
 using RalviTor.Core;
+using RalviTor.Framework;
 
 namespace RalviTor.HotUpdate
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using RalviTor.Core;
+using RalviTor.Framework;
 using System.Security.Cryptography;
 
 namespace RalviTor.HotUpdate

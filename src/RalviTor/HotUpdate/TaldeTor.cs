@@ -1,5 +1,6 @@
 using UnityEngine;
 using RalviTor.Core;
+using RalviTor.Framework;
 using System.IO;
 using System.Text;
 

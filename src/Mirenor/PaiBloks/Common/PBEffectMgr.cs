@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using RalviTor.Core;
+using RalviTor.Framework;
 using UnityEngine;
 
 namespace Mirenor.PaiBloks.Common

@@ -9,6 +9,7 @@
 using System;
 using System.Collections.Generic;
 using RalviTor.Core;
+using RalviTor.Framework;
 using UnityEngine;
 
 namespace Mirenor.PaiBloks.Common

@@ -1,0 +1,4 @@
+// The RalviTor.Common namespace, which InitHotupdateNode and SpinePlayer import.
+namespace RalviTor.Common
+{
+}

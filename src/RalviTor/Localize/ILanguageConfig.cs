@@ -1,0 +1,8 @@
+// A table of localised texts, looked up by key.
+namespace RalviTor.Localize
+{
+    public interface ILanguageConfig
+    {
+        ILanguageDefine GetDefineByKey(string key);
+    }
+}

@@ -1,0 +1,17 @@
+// Short names of the languages that the I18n table has columns for (as PTLanguage gives them).
+namespace RalviTor.Localize
+{
+    public enum Languages
+    {
+        cn,
+        en,
+        ru,
+        ko,
+        ja,
+        it,
+        fr,
+        es,
+        de,
+        pt
+    }
+}

@@ -1,0 +1,278 @@
+// Stand-in for the Unity engine: the host's typed UI commands (tap NAME, set NAME VALUE, show) on the active objects.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    internal static class HostCommands
+    {
+        // Taps the active object called name (or whose path ends in name): pointer down, up and click go to its
+        // handlers, as a touch on it would. An object with a clickable of its own wins over one whose parent has it.
+        public static string Tap(string name)
+        {
+            List<GameObject> matches = Matching(name);
+            GameObject target = matches.Find(Clickable);
+            if (target == null)
+            {
+                foreach (GameObject go in matches)
+                {
+                    for (Transform t = go.transform.parent; t != null && target == null; t = t.parent)
+                    {
+                        target = Clickable(t.gameObject) ? t.gameObject : null;
+                    }
+                    if (target != null)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (target == null)
+            {
+                return Say("no active clickable named " + name);
+            }
+            Vector3 at = target.transform.position;
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            data.button = PointerEventData.InputButton.Left;
+            data.position = new Vector2(at.x, at.y);
+            data.pressPosition = data.position;
+            data.pointerEnter = target;
+            data.pointerPress = target;
+            data.eligibleForClick = true;
+            data.clickCount = 1;
+            data.clickTime = Time.unscaledTime;
+            Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+            Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            return Say("tapped " + Path(target));
+        }
+
+        // Sets an InputField's text (then ends the edit), a Slider's value, a Dropdown's index or a Toggle's isOn.
+        public static string Set(string name, string value)
+        {
+            if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
+            {
+                value = value.Substring(1, value.Length - 2);
+            }
+            Selectable found = null;
+            foreach (GameObject go in Matching(name))
+            {
+                foreach (Selectable s in go.GetComponents<Selectable>())
+                {
+                    if ((s is InputField || s is Slider || s is Dropdown || s is Toggle) && s.IsActive()
+                        && (found == null || !Usable(found) && Usable(s)))
+                    {
+                        found = s;
+                    }
+                }
+            }
+            if (found == null)
+            {
+                return Say("no active settable named " + name);
+            }
+            string path = Path(found.gameObject);
+            if (!Usable(found))
+            {
+                return Say("not interactable: " + path);
+            }
+            float number;
+            int index;
+            bool on;
+            try
+            {
+                if (found is InputField)
+                {
+                    InputField field = (InputField)found;
+                    field.text = value;
+                    field.onEndEdit.Invoke(field.text);
+                }
+                else if (found is Slider && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                {
+                    ((Slider)found).value = number;
+                }
+                else if (found is Dropdown && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
+                {
+                    ((Dropdown)found).value = index;
+                }
+                else if (found is Toggle && bool.TryParse(value, out on))
+                {
+                    ((Toggle)found).isOn = on;
+                }
+                else
+                {
+                    return Say("cannot set " + path + " (" + found.GetType().Name + ") to " + value);
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+            return Say("set " + path + " " + found.HostInfo());
+        }
+
+        // The active objects as an indented tree: `Name [Comp, Comp]`, each component's state, and outside any
+        // Canvas the local position.
+        public static void Show(TextWriter output)
+        {
+            foreach (GameObject root in SceneObjects.Roots)
+            {
+                if (root.activeInHierarchy)
+                {
+                    Show(output, root, 0, false);
+                }
+            }
+            output.Flush();
+        }
+
+        static void Show(TextWriter output, GameObject go, int depth, bool inCanvas)
+        {
+            StringBuilder line = new StringBuilder();
+            line.Append(' ', depth * 2).Append(go.name);
+            List<string> names = new List<string>();
+            List<string> infos = new List<string>();
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                inCanvas |= c is Canvas;
+                if (c is Transform)
+                {
+                    continue;
+                }
+                Behaviour b = c as Behaviour;
+                names.Add(c.GetType().Name + (b != null && !b.enabled ? "(off)" : ""));
+                string info = c.HostInfo();
+                if (info != null)
+                {
+                    infos.Add(info);
+                }
+            }
+            if (names.Count > 0)
+            {
+                line.Append(" [").Append(string.Join(", ", names)).Append(']');
+            }
+            foreach (string info in infos)
+            {
+                line.Append(' ').Append(info);
+            }
+            if (!inCanvas)
+            {
+                Vector3 p = go.transform.localPosition;
+                line.Append(" pos=(").Append(Number(p.x)).Append(", ").Append(Number(p.y)).Append(", ").Append(Number(p.z)).Append(')');
+            }
+            output.WriteLine(line.ToString());
+            foreach (Transform child in go.transform)
+            {
+                if (child.gameObject.activeSelf)
+                {
+                    Show(output, child.gameObject, depth + 1, inCanvas);
+                }
+            }
+        }
+
+        static string Number(float value)
+        {
+            return value.ToString("0.##", CultureInfo.InvariantCulture);
+        }
+
+        static string Say(string message)
+        {
+            Console.Out.WriteLine(message);
+            Console.Out.Flush();
+            return message;
+        }
+
+        static string Path(GameObject go)
+        {
+            string path = go.name;
+            for (Transform t = go.transform.parent; t != null; t = t.parent)
+            {
+                path = t.name + "/" + path;
+            }
+            return path;
+        }
+
+        // Active objects named name, or whose path is name or ends in "/name", in hierarchy order.
+        static List<GameObject> Matching(string name)
+        {
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject root in SceneObjects.Roots)
+            {
+                if (root.activeInHierarchy)
+                {
+                    Collect(root, name, found);
+                }
+            }
+            return found;
+        }
+
+        static void Collect(GameObject go, string name, List<GameObject> found)
+        {
+            string path = Path(go);
+            if (go.name == name || path == name || path.EndsWith("/" + name))
+            {
+                found.Add(go);
+            }
+            foreach (Transform child in go.transform)
+            {
+                if (child.gameObject.activeSelf)
+                {
+                    Collect(child.gameObject, name, found);
+                }
+            }
+        }
+
+        // A Selectable is usable when it is interactable under its canvas groups and the groups let touches through.
+        static bool Usable(Selectable s)
+        {
+            return s.IsInteractable() && CanvasGroup.Allows(s.transform, true);
+        }
+
+        static bool Live(Component c)
+        {
+            Behaviour b = c as Behaviour;
+            return b == null || b.isActiveAndEnabled;
+        }
+
+        // Has an enabled pointer handler that would act (a Selectable one only while usable), under canvas groups
+        // that allow interaction and touches.
+        static bool Clickable(GameObject go)
+        {
+            if (!CanvasGroup.Allows(go.transform, false) || !CanvasGroup.Allows(go.transform, true))
+            {
+                return false;
+            }
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if ((c is IPointerDownHandler || c is IPointerUpHandler || c is IPointerClickHandler) && Live(c)
+                    && (!(c is Selectable) || ((Selectable)c).IsInteractable()))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        // Calls each enabled handler of T on go, as ExecuteEvents does; a handler's exception is logged, not thrown.
+        static void Send<T>(GameObject go, Action<T> call) where T : class
+        {
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                T handler = c as T;
+                if (handler != null && Live(c))
+                {
+                    try
+                    {
+                        call(handler);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
+        }
+    }
+}
