@@ -1,4 +1,4 @@
-using PTFAQJson;
+using JsonData = LitJson.JsonData;
 using RalviTor.Core;
 using UnityEngine;
 using UnityEngine.UI;

@@ -71,6 +71,9 @@ namespace RalviTor.FAQ
 			}
 			string item = CachedItemQueue.Dequeue ();
 			if (item != null) {
+				WWWForm form = new WWWForm();
+				form.AddField("content", item);
+				PTFAQService.UploadForm(this, form, UploadCachedItem, () => Save(item));
 			}
 		}
 	}

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PTFAQJson;
+using JsonData = LitJson.JsonData;
 using RalviTor.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -58,6 +58,16 @@ namespace RalviTor.FAQ {
 
         private void CommitQuestion(string jsonContent) {
             SendMessageUpwards("ReceiveMsgFromCommitQuestionPage", new object[] { "ShowCommitingPad" });
+            WWWForm form = new WWWForm();
+            form.AddField("content", jsonContent);
+            PTFAQService.UploadForm(this, form, () => {
+                SendMessageUpwards("ReceiveMsgFromCommitQuestionPage", new object[] { "HideCommitingPad" });
+                SendMessageUpwards("ReceiveMsgFromCommitQuestionPage", new object[] { "CommitQuestionSuccess" });
+            }, () => {
+                SendMessageUpwards("ReceiveMsgFromCommitQuestionPage", new object[] { "HideCommitingPad" });
+                SendMessageUpwards("ReceiveMsgFromCommitQuestionPage", new object[] { "CommitQuestionFailed" });
+                PTFAQCache.Save(jsonContent);
+            });
         }
 
         public void Show(List<string> hashes = null) {

@@ -5,8 +5,8 @@ namespace RalviTor.Framework
 {
     public static class IOUtils
     {
-        // Creates the folder when missing and gives the path back, so calls can be chained.
-        public static string CreateDirIfNotExists(string dirFullPath)
+        // Creates the folder when missing and gives the path back, so calls can be chained; also path.CreateDirIfNotExists().
+        public static string CreateDirIfNotExists(this string dirFullPath)
         {
             if (!Directory.Exists(dirFullPath))
             {

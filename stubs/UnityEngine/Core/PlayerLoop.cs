@@ -80,7 +80,14 @@ namespace UnityEngine
                 string command;
                 if (queue.TryTake(out command))
                 {
-                    waitUntil = Execute(command);
+                    try
+                    {
+                        waitUntil = Execute(command);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
                 else if (queue.IsCompleted)
                 {

@@ -1,5 +1,5 @@
 // Short names of the languages that the I18n table has columns for (as PTLanguage gives them).
-namespace RalviTor.Localize
+namespace RalviTor.Framework
 {
     public enum Languages
     {
