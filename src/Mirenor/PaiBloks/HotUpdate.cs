@@ -170,7 +170,7 @@ namespace Mirenor.PaiBloks
             }
             // After a download the version is read again, so res_version matches the new local
             // resources; then the app's current version is recorded.
-            if (obj == UpdateStatus.DownloadSucceed)
+            if (obj == UpdateStatus.Success)
             {
                 GameDataModule.ResHasNew = false;
                 TaldeTor.Instance.GetLocalResVersion(OnGetResVersion);
@@ -183,13 +183,13 @@ namespace Mirenor.PaiBloks
    
 
         /// <summary>
-        /// Stores in AppStoreHasNew whether the running app version string exactly equals the
-        /// server's latest.
+        /// Stores in AppStoreHasNew whether the server's latest version differs from the running
+        /// app version.
         /// </summary>
         private void OnHasNewAppVersion(string serverLatestVersion)
         {
             Debug.Log(Application.version + " " + serverLatestVersion);
-            GameDataModule.AppStoreHasNew = Application.version.Equals(serverLatestVersion);
+            GameDataModule.AppStoreHasNew = !Application.version.Equals(serverLatestVersion);
 
         }
 

@@ -38,6 +38,14 @@ namespace RalviTor.Framework
         {
             AssetBundleRes res = PTMonoSingleton<ResMgr>.Instance.GetRes<AssetBundleRes>(bundleName);
             T asset = res == null ? null : Load<T>(res, assetName);
+            List<AssetBundleRes> bundles = PTMonoSingleton<ResMgr>.Instance.FindBundles(assetName);
+            for (int i = 0; asset == null && bundles != null && i < bundles.Count; i++)
+            {
+                if (string.Equals(bundles[i].BundleName, bundleName, System.StringComparison.OrdinalIgnoreCase))
+                {
+                    asset = Load<T>(bundles[i], assetName);
+                }
+            }
             if (asset == null)
             {
                 Debug.LogWarning("ResLoader: no " + typeof(T).Name + " named " + assetName + " in bundle " + bundleName);

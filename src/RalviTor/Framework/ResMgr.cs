@@ -55,16 +55,17 @@ namespace RalviTor.Framework
             foreach (string folder in folders)
             {
                 string bundleName = Path.GetFileName(folder);
-                if (mBundles.ContainsKey(bundleName))
-                {
-                    continue;
-                }
                 AssetBundleRes res;
                 if (!oldBundles.TryGetValue(bundleName, out res) || res.Folder != folder)
                 {
                     res = new AssetBundleRes(bundleName, folder);
                 }
-                mBundles.Add(bundleName, res);
+                // A bundle that a hot update wrote to persistent data wins; its files that were not
+                // downloaded are still found in the StreamingAssets copy, indexed after it.
+                if (!mBundles.ContainsKey(bundleName))
+                {
+                    mBundles.Add(bundleName, res);
+                }
                 string[] files = Directory.GetFiles(folder);
                 Array.Sort(files, StringComparer.Ordinal);
                 foreach (string file in files)

@@ -140,7 +140,7 @@ namespace RalviTor.HotUpdate
             mUndateItems.Clear();
             if (int.Parse(mLocalConfig.resversion) >= int.Parse(mServerConfig.resversion))
             {
-                ResUpdateCallback(UpdateStatus.Failed, "没有新资源:RES_VERSOIN 一致");
+                ResUpdateCallback(UpdateStatus.NoNewRes, "没有新资源:RES_VERSOIN 一致");
                 return;
             }
             foreach (var item in mServerConfig.items)
@@ -164,7 +164,7 @@ namespace RalviTor.HotUpdate
             int count = mUndateItems.Count;
             if (count == 0)
             {
-                ResUpdateCallback(UpdateStatus.Failed, "没有新资源");
+                ResUpdateCallback(UpdateStatus.NoNewRes, "没有新资源");
             }
             else
             {
@@ -233,6 +233,7 @@ namespace RalviTor.HotUpdate
                     return;
                 }
                 if (File.Exists(tempFilePath)) File.Delete(tempFilePath);
+                Directory.CreateDirectory(Path.GetDirectoryName(tempFilePath));
                 File.WriteAllBytes(tempFilePath, content);
 
                 mResUpdateData.finishedCount = mFinishedCount;
