@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace RalviTor.Framework
 {
@@ -15,14 +16,18 @@ namespace RalviTor.Framework
         // Can run again (after a hot update): bundles already opened from the same folder are kept.
         public void InitResMgr()
         {
-            Dictionary<string, AssetBundleRes> oldBundles = mBundles;
+            Dictionary<string, AssetBundleRes> oldBundles = new Dictionary<string, AssetBundleRes>();
+            foreach (List<AssetBundleRes> list in mAssetIndex.Values)
+            {
+                list.ForEach(r => oldBundles[r.Folder] = r);
+            }
             mBundles = new Dictionary<string, AssetBundleRes>(StringComparer.OrdinalIgnoreCase);
             mAssetIndex.Clear();
             AddBundles(FilePath.PersistentDataPath + PTFrameworkConfigData.AB_RELATIVE_PATH, oldBundles);
             AddBundles(FilePath.StreamingAssetsPath + PTFrameworkConfigData.AB_RELATIVE_PATH, oldBundles);
             foreach (AssetBundleRes res in oldBundles.Values)
             {
-                if (!mBundles.ContainsValue(res))
+                if (!mBundles.ContainsValue(res) && !mAssetIndex.Values.Any(l => l.Contains(res)))
                 {
                     res.Unload();
                 }
@@ -56,7 +61,7 @@ namespace RalviTor.Framework
             {
                 string bundleName = Path.GetFileName(folder);
                 AssetBundleRes res;
-                if (!oldBundles.TryGetValue(bundleName, out res) || res.Folder != folder)
+                if (!oldBundles.TryGetValue(folder, out res))
                 {
                     res = new AssetBundleRes(bundleName, folder);
                 }

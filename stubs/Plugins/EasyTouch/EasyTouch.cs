@@ -31,6 +31,24 @@ public class EasyTouch
     static EasyTouch()
     {
         PlayerLoop.Swiped += OnHostSwiped;
+        PlayerLoop.Tapped += OnHostTapped;
+    }
+
+    private static void OnHostTapped(string name)
+    {
+        if (!sEnabled)
+        {
+            return;
+        }
+        var gesture = new Gesture();
+        if (On_TouchStart != null)
+        {
+            On_TouchStart(gesture);
+        }
+        if (On_SimpleTap != null)
+        {
+            On_SimpleTap(gesture);
+        }
     }
 
     public static void SetEnabled(bool enable)

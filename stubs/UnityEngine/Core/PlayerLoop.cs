@@ -19,6 +19,18 @@ namespace UnityEngine
         internal static int sMainThread;
 
         public static event Action<string> Swiped;
+        // A `tap` that reaches no UI clickable: a touch on the screen, for the gesture plug-in.
+        public static event Action<string> Tapped;
+
+        internal static bool TapOutsideUI(string name)
+        {
+            if (Tapped == null)
+            {
+                return false;
+            }
+            Tapped(name);
+            return true;
+        }
 
         internal static bool OnMainThread
         {

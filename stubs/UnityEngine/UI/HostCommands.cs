@@ -33,6 +33,10 @@ namespace UnityEngine
             }
             if (target == null)
             {
+                if (PlayerLoop.TapOutsideUI(name))
+                {
+                    return Say("touched the screen at " + name);
+                }
                 return Say("no active clickable named " + name);
             }
             Vector3 at = target.transform.position;
