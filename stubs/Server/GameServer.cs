@@ -39,7 +39,7 @@ namespace PaiBloks.Server
                 HttpListenerContext ctx;
                 try { ctx = mListener.GetContext(); } catch (Exception) { return; }
                 try { Handle(ctx); }
-                catch (Exception e) { Reply(ctx, 500, e.Message); }
+                catch (Exception e) { Console.WriteLine("server: " + e.Message); ctx.Response.Abort(); }
             }
         }
 

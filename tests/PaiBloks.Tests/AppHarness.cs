@@ -1,0 +1,114 @@
+// Test helper: the engine stand-in's settings for one test, the server stand-in in the test process, and scene 1
+// (the loading canvas, UICtrl and AppLoader) built as the host builds it.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
+using Mirenor.PaiBloks;
+using PaiBloks.Server;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PaiBloks.Tests
+{
+    public sealed class AppHarness : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public readonly string PersistentPath = Path.Combine(Path.GetTempPath(), "paibloks-test-" + Guid.NewGuid().ToString("N"));
+        public GameServer Server;
+
+        // resources: the server's resource entries (null keeps its data's own, with the newer version).
+        public AppHarness(string language = "ChineseSimplified", string reachability = "wifi", bool withServer = true, string resources = null)
+        {
+            PlayerLoop.Reset();
+            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Root, "Assets"));
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", PersistentPath);
+            Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", language);
+            Environment.SetEnvironmentVariable("UNITY_REACHABILITY", reachability);
+            int port = FreePort();
+            Environment.SetEnvironmentVariable("UNITY_HOSTS", "127.0.0.1=127.0.0.1:" + port + ",api.device-service.example=127.0.0.1:" + port);
+            if (withServer)
+            {
+                string data = Path.Combine(PersistentPath + "-server");
+                CopyDir(Path.Combine(Root, "stubs", "Server", "data"), data);
+                if (resources != null)
+                {
+                    JsonObject settings = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "settings.json"))).AsObject();
+                    settings["resources"] = JsonNode.Parse(resources);
+                    File.WriteAllText(Path.Combine(data, "settings.json"), settings.ToJsonString());
+                }
+                Server = new GameServer(data, port);
+            }
+        }
+
+        public string BundlePath(string file)
+        {
+            return Path.Combine(PersistentPath, "AssetBundles", "Android", file);
+        }
+
+        // Scene 1 as the host registers it; returns once the main menu is open (or the timeout passed).
+        public void StartScene1()
+        {
+            GameObject loading = Object.Instantiate(Resources.Load<GameObject>("LoadingCanvas"));
+            loading.name = "LoadingCanvas";
+            GameObject ui = new GameObject("UICtrl");
+            ui.SetActive(false);
+            UICtrl ctrl = ui.AddComponent<UICtrl>();
+            GameObject loader = new GameObject("AppLoader");
+            loader.SetActive(false);
+            typeof(AppLoader).GetField("mUICtrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(loader.AddComponent<AppLoader>(), ctrl);
+            loader.SetActive(true);
+        }
+
+        public static bool Active(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            return go != null && go.activeInHierarchy;
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Reset();
+            if (Server != null)
+            {
+                Server.Dispose();
+            }
+        }
+
+        static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static void CopyDir(string from, string to)
+        {
+            foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+            {
+                Directory.CreateDirectory(dir.Replace(from, to));
+            }
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                File.Copy(file, file.Replace(from, to));
+            }
+        }
+
+        static string FindRoot()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "PaiBloks.sln")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+    }
+}

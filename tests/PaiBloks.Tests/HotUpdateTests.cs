@@ -1,0 +1,85 @@
+// The resource hot update at start: the download and its branches (mobile data, no network, up to date).
+using System.IO;
+using Mirenor.PaiBloks;
+using RalviTor.Framework;
+using RalviTor.Localize;
+using UnityEngine;
+using Xunit;
+
+namespace PaiBloks.Tests
+{
+    public class HotUpdateTests
+    {
+        [Fact]
+        public void StartDownloadsChangedAndNewFilesAndTheAppReadsThem()
+        {
+            using (var app = new AppHarness("English"))
+            {
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                Assert.True(File.Exists(app.BundlePath("csvconfigdata/I18n.csv")));
+                Assert.True(File.Exists(app.BundlePath("skumusicbg/BGM_2001.wav")));
+                Assert.False(File.Exists(app.BundlePath("gameconfigdata/QRCodeUrl.csv")));
+                Assert.Contains("\"resversion\":\"2\"", File.ReadAllText(app.BundlePath("resconfig.json")).Replace(" ", ""));
+                Assert.Equal("This device is slow; the app may lag", PTLanguageManager.Instance.Text4Key("CurrentDevice"));
+                Assert.NotNull(ConfigManager.Instance.GetConfig<SkuConfig>().GetItemBySkuId(101));
+                Assert.NotNull(ConfigManager.Instance.GetConfig<QRCodeUrlConfig>());
+            }
+        }
+
+        [Fact]
+        public void AnUpToDateAppDownloadsNothing()
+        {
+            using (var app = new AppHarness())
+            {
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                File.Delete(app.BundlePath("csvconfigdata/I18n.csv"));
+                PlayerLoop.Reset();
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                Assert.False(File.Exists(app.BundlePath("csvconfigdata/I18n.csv")));
+            }
+        }
+
+        [Fact]
+        public void OnMobileDataThePromptAsksFirst()
+        {
+            using (var app = new AppHarness(reachability: "carrier"))
+            {
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("PromptBox"), 10f));
+                PlayerLoop.Step(10);
+                Assert.False(File.Exists(app.BundlePath("csvconfigdata/I18n.csv")));
+                GameObject.Find("BtnUpdate").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                Assert.True(File.Exists(app.BundlePath("csvconfigdata/I18n.csv")));
+            }
+        }
+
+        [Fact]
+        public void OnMobileDataAFirstLaunchThatPutsItOffQuits()
+        {
+            using (var app = new AppHarness(reachability: "carrier"))
+            {
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("PromptBox"), 10f));
+                GameObject.Find("BtnAfter").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Assert.True(Application.IsQuitRequested);
+            }
+        }
+
+        [Fact]
+        public void AFirstLaunchWithoutNetworkShowsTheWindowThatQuits()
+        {
+            using (var app = new AppHarness(withServer: false))
+            {
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("DonwloadPopBox"), 10f));
+                Assert.Null(PTUIManager.Instance.GetUI<UIMainMenu>());
+                GameObject.Find("BtnSure").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Assert.True(Application.IsQuitRequested);
+            }
+        }
+    }
+}
