@@ -50,8 +50,8 @@ namespace PaiBloks.Tests
             return Path.Combine(PersistentPath, "AssetBundles", "Android", file);
         }
 
-        // Scene 1 as the host registers it; returns once the main menu is open (or the timeout passed).
-        public void StartScene1()
+        // Scene 1 as the host registers it; returns its loading canvas.
+        public LoadingCanvas StartScene1()
         {
             GameObject loading = Object.Instantiate(Resources.Load<GameObject>("LoadingCanvas"));
             loading.name = "LoadingCanvas";
@@ -62,6 +62,7 @@ namespace PaiBloks.Tests
             loader.SetActive(false);
             typeof(AppLoader).GetField("mUICtrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(loader.AddComponent<AppLoader>(), ctrl);
             loader.SetActive(true);
+            return loading.GetComponent<LoadingCanvas>();
         }
 
         public static bool Active(string name)

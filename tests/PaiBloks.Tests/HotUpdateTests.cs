@@ -15,8 +15,9 @@ namespace PaiBloks.Tests
         {
             using (var app = new AppHarness("English"))
             {
-                app.StartScene1();
+                LoadingCanvas loading = app.StartScene1();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                Assert.StartsWith("Updating resources2/2", loading.UIDownloadProgress.ResultText.text);
                 Assert.True(File.Exists(app.BundlePath("csvconfigdata/I18n.csv")));
                 Assert.True(File.Exists(app.BundlePath("skumusicbg/BGM_2001.wav")));
                 Assert.False(File.Exists(app.BundlePath("gameconfigdata/QRCodeUrl.csv")));
