@@ -21,8 +21,9 @@ namespace PaiBloks.Tests
         public readonly string PersistentPath = Path.Combine(Path.GetTempPath(), "paibloks-test-" + Guid.NewGuid().ToString("N"));
         public GameServer Server;
 
-        // resources: the server's resource entries (null keeps its data's own, with the newer version).
-        public AppHarness(string language = "ChineseSimplified", string reachability = "wifi", bool withServer = true, string resources = null)
+        // settings: a JSON object whose keys replace the server's settings (null keeps its data's own, with the newer
+        // resource version).
+        public AppHarness(string language = "ChineseSimplified", string reachability = "wifi", bool withServer = true, string settings = null)
         {
             PlayerLoop.Reset();
             Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Root, "Assets"));
@@ -35,11 +36,14 @@ namespace PaiBloks.Tests
             {
                 string data = Path.Combine(PersistentPath + "-server");
                 CopyDir(Path.Combine(Root, "stubs", "Server", "data"), data);
-                if (resources != null)
+                if (settings != null)
                 {
-                    JsonObject settings = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "settings.json"))).AsObject();
-                    settings["resources"] = JsonNode.Parse(resources);
-                    File.WriteAllText(Path.Combine(data, "settings.json"), settings.ToJsonString());
+                    JsonObject all = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "settings.json"))).AsObject();
+                    foreach (var pair in JsonNode.Parse(settings).AsObject())
+                    {
+                        all[pair.Key] = pair.Value.DeepClone();
+                    }
+                    File.WriteAllText(Path.Combine(data, "settings.json"), all.ToJsonString());
                 }
                 Server = new GameServer(data, port);
             }

@@ -82,5 +82,21 @@ namespace PaiBloks.Tests
                 Assert.True(Application.IsQuitRequested);
             }
         }
+
+        [Fact]
+        public void ANewerAppOnTheServerShowsTheStorePromptWhoseCancelGoesOn()
+        {
+            using (var app = new AppHarness("English", settings: "{\"version_latest\": \"1.2.0\"}"))
+            {
+                AndroidJava.PTUniInterface.Dialogs.Clear();
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => AndroidJava.PTUniInterface.Dialogs.Count > 0, 10f));
+                Assert.True(GameDataModule.AppStoreHasNew);
+                Assert.Equal("A new version is available", AndroidJava.PTUniInterface.Dialogs[0].Title);
+                AndroidJava.PTUniInterface.Press(1);
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                Assert.False(Application.IsQuitRequested);
+            }
+        }
     }
 }

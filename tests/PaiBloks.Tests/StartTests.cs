@@ -12,10 +12,12 @@ namespace PaiBloks.Tests
 {
     public class StartTests
     {
+        const string NoNewResources = "{\"resources\": []}";
+
         [Fact]
         public void StartReachesTheMainMenuWithMusicAndActivatesTheDevice()
         {
-            using (var app = new AppHarness(resources: "[]"))
+            using (var app = new AppHarness(settings: NoNewResources))
             {
                 app.StartScene1();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
@@ -32,7 +34,7 @@ namespace PaiBloks.Tests
         [Fact]
         public void MainMenuHidesChineseOnlyPartsInEnglish()
         {
-            using (var app = new AppHarness("English", resources: "[]"))
+            using (var app = new AppHarness("English", settings: NoNewResources))
             {
                 app.StartScene1();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
