@@ -12,12 +12,14 @@ using System.Threading;
 
 namespace PaiBloks.Server
 {
-    public class GameServer : IDisposable
+    public partial class GameServer : IDisposable
     {
         readonly HttpListener mListener = new HttpListener();
         readonly string mDataDir;
         readonly JsonObject mSettings;
         public readonly List<string> Activations = new List<string>();
+        // More endpoints, by path, added by the other parts of this class (QR redeem, video list, feedback).
+        readonly Dictionary<string, Action<HttpListenerContext>> mRoutes = new Dictionary<string, Action<HttpListenerContext>>();
         public int Port { get; private set; }
 
         public GameServer(string dataDir, int port = 0)
@@ -26,6 +28,9 @@ namespace PaiBloks.Server
             mSettings = JsonNode.Parse(File.ReadAllText(Path.Combine(mDataDir, "settings.json"))).AsObject();
             Port = port != 0 ? port : (int)mSettings["port"];
             mListener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
+            AddQRCodeRoutes();
+            AddMediaRoutes();
+            AddFeedbackRoutes();
             mListener.Start();
             new Thread(Loop) { IsBackground = true }.Start();
         }
@@ -55,6 +60,10 @@ namespace PaiBloks.Server
             else if (path == "/block/deviceSku/add")
             {
                 HandleActivation(ctx, query["device_id"], query["sku_id"], query["sign"]);
+            }
+            else if (mRoutes.ContainsKey(path))
+            {
+                mRoutes[path](ctx);
             }
             else if (path.StartsWith("/res/"))
             {
@@ -108,17 +117,21 @@ namespace PaiBloks.Server
             Reply(ctx, 200, new JsonObject { ["http_code"] = ok ? "200" : "403", ["data"] = ok ? "ok" : "bad sign", ["elapsed"] = "0" }.ToJsonString());
         }
 
+        partial void AddQRCodeRoutes();
+        partial void AddMediaRoutes();
+        partial void AddFeedbackRoutes();
+
         public static string Md5(string text)
         {
             return string.Concat(MD5.HashData(Encoding.ASCII.GetBytes(text)).Select(b => b.ToString("x2")));
         }
 
-        static void Reply(HttpListenerContext ctx, int status, string text)
+        internal static void Reply(HttpListenerContext ctx, int status, string text)
         {
             Reply(ctx, status, Encoding.UTF8.GetBytes(text), "application/json; charset=utf-8");
         }
 
-        static void Reply(HttpListenerContext ctx, int status, byte[] body, string type)
+        internal static void Reply(HttpListenerContext ctx, int status, byte[] body, string type)
         {
             ctx.Response.StatusCode = status;
             ctx.Response.ContentType = type;
