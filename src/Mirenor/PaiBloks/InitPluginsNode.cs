@@ -28,6 +28,9 @@ namespace Mirenor.PaiBloks
             mPlugins.Enqueue(()=>{
                 AddUmeng();
             });
+            mPlugins.Enqueue(()=>{
+                PTMonoSingleton<PTUGame>.Instance.gameObject.AddComponent<RalviTor.FAQ.PTFAQConfig>().LoadConfig(Resources.Load<TextAsset>("PTFAQNetConfig").text);
+            });
         }
 
         protected override void OnExecute(float dt)

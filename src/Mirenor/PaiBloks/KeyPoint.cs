@@ -28,7 +28,6 @@ namespace Mirenor.PaiBloks
         {
             mSlider = GetComponent<Slider>();
             mBtnHandle = mSlider.handleRect.GetComponent<Button>();
-            mBtnHandle.gameObject.SetActive(false);
             UpdateHandleView(PointState.Disable);
         }
 

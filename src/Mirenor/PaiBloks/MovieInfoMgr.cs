@@ -201,6 +201,7 @@ namespace Mirenor.PaiBloks
 
 				private void LoadData(string url)
 				{ 
+						StopAllCoroutines ();
 						StartCoroutine (Load (url));
 				}
 

@@ -207,7 +207,7 @@ namespace Mirenor.PaiBloks
 
             if (string.IsNullOrEmpty(mData.TravelName))
             {
-                mBlockBuildFinishAnim.InitBlocksOfDropAnim(mData.ConfigFile, () => { });
+                mBlockBuildFinishAnim.InitBlocksOfDropAnim(mData.ConfigFile, () => { BtnPlay.gameObject.Show(); });
                 mAudioUnit = AudioManager.Instance.PlaySound("CARTOON_FOR_3D_BUILDING_FINISH", false);
             }
             else

@@ -134,7 +134,7 @@ namespace Mirenor.PaiBloks
                 }, clickAction);
             VideoPlayerSlider.gameObject.RegOnDragEvent(OnBeginDrag, OnEndDrag);
             VideoPlayerSlider.gameObject.RegOnPointerDownEvent(OnClickSliderDown);
-            NetworkErrorPanel.GetComponentInChildren<Button>().RegOnClickEvent(OnBtnReplayClick, clickAction);
+            NetworkErrorPanel.GetComponentInChildren<Button>(true).RegOnClickEvent(OnBtnReplayClick, clickAction);
             BtnScan.RegOnClickEvent(OnBtnScanClick, clickAction);
             BtnNo.RegOnClickEvent(OnBtnNoClick, clickAction);
         }
@@ -143,14 +143,14 @@ namespace Mirenor.PaiBloks
         {
             SendEvent(AudioEvent.ResumeMusic);
             //动画视频有播放则保存
-            GameSaveMgr.Instance.SaveSeriesMovieData(new SeriesMovieSavedData()
+            if (mIsFromMainEntry) GameSaveMgr.Instance.SaveSeriesMovieData(new SeriesMovieSavedData()
             {
                 Series = mData.MovieSeries.ToString(),
                 Index = mCurPlayIndex,
                 ScanTime = mVideoMgr.GetVideoScanTime()
             });
 
-            if (mIsFromMainEntry && mData.MoviesCount > 0)
+            if (mIsFromMainEntry && mCurMovieInfo.MovieInfo != null)
             {
                 SendMsg(new DataCollectionEndPageMsg()
                 {
@@ -251,7 +251,7 @@ namespace Mirenor.PaiBloks
 
         private void OnNormalVideoReady()
         {
-            Debug.Log("==CurPlayIndex>>>" + mCurPlayIndex + "  " + mMovieSavedData.Index);
+            Debug.Log("==CurPlayIndex>>>" + mCurPlayIndex + "  " + mMovieSavedData?.Index);
             // 记录上一次的播放，先前进度
             if (mIsFromMainEntry && mCurPlayIndex == mMovieSavedData.Index)
             {
@@ -487,7 +487,7 @@ namespace Mirenor.PaiBloks
             NetWorkFlowPanel.gameObject.SetActive(false);
             NetworkErrorPanel.gameObject.SetActive(false);
             Debug.Log(mLastNetWorkState);
-            if (mLastNetWorkState == NetWorkState.None)
+            if (mLastNetWorkState == NetWorkState.Null)
             {
                 ContinuePlay();
             }
@@ -517,7 +517,7 @@ namespace Mirenor.PaiBloks
             mLogoVideoMgr.Stop();
             BtnLogoMoviePlane.gameObject.SetActive(false);
             mVideoMgr.Stop();
-            NetworkErrorPanel.GetComponentInChildren<Text>().text = prompt;
+            NetworkErrorPanel.GetComponentInChildren<Text>(true).text = prompt;
             NetWorkFlowPanel.gameObject.SetActive(false);
             NetworkErrorPanel.gameObject.SetActive(true);
         }

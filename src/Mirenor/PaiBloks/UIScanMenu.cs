@@ -309,6 +309,7 @@ namespace Mirenor.PaiBloks {
             yield return www;
 
             QrcodeReturn mQrcodeReturn = JsonMapper.ToObject<QrcodeReturn>(www.text);
+            if (mQrcodeReturn == null) { StartCoroutine(BadNet()); OpenScanErrorPanle(); yield break; }
 
             if(mQrcodeReturn.erro_code == 0 && mQrcodeReturn.error_code == 0)
             {

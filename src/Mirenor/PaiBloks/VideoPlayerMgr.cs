@@ -4,8 +4,7 @@
  * callbacks once. LoadVideo starts a load and a 60-second OverTime coroutine. The ready and
  * first-frame callbacks then set mIsLoad, which Play, Pause and Stop require. The seek and
  * progress helpers convert between the player's millisecond positions and seconds or 0–1
- * fractions. OnDestroy stops the timer, raises a last finish event, unloads, unhooks the callbacks
- * and drops all listeners.
+ * fractions. OnDestroy stops the timer, unloads, unhooks the callbacks and drops all listeners.
  */
 using System;
 using System.Collections;
@@ -105,9 +104,6 @@ namespace  Mirenor.PaiBloks
             {
                 StopCoroutine(mCurCoroutine);
             }
-            // Calling OnEnd here sets isFinish and raises OnVideoFinished to the current listeners
-            // before ClearData removes them.
-            OnEnd();
             UnLoad();
             // Unhooked so the player stops calling into this destroyed component.
             mMediaPlayerCtrl.OnReady -= OnReady;

@@ -44,7 +44,7 @@ namespace RalviTor.FAQ {
 
                 FAQItem faqItem = targetGo.GetComponent<FAQItem>();
                 faqItem.QuestionText = questionInfos[index].content;
-                faqItem.AnswerIndex = index;
+                faqItem.AnswerIndex = questionInfos[index].id;
                 mFAQItemList.Add(faqItem);
             }
 

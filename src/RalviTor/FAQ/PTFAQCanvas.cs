@@ -217,7 +217,8 @@ namespace RalviTor.FAQ
                     Debug.Log("CommitQuestioinSuccess");
                     UICommitSuccessPrompt.Show(()=>
                     {
-                        gameObject.SetActive(false);
+                        Destroy(gameObject);
+                        mInstance = null;
                     });
                     break;
                 case "CommitQuestionFailed":

@@ -73,6 +73,7 @@ namespace RalviTor.FAQ
 
             DeveiceModel = SystemInfo.deviceModel;
             OSVersion = SystemInfo.operatingSystem;
+            SystemLanguage = Application.systemLanguage.ToString();
             if (LanguageUtil.IsChinese)
             {
                 AppName = Application.productName;

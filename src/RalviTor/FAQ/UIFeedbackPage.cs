@@ -34,7 +34,7 @@ namespace RalviTor.FAQ {
             jsonData["gameVersion"] = PTUniInterface.GetAppVersion();
             jsonData["OSVersion"] = SystemInfo.operatingSystem;
             jsonData["OSLanguage"] = Application.systemLanguage.ToString();
-            jsonData["dateTime"] = System.DateTime.Now.Second.ToString();
+            jsonData["dateTime"] = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             jsonData["phoneNumber"] = mChoiceQuestion.GetContact();
             if (mHashes != null) {
                 JsonData photos = new JsonData();

@@ -11,6 +11,7 @@ namespace Mirenor.PaiBloks.Common
     {
         private readonly List<PBKeyFrame> mKeyFrames = new List<PBKeyFrame>();
         private readonly List<PBKeyFrameItem> mMovingItems = new List<PBKeyFrameItem>();
+        private readonly PBKeyFrame mStartKeyFrame = new PBKeyFrame();
         private float mSpeed = 1f;
         private int mCurKeyFrameIndex;
         private PBKeyFrame mPlayingKeyFrame;
@@ -81,7 +82,8 @@ namespace Mirenor.PaiBloks.Common
             Play(CurKeyFrame, isImmediate, isDrop);
         }
 
-        // Takes the current step back off the model and plays the one before it again.
+        // Takes the current step back off the model and plays the one before it again; back at the start, the listeners get
+        // the empty step 0 (Index 0: no parts, no key point), which starts and ends at once.
         public void PlayPrev(bool isImmediate)
         {
             if (mCurKeyFrameIndex == 0)
@@ -91,10 +93,7 @@ namespace Mirenor.PaiBloks.Common
             Stop();
             mCurKeyFrameIndex--;
             ApplyState(mCurKeyFrameIndex);
-            if (mCurKeyFrameIndex > 0)
-            {
-                Play(CurKeyFrame, isImmediate, false);
-            }
+            Play(CurKeyFrame ?? mStartKeyFrame, isImmediate || mCurKeyFrameIndex == 0, false);
         }
 
         public void PlayCurrent()

@@ -1,0 +1,233 @@
+// The kits: the kit menu from the main menu, unlocking a kit by scanning its QR code (server redeem), the more-kits
+// panel, and the rules they rest on.
+using System;
+using System.IO;
+using System.Linq;
+using Mirenor.PaiBloks;
+using PaiBloks.Server;
+using RalviTor.Framework;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace PaiBloks.Tests
+{
+    public class KitTests
+    {
+        const string NoNewResources = "{\"resources\": []}";
+        const string FreeCode = "PBK101A7Q2M9", UsedCode = "PBK101C4W8N3";
+
+        // A started app at the main menu; the camera shows a QR code of the given text, if any.
+        sealed class KitApp : IDisposable
+        {
+            public readonly AppHarness App;
+
+            public KitApp(string qrText = null)
+            {
+                App = new AppHarness(settings: NoNewResources);
+                Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", qrText == null ? null : WriteQRCode(qrText, App.PersistentPath + "-qr.png"));
+                App.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+            }
+
+            public static void Tap(string name)
+            {
+                GameObject go = GameObject.Find(name);
+                Assert.True(go != null && go.activeInHierarchy, name + " is not shown");
+                go.GetComponent<Button>().onClick.Invoke();
+            }
+
+            public void OpenScan()
+            {
+                Tap("BtnStart");
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UISKUMenu>() != null, 2f));
+                Tap("BtnFirstAdd");
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIScanMenu>() != null, 2f));
+            }
+
+            // The kit menu takes EasyTouch's static tap and swipe events until it closes: close it before the objects go.
+            public static void CloseKitMenu()
+            {
+                PTUIManager.Instance.CloseUI<UISKUMenu>();
+            }
+
+            public void Dispose()
+            {
+                CloseKitMenu();
+                Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", null);
+                App.Dispose();
+            }
+        }
+
+        // A QR code PNG made with ZXing.Net's writer, the way a kit's box carries it.
+        static string WriteQRCode(string text, string path)
+        {
+            var matrix = new ZXing.QrCode.QRCodeWriter().encode(text, ZXing.BarcodeFormat.QR_CODE, 240, 240);
+            var pixels = new Color32[matrix.Width * matrix.Height];
+            for (int y = 0; y < matrix.Height; y++)
+                for (int x = 0; x < matrix.Width; x++)
+                    pixels[y * matrix.Width + x] = matrix[x, y] ? new Color32(0, 0, 0, 255) : new Color32(255, 255, 255, 255);
+            var tex = new Texture2D(matrix.Width, matrix.Height);
+            tex.SetPixels32(pixels);
+            File.WriteAllBytes(path, tex.EncodeToPNG());
+            return path;
+        }
+
+        static string QRText(string code) { return "https://www.paibloks.example/scan?id=" + code; }
+
+        [Fact]
+        public void WithNoKitTheKitMenuShowsOnlyTheAddKitPath()
+        {
+            using (var kit = new KitApp())
+            {
+                KitApp.Tap("BtnStart");
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UISKUMenu>() != null, 2f));
+                PlayerLoop.Step(3);
+                Assert.Null(PTUIManager.Instance.GetUI<UIMainMenu>());
+                Assert.Null(GameObject.Find("UIMainMenu"));
+                Assert.True(AppHarness.Active("BtnFirstAdd") && AppHarness.Active("BtnAdd"));
+                Assert.False(AppHarness.Active("SKUShow"));
+                Assert.Null(GameObject.Find("SKUSCENE(Clone)"));
+                KitApp.Tap("BtnFirstAdd");
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIScanMenu>() != null, 2f));
+                Assert.Null(PTUIManager.Instance.GetUI<UISKUMenu>());
+            }
+        }
+
+        [Fact]
+        public void ScanningAFreeCodeUnlocksItsKitWhichTheKitMenuAndItsModelListShow()
+        {
+            using (var kit = new KitApp(QRText(FreeCode)))
+            {
+                kit.OpenScan();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UISKUMenu>() != null, 10f));
+                Assert.Null(PTUIManager.Instance.GetUI<UIScanMenu>());
+                Assert.Equal(FreeCode + ":" + RalviTor.PTUGame.Instance.PTDeviceId, Assert.Single(kit.App.Server.Redemptions));
+                Assert.Equal(new[] { 101 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+                Assert.True(PlayerLoop.RunUntil(() => kit.App.Server.Activations.Any(a => a.EndsWith(":101")), 5f));
+                // The kit's showcase loads and the name board shows the kit.
+                UISKUMenu menu = PTUIManager.Instance.GetUI<UISKUMenu>();
+                Assert.True(PlayerLoop.RunUntil(() => !UIMaskLoadingPanel.CircleLoading, 5f));
+                Assert.True(AppHarness.Active("SKUShow"));
+                Assert.Equal("积木城市系列", menu.TypeSubtitle.text);
+                Assert.StartsWith("警车", menu.NameSubtitle.text);
+                Assert.NotNull(GameObject.Find("SKUSCENE(Clone)"));
+                // The build button opens the kit's models.
+                menu.BtnBuild.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICarList>() != null, 2f));
+                UICarList list = PTUIManager.Instance.GetUI<UICarList>();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ContentPad") && AppHarness.Active("BtnBack"), 3f));
+                var pages = list.ScrollRectImage.content.GetComponentsInChildren<CarListPageItem>();
+                Assert.Equal("警车一号", Assert.Single(pages).transform.Find("Button/Name").GetComponent<Text>().text);
+                // The unlock was saved: a new start shows the kit.
+                KitApp.CloseKitMenu();
+                PlayerLoop.Reset();
+                kit.App.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                Assert.Equal(new[] { 101 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+            }
+        }
+
+        [Fact]
+        public void ScanningAKitNumberUnlocksItOnTheDeviceWithTheAddedKitCartoon()
+        {
+            using (var kit = new KitApp("https://www.paibloks.example/scan?id=101"))
+            {
+                kit.OpenScan();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICarUnlock>() != null, 10f));
+                Assert.Empty(kit.App.Server.Redemptions);
+                Assert.Equal(new[] { 101 }, SKUManager.Instance.ActivedSkuList.Select(s => s.SKUCode));
+                Assert.NotEmpty(GameObject.Find("BlockScanUnlock(Clone)/Blok/BlokRoot/Section0").GetComponentsInChildren<MeshRenderer>());
+                Assert.Equal("图片仅供参考，请以实物为准", GameObject.Find("DisclaimerTip/TextDes").GetComponent<Text>().text);
+                KitApp.Tap("BtnStart");
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UISKUMenu>() != null, 2f));
+                Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BlockScanUnlock(Clone)") == null, 1f));
+            }
+        }
+
+        [Fact]
+        public void WithTheServerDownAScanShowsTheBadNetworkNoteAndUnlocksNothing()
+        {
+            using (var kit = new KitApp(QRText(FreeCode)))
+            {
+                kit.App.Server.Dispose();
+                kit.OpenScan();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UIBadNet"), 15f));
+                Assert.True(PlayerLoop.RunUntil(() => !AppHarness.Active("UIBadNet"), 3f));
+                Assert.Empty(SKUManager.Instance.ShowedSkuList);
+                Assert.NotNull(PTUIManager.Instance.GetUI<UIScanMenu>());
+            }
+        }
+
+        [Fact]
+        public void TheMoreKitsPanelShowsTheSeriesOfKitsOnSale()
+        {
+            using (var kit = new KitApp())
+            {
+                KitApp.Tap("BtnMoreFunny");
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMoreSkuPanel>() != null, 2f));
+                UIMoreSkuPanel panel = PTUIManager.Instance.GetUI<UIMoreSkuPanel>();
+                SeriesTitlePanel series = Assert.Single(panel.Content.GetComponentsInChildren<SeriesTitlePanel>());
+                Assert.Equal("3+", series.transform.Find("AgeRange/Text").GetComponent<Text>().text);
+                SeriesItem item = Assert.Single(series.GetComponentsInChildren<SeriesItem>());
+                Assert.Equal("警车", item.transform.Find("Text").GetComponent<Text>().text);
+                Assert.Equal("#3C8CE7".HtmlStringToColor(), panel.Bg.color);
+                // A kit opens its detail: its models' names and the first model built in 3-D; back returns.
+                item.GetComponent<Button>().onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMoreSKUDetail>() != null, 2f));
+                Assert.False(AppHarness.Active("UIMoreSkuPanel"));
+                var detail = PTUIManager.Instance.GetUI<UIMoreSKUDetail>().GetComponent<UIMoreSKUDetailComponents>();
+                Assert.Equal("警车一号\nPolice Car One", detail.Subtitle.text.Replace(Environment.NewLine, "\n"));
+                Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BlockBuildMoreInfo(Clone)/Blok/BlokRoot/Section0") != null, 2f));
+                detail.BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UIMoreSkuPanel"), 2f));
+                panel.BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 2f));
+            }
+        }
+
+        [Theory]
+        [InlineData(UsedCode)]
+        [InlineData("PBK999Z0Z0Z0")]
+        public void AUsedOrUnknownCodeUnlocksNothingAndShowsTheErrorPanel(string code)
+        {
+            using (var kit = new KitApp(QRText(code)))
+            {
+                kit.OpenScan();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ScanErrorQRCPanel"), 10f));
+                Assert.True(AppHarness.Active("ErrorText"));
+                Assert.Empty(SKUManager.Instance.ShowedSkuList);
+                Assert.Empty(kit.App.Server.Redemptions);
+                Assert.NotNull(PTUIManager.Instance.GetUI<UIScanMenu>());
+            }
+        }
+
+        [Fact]
+        public void TheServerRefusesABadSignAndRedeemsACodeForOneDeviceOnly()
+        {
+            using (var app = new AppHarness(withServer: true))
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                string url = app.Server.BaseUrl + "/qrcode/";
+                Func<string, string, string, System.Net.Http.HttpResponseMessage> post = (code, device, sign) =>
+                {
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"qrcode\":\"" + code + "\",\"deviceID\":\"" + device + "\"}");
+                    var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, url) { Content = new System.Net.Http.ByteArrayContent(body) };
+                    request.Headers.Add("sigin", sign ?? PTMonoSingleton<WWWHelper>.Instance.Sigin(code, body));
+                    return http.Send(request);
+                };
+                Func<System.Net.Http.HttpResponseMessage, QrcodeReturn> read = r => LitJson.JsonMapper.ToObject<QrcodeReturn>(r.Content.ReadAsStringAsync().Result);
+                var refused = post(FreeCode, "device-a", "0123456789abcdef0123456789abcdef");
+                Assert.Equal(403, (int)refused.StatusCode);
+                Assert.Equal(GameServer.QRCodeBadSign, read(refused).error_code);
+                Assert.Empty(app.Server.Redemptions);
+                QrcodeReturn ok = read(post(FreeCode, "device-a", null));
+                Assert.Equal(0, ok.erro_code + ok.error_code);
+                Assert.Equal(new[] { "101" }, ok.skus);
+                Assert.Equal(0, read(post(FreeCode, "device-a", null)).error_code);
+                Assert.Equal(GameServer.QRCodeUsed, read(post(FreeCode, "device-b", null)).error_code);
+                Assert.Equal(new[] { FreeCode + ":device-a", FreeCode + ":device-a" }, app.Server.Redemptions);
+            }
+        }
+    }
+}

@@ -1,0 +1,234 @@
+// The kit's videos (UIMovie with the server's video list, MovieInfoMgr, VideoPlayerMgr) and the rules they rest on.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Mirenor.PaiBloks;
+using PaiBloks.Test;
+using RalviTor.Framework;
+using RalviTor.Localize;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace PaiBloks.Tests
+{
+    public class MediaTests
+    {
+        [Fact]
+        public void UIMovieListsTheServersCartoonsOfTheSeriesAndPlaysThemInTurn()
+        {
+            using (var app = new MovieApp())
+            {
+                new GameObject("TestUIMovie").AddComponent<TestUIMovie>();
+                UIMovie movie = app.WaitForList(2);
+                Assert.Equal(new[] { "积木小镇 第1集", "积木小镇 第2集" }, MovieApp.ItemNames(movie));
+                Assert.Equal(new[] { "type=Animation&series=Blok" }, app.Server.MovieRequests);
+                Assert.Equal("积木城市系列", movie.TitleName.text);
+                // The bumper first, then the first cartoon; at its end the next one.
+                Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep1.mp4"), 10f));
+                Assert.False(AppHarness.Active("BtnLogoMoviePlane"));
+                Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep2.mp4"), 10f));
+                Assert.Equal(new[] { "blok_ep1.mp4" }, app.Ended);
+                Assert.Equal("积木小镇 第2集", movie.MovieName.text);
+            }
+        }
+
+        [Fact]
+        public void AChosenVideoPlaysToItsEndAndAMissingOneOrAServerErrorShowsWhatTheCodeShows()
+        {
+            using (var app = new MovieApp())
+            {
+                File.Delete(app.ServerFile("files", "blok_ep1.mp4"));
+                string list = app.ServerFile("movies.json");
+                File.Move(list, list + ".off");
+                new GameObject("TestUIMovie").AddComponent<TestUIMovie>();
+                UIMovie movie = null;
+                Assert.True(PlayerLoop.RunUntil(() => (movie = PTUIManager.Instance.GetUI<UIMovie>()) != null && movie.NetworkErrorPanel.gameObject.activeSelf, 10f));
+                Assert.Equal("服务器开小差了，请稍后再试", movie.NetworkErrorPanel.GetComponentInChildren<Text>().text);
+
+                // Replay asks for the list again (twice in one click): it is listed once.
+                File.Move(list + ".off", list);
+                movie.NetworkErrorPanel.GetComponentInChildren<Button>().onClick.Invoke();
+                app.WaitForList(2);
+                // The first video is gone: the player reports it and UIMovie loads it again, with its spinner.
+                Assert.True(PlayerLoop.RunUntil(() => app.Errors >= 3, 10f));
+                Assert.False(movie.NetworkErrorPanel.gameObject.activeSelf);
+                Assert.True(AppHarness.Active("CircleLoadingGo"));
+                Assert.Equal(2, MovieApp.ItemNames(movie).Count);
+                Assert.Equal(2, MovieInfoMgr.Instance.MovieListCount);
+
+                movie.MovieScroll.content.GetChild(1).Find("BtnIconMask").GetComponent<Button>().onClick.Invoke();
+                Assert.Equal("积木小镇 第2集", movie.MovieName.text);
+                Assert.True(movie.MovieScroll.content.GetChild(1).Find("Frame").gameObject.activeSelf);
+                Assert.True(PlayerLoop.RunUntil(() => app.Ended.Contains("blok_ep2.mp4"), 10f));
+            }
+        }
+
+        // The single video of a kit, opened as UIMoreSKUDetail opens it: it plays (no saved series progress is needed),
+        // closes at its end and leaves the series' cartoon progress as it was.
+        [Fact]
+        public void AKitsUnboxVideoPlaysToItsEndAndKeepsTheSeriesCartoonProgress()
+        {
+            using (var app = new MovieApp())
+            {
+                MovieApp.Boot();
+                GameSaveMgr.Instance.SaveSeriesMovieData(new SeriesMovieSavedData { Series = "Blok", Index = 1, ScanTime = 1 });
+                PTUIManager.Instance.SendMsg(new RequestMoviesMsg(MovieInfoEvent.GetUnBoxData, MovieSeries.Blok));
+                Assert.True(PlayerLoop.RunUntil(() => MovieInfoMgr.Instance.MovieBlocksDict.ContainsKey(101), 10f));
+                Assert.Single(MovieInfoMgr.Instance.MovieBlocksDict);
+                UIMovie movie = PTUIManager.Instance.OpenUI<UIMovie>(0, new UIMovieData { FromUI = UIFrom.UIMoreSKUDetail, MovieInfo = MovieInfoMgr.Instance.MovieBlocksDict[101] });
+                app.Hook(movie.NormalMoviePlane.GetComponent<MediaPlayerCtrl>());
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMovie>() == null, 10f));
+                PlayerLoop.Step(2);
+                Assert.Equal(new[] { "unbox_101.mp4" }, app.Ended);
+                SeriesMovieSavedData saved = GameSaveMgr.Instance.GetSeriesMovieData("Blok");
+                Assert.Equal(1, saved.Index);
+                Assert.Equal(1, saved.ScanTime);
+            }
+        }
+
+        // A web frame of the series display gets its video from the server's series display list and plays it.
+        [Fact]
+        public void ASeriesDisplayFramePlaysItsVideoAndGoesBackToTheDisplay()
+        {
+            using (var app = new MovieApp())
+            {
+                MovieApp.Boot();
+                var series = new SkuMoreSeriesInfoItem { Series = "Blok", AgeRange = "3+", DisplayBg = "display_bg_city", ImgTitle = "series_title_city", SloganTextKey = "BlokSeries", FrameImgs = new List<string> { "web_blok_1" }, IPRoles = new List<string> { "role_blok" } };
+                UISeriesDisplayPanel panel = PTUIManager.Instance.OpenUI<UISeriesDisplayPanel>(0, new UISeriesDisplayPanelData { SeriesInfo = series });
+                Assert.True(PlayerLoop.RunUntil(() => MovieInfoMgr.Instance.GetSeriesDisplayInfoByKey("web_blok_1") != null, 10f));
+                Assert.Single(MovieInfoMgr.Instance.SeriesDisplayMovies);
+                Assert.Equal(new[] { "type=SeriesDisplay&series=Blok" }, app.Server.MovieRequests);
+
+                panel.FrameContent.GetChild(0).Find("BtnPlay").GetComponent<Button>().onClick.Invoke();
+                UIMovie movie = PTUIManager.Instance.GetUI<UIMovie>();
+                app.Hook(movie.NormalMoviePlane.GetComponent<MediaPlayerCtrl>());
+                Assert.False(panel.gameObject.activeSelf);
+                Assert.Equal("城市展示", movie.MovieName.text);
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMovie>() == null, 10f));
+                Assert.Equal(new[] { "blok_display_1.mp4" }, app.Ended);
+                Assert.True(panel.gameObject.activeSelf);
+            }
+        }
+
+        // With no network the error shows; when the network is back the list loads and plays.
+        [Fact]
+        public void UIMovieGoesOnWhenTheNetworkComesBack()
+        {
+            using (var app = new MovieApp("none"))
+            {
+                new GameObject("TestUIMovie").AddComponent<TestUIMovie>();
+                UIMovie movie = null;
+                Assert.True(PlayerLoop.RunUntil(() => (movie = PTUIManager.Instance.GetUI<UIMovie>()) != null && movie.NetworkErrorPanel.gameObject.activeSelf, 10f));
+                Assert.Equal("网络连接失败，请检查网络", movie.NetworkErrorPanel.GetComponentInChildren<Text>().text);
+                Assert.True(PlayerLoop.RunUntil(() => MovieInfoMgr.Instance.MovieListCount == 2, 10f));
+                PlayerLoop.Step(2);
+                Assert.Empty(MovieApp.ItemNames(movie));
+                Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "wifi");
+                app.WaitForList(2);
+                Assert.False(movie.NetworkErrorPanel.gameObject.activeSelf);
+                Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep1.mp4"), 10f));
+            }
+        }
+
+        // Closing the cartoon list while offline, with the list loaded but no cartoon begun, closes it.
+        [Fact]
+        public void UIMovieClosesWhenNoCartoonWasBegun()
+        {
+            using (var app = new MovieApp("none"))
+            {
+                new GameObject("TestUIMovie").AddComponent<TestUIMovie>();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMovie>() != null && MovieInfoMgr.Instance.MovieListCount == 2, 10f));
+                PTUIManager.Instance.CloseUI<UIMovie>();
+                PTUIManager.Instance.CloseUI<UISeriesDisplayPanel>();
+                PlayerLoop.Step(2);
+                Assert.Null(GameObject.Find("UIMovie"));
+            }
+        }
+    }
+
+    // A harness for the video screens: counts what the players (MediaPlayerCtrl) report and closes UIMovie at the end.
+    sealed class MovieApp : IDisposable
+    {
+        readonly AppHarness mApp;
+        public readonly List<string> Ended = new List<string>();
+        public int Errors;
+
+        public MovieApp(string reachability = "wifi")
+        {
+            mApp = new AppHarness(reachability: reachability);
+        }
+
+        public PaiBloks.Server.GameServer Server { get { return mApp.Server; } }
+
+        public string ServerFile(params string[] path)
+        {
+            return Path.Combine(new[] { mApp.PersistentPath + "-server", "media" }.Concat(path).ToArray());
+        }
+
+        // TestUIMovie's start, without opening the screen.
+        public static void Boot()
+        {
+            PTMonoSingleton<ResMgr>.Instance.InitResMgr();
+            PTSingleton<ConfigManager>.Instance.Load();
+            PTMonoSingleton<PTLanguageManager>.Instance.Init(PTSingleton<ConfigManager>.Instance.GetConfig<I18nConfig>());
+            AudioManager.Instance.Init();
+        }
+
+        public static List<string> ItemNames(UIMovie movie)
+        {
+            return movie.MovieScroll.content.GetComponentsInChildren<Text>().Where(t => t != null && t.name == "IconName").Select(t => t.text).ToList();
+        }
+
+        // Waits for the opened UIMovie to list count videos, hooking its main player's reports.
+        public UIMovie WaitForList(int count)
+        {
+            UIMovie movie = null;
+            Assert.True(PlayerLoop.RunUntil(() => (movie = PTUIManager.Instance.GetUI<UIMovie>()) != null && ItemNames(movie).Count == count, 10f));
+            Hook(movie.NormalMoviePlane.GetComponent<MediaPlayerCtrl>());
+            return movie;
+        }
+
+        public bool Playing(string file)
+        {
+            UIMovie movie = PTUIManager.Instance.GetUI<UIMovie>();
+            MediaPlayerCtrl ctrl = movie == null ? null : movie.NormalMoviePlane.GetComponent<MediaPlayerCtrl>();
+            if (ctrl != null && !mHooked.Contains(ctrl))
+            {
+                Hook(ctrl);
+            }
+            return ctrl != null && ctrl.m_strFileName.EndsWith("/" + file) && ctrl.GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING;
+        }
+
+        readonly List<MediaPlayerCtrl> mHooked = new List<MediaPlayerCtrl>();
+
+        public void Hook(MediaPlayerCtrl ctrl)
+        {
+            if (mHooked.Contains(ctrl))
+            {
+                return;
+            }
+            mHooked.Add(ctrl);
+            // The name is taken at the first frame: at the end UIMovie's own handler has already loaded the next one.
+            string playing = null;
+            ctrl.OnVideoFirstFrameReady += () => playing = Path.GetFileName(ctrl.m_strFileName);
+            ctrl.OnEnd += () => Ended.Add(playing);
+            ctrl.OnVideoError += (a, b) => Errors++;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                PTUIManager.Instance.CloseUI<UIMovie>();
+                PTUIManager.Instance.CloseUI<UISeriesDisplayPanel>();
+            }
+            finally
+            {
+                EasyTouch.SetUICompatibily(true);
+                mApp.Dispose();
+            }
+        }
+    }
+}
