@@ -432,7 +432,7 @@ namespace UnityEngine
             Transform p = mTransform.mParent;
             if (p != null)
             {
-                p.mChildren.Remove(mTransform);
+                p.mChildren.RemoveAll(c => (object)c == mTransform);
                 mTransform.mParent = null;
             }
             else

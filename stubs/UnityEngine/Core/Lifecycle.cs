@@ -218,7 +218,7 @@ namespace UnityEngine
 
         public static void RemoveRoot(GameObject go)
         {
-            sRoots.Remove(go);
+            sRoots.RemoveAll(r => (object)r == go);
         }
 
         public static void MoveToScene(GameObject go, int handle)
