@@ -26,6 +26,9 @@ namespace PaiBloks.Tests
         public AppHarness(string language = "ChineseSimplified", string reachability = "wifi", bool withServer = true, string settings = null)
         {
             PlayerLoop.Reset();
+            // A new process for each run: the start's static flags begin cleared.
+            GameDataModule.AppStoreHasNew = false;
+            GameDataModule.ResHasNew = false;
             Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Root, "Assets"));
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", PersistentPath);
             Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", language);
