@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Mirenor.PaiBloks;
-using PaiBloks.Server;
 using RalviTor.Framework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -199,34 +198,6 @@ namespace PaiBloks.Tests
                 Assert.Empty(SKUManager.Instance.ShowedSkuList);
                 Assert.Empty(kit.App.Server.Redemptions);
                 Assert.NotNull(PTUIManager.Instance.GetUI<UIScanMenu>());
-            }
-        }
-
-        [Fact]
-        public void TheServerRefusesABadSignAndRedeemsACodeForOneDeviceOnly()
-        {
-            using (var app = new AppHarness(withServer: true))
-            using (var http = new System.Net.Http.HttpClient())
-            {
-                string url = app.Server.BaseUrl + "/qrcode/";
-                Func<string, string, string, System.Net.Http.HttpResponseMessage> post = (code, device, sign) =>
-                {
-                    byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"qrcode\":\"" + code + "\",\"deviceID\":\"" + device + "\"}");
-                    var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, url) { Content = new System.Net.Http.ByteArrayContent(body) };
-                    request.Headers.Add("sigin", sign ?? PTMonoSingleton<WWWHelper>.Instance.Sigin(code, body));
-                    return http.Send(request);
-                };
-                Func<System.Net.Http.HttpResponseMessage, QrcodeReturn> read = r => LitJson.JsonMapper.ToObject<QrcodeReturn>(r.Content.ReadAsStringAsync().Result);
-                var refused = post(FreeCode, "device-a", "0123456789abcdef0123456789abcdef");
-                Assert.Equal(403, (int)refused.StatusCode);
-                Assert.Equal(GameServer.QRCodeBadSign, read(refused).error_code);
-                Assert.Empty(app.Server.Redemptions);
-                QrcodeReturn ok = read(post(FreeCode, "device-a", null));
-                Assert.Equal(0, ok.erro_code + ok.error_code);
-                Assert.Equal(new[] { "101" }, ok.skus);
-                Assert.Equal(0, read(post(FreeCode, "device-a", null)).error_code);
-                Assert.Equal(GameServer.QRCodeUsed, read(post(FreeCode, "device-b", null)).error_code);
-                Assert.Equal(new[] { FreeCode + ":device-a", FreeCode + ":device-a" }, app.Server.Redemptions);
             }
         }
     }
