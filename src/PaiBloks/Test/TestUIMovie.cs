@@ -15,7 +15,6 @@ namespace PaiBloks.Test
 				{
 						PTMonoSingleton<ResMgr>.Instance.InitResMgr ();
 						PTSingleton<Mirenor.PaiBloks.ConfigManager>.Instance.Load ();
-						PTMonoSingleton<RalviTor.Localize.PTLanguageManager>.Instance.Init (PTSingleton<Mirenor.PaiBloks.ConfigManager>.Instance.GetConfig<I18nConfig> ());
 						AudioManager.Instance.Init ();
 						yield return new WaitForEndOfFrame ();
 						PTUIManager.Instance.SetResolution (1280, 720);

@@ -1,5 +1,5 @@
-// Serves localised texts: Text4Key looks the key up in the language table given to Init and picks the column of
-// the current language (PTLanguage's short name for the system language, or for EditorDefaultLanguageType in the
+// Serves localised texts: Text4Key looks the key up in the language table given to Init (else, on first use,
+// ConfigManager's I18n table) and picks the column of the current language (PTLanguage's short name for the system language, or for EditorDefaultLanguageType in the
 // editor).
 using Mirenor.PaiBloks;
 using RalviTor.Framework;
@@ -41,6 +41,10 @@ namespace RalviTor.Localize
         // Null when the table has no such key.
         public string Text4Key(string key, string suffix)
         {
+            if (mLanguageConfig == null)
+            {
+                mLanguageConfig = ConfigManager.Instance.GetConfig<I18nConfig>();
+            }
             ILanguageDefine define = mLanguageConfig.GetDefineByKey(key);
             if (define == null)
             {
