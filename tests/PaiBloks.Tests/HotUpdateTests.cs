@@ -93,7 +93,7 @@ namespace PaiBloks.Tests
                 Assert.True(PlayerLoop.RunUntil(() => AndroidJava.PTUniInterface.Dialogs.Count > 0, 10f));
                 Assert.True(GameDataModule.AppStoreHasNew);
                 Assert.Equal("A new version is available", AndroidJava.PTUniInterface.Dialogs[0].Title);
-                AndroidJava.PTUniInterface.Press(1);
+                PlayerLoop.Command("tap Cancel");
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
                 Assert.False(Application.IsQuitRequested);
             }

@@ -1,7 +1,8 @@
 // Stand-in for the Android Java side of RalviTor.Core.PTUniInterface (com.mirenor.ralvitor.core.PTUniInterface):
-// permissions are granted; dialogs, settings pages and store links are recorded in Calls, and a shown dialog waits
-// for Press(button), which answers it through GameObject.Find(receiver).SendMessage(method, "0"|"1") as the Java
-// side's UnitySendMessage does; saved photos go to {persistentDataPath}/DCIM/.
+// permissions are granted; dialogs, settings pages and store links are recorded in Calls; a shown dialog is a native
+// window over the app (the host's `show` lists it) that waits for `tap` of a button's text, which answers it through
+// GameObject.Find(receiver).SendMessage(method, "0"|"1") as the Java side's UnitySendMessage does; saved photos go to
+// {persistentDataPath}/DCIM/.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -11,7 +12,7 @@ namespace AndroidJava
     [AndroidJavaStandIn("com.mirenor.ralvitor.core.PTUniInterface")]
     public class PTUniInterface
     {
-        public class Dialog
+        public class Dialog : INativeWindow
         {
             public string Receiver;
             public string Method;
@@ -20,6 +21,24 @@ namespace AndroidJava
             public string Ok;
             public string Cancel;
             public bool Answered;
+
+            public string HostInfo()
+            {
+                return Answered ? null : Title + (Message == "" ? "" : " | " + Message) + " | [" + Ok + "]" + (Cancel == null ? "" : " [" + Cancel + "]");
+            }
+
+            // The user taps the button of that text: ok answers 0, cancel 1.
+            public bool Press(string button)
+            {
+                if (Answered || button != Ok && button != Cancel)
+                {
+                    return false;
+                }
+                Answered = true;
+                Record("press " + button);
+                GameObject.Find(Receiver).SendMessage(Method, button == Ok ? "0" : "1");
+                return true;
+            }
         }
 
         public static readonly List<string> Calls = new List<string>();
@@ -34,25 +53,10 @@ namespace AndroidJava
         // cancel is null for a dialog with one button.
         public static void showDialog(string receiver, string method, string title, string message, string ok, string cancel)
         {
-            Dialogs.Add(new Dialog { Receiver = receiver, Method = method, Title = title, Message = message, Ok = ok, Cancel = cancel });
+            Dialog dialog = new Dialog { Receiver = receiver, Method = method, Title = title, Message = message, Ok = ok, Cancel = cancel };
+            Dialogs.Add(dialog);
+            PlayerLoop.OpenNativeWindow(dialog);
             Record("showDialog " + title + " | " + message + " | " + ok + (cancel == null ? "" : " | " + cancel));
-        }
-
-        // The user taps a button of the last unanswered dialog: 0 = ok, 1 = cancel. False when none is waiting.
-        public static bool Press(int button)
-        {
-            for (int i = Dialogs.Count - 1; i >= 0; i--)
-            {
-                Dialog dialog = Dialogs[i];
-                if (!dialog.Answered)
-                {
-                    dialog.Answered = true;
-                    Record("press " + (button == 0 ? dialog.Ok : dialog.Cancel));
-                    GameObject.Find(dialog.Receiver).SendMessage(dialog.Method, button.ToString());
-                    return true;
-                }
-            }
-            return false;
         }
 
         public static bool hasPermission(string permission)

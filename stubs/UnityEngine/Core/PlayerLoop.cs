@@ -22,6 +22,20 @@ namespace UnityEngine
         // A `tap` that reaches no UI clickable: a touch on the screen, for the gesture plug-in.
         public static event Action<string> Tapped;
 
+        // The open windows of plug-in stand-ins (native dialogs) over the app, the last opened on top.
+        internal static readonly List<INativeWindow> sNativeWindows = new List<INativeWindow>();
+
+        public static void OpenNativeWindow(INativeWindow window)
+        {
+            sNativeWindows.Add(window);
+        }
+
+        // Runs one typed command (as the host's input does), for tests.
+        public static void Command(string line)
+        {
+            Execute(line);
+        }
+
         internal static bool TapOutsideUI(string name)
         {
             if (Tapped == null)
@@ -187,7 +201,7 @@ namespace UnityEngine
             Coroutines.RunInvokes();
             Coroutines.RunPhase(false);
             Lifecycle.Broadcast("LateUpdate");
-            Lifecycle.Broadcast("OnGUI");
+            GUI.Frame();
             Coroutines.RunPhase(true);
             RunDestroys();
         }
@@ -249,6 +263,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Application.IsQuitRequested = false;
+            sNativeWindows.Clear();
             sLastFrame = -1.0;
         }
     }

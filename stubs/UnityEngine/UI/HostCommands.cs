@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: the host's typed UI commands (tap NAME, set NAME VALUE, show) on the active objects.
+// Stand-in for the Unity engine: the host's typed UI commands (tap NAME, set NAME VALUE, show) on the active objects,
+// on what OnGUI draws and on the native windows of plug-in stand-ins.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,12 +10,39 @@ using UnityEngine.UI;
 
 namespace UnityEngine
 {
+    // A window that a plug-in's stand-in opens over the app (a native dialog), given to PlayerLoop.OpenNativeWindow.
+    public interface INativeWindow
+    {
+        // Its line for `show`, or null once it is closed.
+        string HostInfo();
+
+        // Presses its button of that text; false if it has none (or is closed).
+        bool Press(string button);
+    }
+
     internal static class HostCommands
     {
-        // Taps the active object called name (or whose path ends in name): pointer down, up and click go to its
+        // Taps, from the top down: the button of that text of the last open native window, or of what OnGUI drew,
+        // else the active object called name (or whose path ends in name): pointer down, up and click go to its
         // handlers, as a touch on it would. An object with a clickable of its own wins over one whose parent has it.
         public static string Tap(string name)
         {
+            for (int i = PlayerLoop.sNativeWindows.Count - 1; i >= 0; i--)
+            {
+                INativeWindow window = PlayerLoop.sNativeWindows[i];
+                if (window.HostInfo() != null)
+                {
+                    if (window.Press(name))
+                    {
+                        return Say("pressed " + name + " in the native window");
+                    }
+                    break;
+                }
+            }
+            if (GUI.Press(name))
+            {
+                return Say("pressed the OnGUI button " + name);
+            }
             List<GameObject> matches = Matching(name);
             GameObject target = matches.Find(Clickable);
             if (target == null)
@@ -119,7 +147,7 @@ namespace UnityEngine
         }
 
         // The active objects as an indented tree: `Name [Comp, Comp]`, each component's state, and outside any
-        // Canvas the local position.
+        // Canvas the local position (and a RectTransform's size); then what OnGUI drew and the open native windows.
         public static void Show(TextWriter output)
         {
             foreach (GameObject root in SceneObjects.Roots)
@@ -127,6 +155,22 @@ namespace UnityEngine
                 if (root.activeInHierarchy)
                 {
                     Show(output, root, 0, false);
+                }
+            }
+            if (GUI.Drawn.Count > 0)
+            {
+                output.WriteLine("OnGUI:");
+                foreach (string line in GUI.Drawn)
+                {
+                    output.WriteLine("  " + line);
+                }
+            }
+            foreach (INativeWindow window in PlayerLoop.sNativeWindows)
+            {
+                string info = window.HostInfo();
+                if (info != null)
+                {
+                    output.WriteLine("native window: " + info);
                 }
             }
             output.Flush();
@@ -165,6 +209,11 @@ namespace UnityEngine
             {
                 Vector3 p = go.transform.localPosition;
                 line.Append(" pos=(").Append(Number(p.x)).Append(", ").Append(Number(p.y)).Append(", ").Append(Number(p.z)).Append(')');
+                RectTransform rt = go.transform as RectTransform;
+                if (rt != null)
+                {
+                    line.Append(" size=(").Append(Number(rt.sizeDelta.x)).Append(", ").Append(Number(rt.sizeDelta.y)).Append(')');
+                }
             }
             output.WriteLine(line.ToString());
             foreach (Transform child in go.transform)

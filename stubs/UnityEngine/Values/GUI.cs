@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: the immediate-mode GUI that debug OnGUI code calls (nothing is drawn; buttons are never
-// pressed, text fields keep their text, scroll views keep their position), GUIStyle/GUISkin, and Font.
+// Stand-in for the Unity engine: the immediate-mode GUI that debug OnGUI code calls (nothing is drawn, but what a frame's
+// OnGUI draws is kept for the host's `show`, and a `tap TEXT` presses its button of that text in the next frame; text
+// fields keep their text, scroll views keep their position), GUIStyle/GUISkin, and Font.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +42,49 @@ namespace UnityEngine
     public class GUI
     {
         static GUISkin sSkin;
+        static readonly List<string> sDrawn = new List<string>();
+        static string sPress;
+
+        // The OnGUI calls of one frame; a press not drawn in it is dropped.
+        internal static void Frame()
+        {
+            sDrawn.Clear();
+            Lifecycle.Broadcast("OnGUI");
+            sPress = null;
+        }
+
+        // What the last frame's OnGUI drew, one line each.
+        internal static List<string> Drawn
+        {
+            get { return sDrawn; }
+        }
+
+        // Presses the button of that text in the next frame, if the last one drew it.
+        internal static bool Press(string text)
+        {
+            if (!sDrawn.Contains(Line("button", text)))
+            {
+                return false;
+            }
+            sPress = text;
+            return true;
+        }
+
+        static string Line(string kind, string text)
+        {
+            return kind + " " + UI.Graphic.Quote(text ?? "");
+        }
+
+        static bool Draw(string kind, string text)
+        {
+            sDrawn.Add(Line(kind, text));
+            if (kind != "button" || sPress != text)
+            {
+                return false;
+            }
+            sPress = null;
+            return true;
+        }
 
         public static Color color { get; set; } = Color.white;
 
@@ -52,34 +96,39 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text)
         {
+            Draw("label", text);
         }
 
         public static void Label(Rect position, string text, GUIStyle style)
         {
+            Draw("label", text);
         }
 
         public static bool Button(Rect position, string text)
         {
-            return false;
+            return Draw("button", text);
         }
 
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            return false;
+            return Draw("button", text);
         }
 
         public static string TextField(Rect position, string text)
         {
+            Draw("field", text);
             return text;
         }
 
         public static string TextField(Rect position, string text, GUIStyle style)
         {
+            Draw("field", text);
             return text;
         }
 
         public static void DrawTexture(Rect position, Texture image)
         {
+            sDrawn.Add("texture " + UI.Graphic.NameOf(image));
         }
 
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
@@ -106,7 +155,7 @@ namespace UnityEngine
 
         public static bool Button(string text, params GUILayoutOption[] options)
         {
-            return false;
+            return GUI.Button(new Rect(), text);
         }
     }
 
