@@ -18,8 +18,9 @@ public static class Program
                 Console.Error.WriteLine("no component type " + args[0]);
                 return 1;
             }
-            // Inactive until the values are set, so Awake sees them as it would a scene's serialized values.
-            GameObject go = new GameObject(args[0]);
+            // Inactive until the values are set, so Awake sees them as it would a scene's serialized values; a UI object
+            // (RectTransform), as in the app's scenes, which suits components of UI and other objects alike.
+            GameObject go = new GameObject(args[0], typeof(RectTransform));
             go.SetActive(false);
             go.AddComponent(type);
             for (int i = 1; i < args.Length; i++)
@@ -54,8 +55,10 @@ public static class Program
         Type splash = PrefabText.ComponentType("PTSplash");
         Type appLoader = PrefabText.ComponentType("AppLoader");
         Type uiCtrl = PrefabText.ComponentType("UICtrl");
+        Type advertise = PrefabText.ComponentType("GameAdvertise");
+        Type ptLog = PrefabText.ComponentType("PTLog");
         string missing = null;
-        foreach (var pair in new[] { Tuple.Create("MediaPlayerCtrl", mediaPlayer), Tuple.Create("PTSplash", splash), Tuple.Create("AppLoader", appLoader), Tuple.Create("UICtrl", uiCtrl) })
+        foreach (var pair in new[] { Tuple.Create("MediaPlayerCtrl", mediaPlayer), Tuple.Create("PTSplash", splash), Tuple.Create("AppLoader", appLoader), Tuple.Create("UICtrl", uiCtrl), Tuple.Create("GameAdvertise", advertise), Tuple.Create("PTLog", ptLog) })
         {
             if (pair.Item2 == null)
             {
@@ -73,9 +76,11 @@ public static class Program
         });
         SceneManager.RegisterScene(1, "Main", () =>
         {
+            new GameObject("PTLog", ptLog);
             GameObject loading = Object.Instantiate(Resources.Load<GameObject>("LoadingCanvas"));
             loading.name = "LoadingCanvas";
-            // UICtrl waits inactive on its own object; AppLoader shows it, then destroys itself.
+            // UICtrl waits inactive on its own object; AppLoader, inactive until the advertising shows it, shows UICtrl,
+            // then destroys itself.
             GameObject ui = new GameObject("UICtrl");
             ui.SetActive(false);
             ui.AddComponent(uiCtrl);
@@ -89,7 +94,9 @@ public static class Program
                     f.SetValue(component, ui.GetComponent(uiCtrl));
                 }
             }
-            loader.SetActive(true);
+            // The advertising picture: GameAdvertise shows it on its RawImage, then shows AppLoader.
+            GameObject ad = new GameObject("GameAdvertise", typeof(UnityEngine.UI.RawImage), advertise);
+            advertise.GetField("AppLoader").SetValue(ad.GetComponent(advertise), component);
         });
         return null;
     }

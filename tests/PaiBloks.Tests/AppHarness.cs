@@ -1,5 +1,5 @@
 // Test helper: the engine stand-in's settings for one test, the server stand-in in the test process, and scene 1
-// (the loading canvas, UICtrl and AppLoader) built as the host builds it.
+// (PTLog, the loading canvas, UICtrl, AppLoader and the advertising) built as the host builds it.
 using System;
 using System.IO;
 using System.Net;
@@ -60,6 +60,7 @@ namespace PaiBloks.Tests
         // Scene 1 as the host registers it; returns its loading canvas.
         public LoadingCanvas StartScene1()
         {
+            new GameObject("PTLog", typeof(RalviTor.Log.PTLog));
             GameObject loading = Object.Instantiate(Resources.Load<GameObject>("LoadingCanvas"));
             loading.name = "LoadingCanvas";
             GameObject ui = new GameObject("UICtrl");
@@ -67,8 +68,9 @@ namespace PaiBloks.Tests
             UICtrl ctrl = ui.AddComponent<UICtrl>();
             GameObject loader = new GameObject("AppLoader");
             loader.SetActive(false);
-            typeof(AppLoader).GetField("mUICtrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(loader.AddComponent<AppLoader>(), ctrl);
-            loader.SetActive(true);
+            AppLoader appLoader = loader.AddComponent<AppLoader>();
+            typeof(AppLoader).GetField("mUICtrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(appLoader, ctrl);
+            new GameObject("GameAdvertise", typeof(UnityEngine.UI.RawImage), typeof(GameAdvertise)).GetComponent<GameAdvertise>().AppLoader = appLoader;
             return loading.GetComponent<LoadingCanvas>();
         }
 

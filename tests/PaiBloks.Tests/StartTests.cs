@@ -1,11 +1,13 @@
-// The start (splash to main menu) and the framework rules it rests on.
+// The start (splash, advertising, main menu), its log file, the framework rules it rests on, and the OnGUI overlays.
 using System.IO;
 using System.Linq;
+using Mirenor.umeng;
 using Mirenor.PaiBloks;
 using RalviTor.Framework;
 using RalviTor.HotUpdate;
 using RalviTor.Localize;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace PaiBloks.Tests
@@ -28,6 +30,48 @@ namespace PaiBloks.Tests
                 Assert.Contains(AudioManager.Instance.GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "BGM" && s.isPlaying);
                 Assert.True(PlayerLoop.RunUntil(() => app.Server.Activations.Count > 0, 5f));
                 Assert.EndsWith(":0", app.Server.Activations[0]);
+            }
+        }
+
+        [Fact]
+        public void TheStartShowsTheAdvertisingPictureBeforeTheMainMenu()
+        {
+            using (var app = new AppHarness(settings: NoNewResources))
+            {
+                app.StartScene1();
+                RawImage picture = GameObject.Find("GameAdvertise").GetComponent<RawImage>();
+                Assert.Null(picture.texture);
+                PlayerLoop.Step();
+                Assert.Equal(1, picture.texture.width);
+                Assert.Null(PTUIManager.Instance.GetUI<UIMainMenu>());
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+            }
+        }
+
+        [Fact]
+        public void AnErrorLoggedInTheAppReachesTheLogFileAndPlainMessagesDoNot()
+        {
+            using (var app = new AppHarness("Icelandic", settings: NoNewResources))
+            {
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                string log = File.ReadAllText(Path.Combine(app.PersistentPath, "ptlog.txt"));
+                Assert.Contains("[ERROR] There is not support Icelandic now!", log);
+                Assert.DoesNotContain("[Umeng]", log);
+            }
+        }
+
+        [Fact]
+        public void AnOnGUIButtonTappedByItsTextRunsItsBranchOnly()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                Umeng.Analytics.Calls.Clear();
+                new GameObject("Example", typeof(Example));
+                PlayerLoop.Step();
+                PlayerLoop.Command("tap FinishLevel");
+                PlayerLoop.Step();
+                Assert.Equal(new[] { "FinishLevel your level name" }, Umeng.Analytics.Calls.Where(c => c.Contains("Level")));
             }
         }
 
