@@ -25,7 +25,7 @@ public static class Program
             for (int i = 1; i < args.Length; i++)
             {
                 int eq = args[i].IndexOf('=');
-                if (eq <= 0 || !PrefabText.SetValue(go, args[i].Substring(0, eq), args[i].Substring(eq + 1)))
+                if (eq <= 0 || !PrefabText.SetValue(go, args[i].Substring(0, eq), args[i].Substring(eq + 1)) && !SetPrefabCopy(go.GetComponent(type), args[i].Substring(0, eq), args[i].Substring(eq + 1)))
                 {
                     Console.Error.WriteLine("cannot set " + args[i]);
                     return 1;
@@ -45,6 +45,21 @@ public static class Program
         }
         PlayerLoop.Run(Console.In);
         return 0;
+    }
+
+    // A reference field points at a copy of the prefab of that name in Resources, as its scene wires it to the scene's object.
+    static bool SetPrefabCopy(Component component, string field, string prefab)
+    {
+        FieldInfo f = component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        GameObject original = f == null ? null : Resources.Load<GameObject>(prefab);
+        if (original == null)
+        {
+            return false;
+        }
+        GameObject copy = Object.Instantiate(original);
+        copy.name = prefab;
+        f.SetValue(component, copy.GetComponent(f.FieldType));
+        return true;
     }
 
     // ---- The build's scenes. Returns the names of component types that are not compiled, or null. ----

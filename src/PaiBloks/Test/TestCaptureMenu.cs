@@ -24,6 +24,7 @@ namespace PaiBloks.Test
 			yield return new WaitForEndOfFrame();
 			PTUIManager.Instance.SetResolution(1280, 720);
 			PTUIManager.Instance.SetMatchOnWidthOrHeight(0f);
+			PTUIManager.Instance.OpenUI<Mirenor.PaiBloks.UICaptureMenu>((int)Mirenor.PaiBloks.UILevel.Normal);
 		}
 		#endregion
 	}
