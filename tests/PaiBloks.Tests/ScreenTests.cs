@@ -140,6 +140,8 @@ namespace PaiBloks.Tests
         {
             using (new AppHarness(withServer: false))
             {
+                // A new process logs at the normal level (scene 1's LoadingCanvas, started by other tests, lowers it).
+                Log.Level = Log.LogLevel.Normal;
                 List<string> logs = new List<string>();
                 Application.LogCallback log = (text, trace, type) => logs.Add(text);
                 Application.logMessageReceived += log;
