@@ -117,7 +117,7 @@ namespace PaiBloks.Tests
                 UICarList list = PTUIManager.Instance.GetUI<UICarList>();
                 Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ContentPad") && AppHarness.Active("BtnBack"), 3f));
                 var pages = list.ScrollRectImage.content.GetComponentsInChildren<CarListPageItem>();
-                Assert.Equal("警车一号", Assert.Single(pages).transform.Find("Button/Name").GetComponent<Text>().text);
+                Assert.Equal(new[] { "旅行警车", "警车一号" }, pages.Select(p => p.transform.Find("Button/Name").GetComponent<Text>().text));
                 // The unlock was saved: a new start shows the kit.
                 KitApp.CloseKitMenu();
                 PlayerLoop.Reset();
@@ -176,7 +176,7 @@ namespace PaiBloks.Tests
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMoreSKUDetail>() != null, 2f));
                 Assert.False(AppHarness.Active("UIMoreSkuPanel"));
                 var detail = PTUIManager.Instance.GetUI<UIMoreSKUDetail>().GetComponent<UIMoreSKUDetailComponents>();
-                Assert.Equal("警车一号\nPolice Car One", detail.Subtitle.text.Replace(Environment.NewLine, "\n"));
+                Assert.Equal("旅行警车\nTravelling Police Car", detail.Subtitle.text.Replace(Environment.NewLine, "\n"));
                 Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BlockBuildMoreInfo(Clone)/Blok/BlokRoot/Section0") != null, 2f));
                 detail.BtnBack.onClick.Invoke();
                 Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UIMoreSkuPanel"), 2f));

@@ -11,7 +11,8 @@ namespace PaiBloks.Tests
     public class PlayTests
     {
         // config_cwzs_01: step 1 drops block 1 from (0,5,0) to (0,0,0), step 2 blocks 2 and 3 (one part, x2, with a key
-        // point and its help), step 3 block 4.
+        // point and its help), step 3 block 4. Kit 101's cars: 0 the travel car, config_cwzs_02 (100 steps, one brick
+        // each), 1 config_cwzs_01.
         static UIPlay StartTestScene()
         {
             GameObject scene = new GameObject("TestUIPlayPanel");
@@ -22,21 +23,22 @@ namespace PaiBloks.Tests
             return WaitForPlay();
         }
 
-        // As UICarList opens it: the kit 101's first car row.
-        static UIPlay OpenKitCar()
+        // As UICarList opens it: one of kit 101's car rows.
+        static UIPlay OpenKitCar(int row = 1)
         {
             PTMonoSingleton<ResMgr>.Instance.InitResMgr();
             PTSingleton<ConfigManager>.Instance.Load();
             PTMonoSingleton<RalviTor.Localize.PTLanguageManager>.Instance.Init(PTSingleton<ConfigManager>.Instance.GetConfig<I18nConfig>());
             PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
-            SkuCarItem car = ResourceManager.Instance.GetAssembleCars(101)[0];
+            SkuCarItem car = ResourceManager.Instance.GetAssembleCars(101)[row];
             PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 101, SkuCarItem = car });
             return WaitForPlay();
         }
 
         static UIPlay WaitForPlay()
         {
-            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlay>() != null && Block(1) != null, 10f));
+            // The step count shows once all blocks are loaded.
+            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlay>() != null && PTUIManager.Instance.GetUI<UIPlay>().StepsTextWhite.text != "", 10f));
             return PTUIManager.Instance.GetUI<UIPlay>();
         }
 
@@ -166,6 +168,90 @@ namespace PaiBloks.Tests
                 point.onClick.Invoke();
                 Assert.Equal("2/3", play.StepsTextWhite.text);
                 Assert.True(Block(2).activeSelf && Block(3).activeSelf && !Block(4).activeSelf);
+            }
+        }
+
+        [Fact]
+        public void ALongModelReopensAtItsSavedStepAfterARestartTooAndAShortOneAtZero()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                UIPlay play = OpenKitCar(0);
+                Assert.Equal("0/100", play.StepsTextWhite.text);
+                Next(play);
+                Next(play);
+                Next(play);
+                play.BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ItemPage(Clone)/Button"), 3f));
+                Assert.Null(PTUIManager.Instance.GetUI<UIPlay>());
+                GameObject.Find("ItemPage(Clone)/Button").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                play = WaitForPlay();
+                PlayerLoop.Step(30);
+                Assert.Equal("3/100", play.StepsTextWhite.text);
+                Assert.True(Block(3).activeSelf && !Block(4).activeSelf);
+                Assert.Equal(new Vector3(-2.5f, 0, 0), Block(3).transform.localPosition);
+
+                // A new process with the same saves.
+                PTUIManager.Instance.CloseUI<UIPlay>();
+                PlayerLoop.Reset();
+                Assert.Equal("3/100", OpenKitCar(0).StepsTextWhite.text);
+
+                // A short model (under 100 steps) saves no step.
+                PTUIManager.Instance.CloseUI<UIPlay>();
+                PlayerLoop.Step();
+                Next(OpenKitCar(1));
+                PTUIManager.Instance.CloseUI<UIPlay>();
+                PlayerLoop.Step();
+                Assert.Equal("0/3", OpenKitCar(1).StepsTextWhite.text);
+            }
+        }
+
+        [Fact]
+        public void TheTravelCarsDoneScreenShowsItsTravelSceneAndItsButtonsWork()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                int exceptions = 0;
+                Application.LogCallback onLog = (text, stack, type) => exceptions += type == UnityEngine.LogType.Exception ? 1 : 0;
+                Application.logMessageReceived += onLog;
+                try
+                {
+                    UIPlay play = OpenKitCar(0);
+                    PTUIEventListener slider = PTUIEventListener.Get(play.Steps.gameObject);
+                    slider.onPointerDown(null);
+                    play.Steps.value = 100;
+                    slider.onPointerUp(null);
+                    PlayerLoop.Step(30);
+                    play.BtnNext.onClick.Invoke();
+                    UIModelDone done = PTUIManager.Instance.GetUI<UIModelDone>();
+                    Assert.True(done.RoomTravel.gameObject.activeSelf);
+                    Assert.Equal("EIFFEL", done.RoomTravel.sprite.name);
+                    Assert.Equal("EIFFEL_CAR", done.Car.sprite.name);
+                    Assert.False(AppHarness.Active("BlockBuildComplete(Clone)"));
+                    Assert.False(done.BtnPlay.gameObject.activeSelf);
+                    PlayerLoop.Step(33);
+                    Transform speek = done.UISpineEffect.Find("SPEEK(Clone)");
+                    Assert.True(speek.gameObject.activeSelf);
+                    Assert.True(speek.GetComponent<Spine.Unity.SkeletonAnimation>().loop);
+                    PlayerLoop.Step(121);
+                    Assert.False(speek.GetComponent<Spine.Unity.SkeletonAnimation>().loop);
+
+                    done.BtnBack.onClick.Invoke();
+                    PlayerLoop.Step();
+                    Assert.True(play.gameObject.activeSelf);
+                    Assert.Null(GameObject.Find("BlockBuildComplete(Clone)"));
+                    play.BtnNext.onClick.Invoke();
+                    PTUIManager.Instance.GetUI<UIModelDone>().BtnComplete.onClick.Invoke();
+                    PlayerLoop.Step();
+                    Assert.Null(PTUIManager.Instance.GetUI<UIPlay>());
+                    Assert.NotNull(PTUIManager.Instance.GetUI<UICarList>());
+                    PTUIManager.Instance.CloseUI<UISKUMenu>();
+                    Assert.Equal(0, exceptions);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= onLog;
+                }
             }
         }
     }

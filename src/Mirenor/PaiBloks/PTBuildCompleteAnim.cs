@@ -37,7 +37,7 @@ namespace Mirenor.PaiBloks
 
         private void OnDestroy()
         {
-            mPBKeyframeManager.RemoveCompleteAll(OnCompleteAll);
+            mPBKeyframeManager?.RemoveCompleteAll(OnCompleteAll);
             this.AllCompleteCallBack = null;
             int total = mAnimNodesDic.Count;
             for (int i = 0; i < total; i++)

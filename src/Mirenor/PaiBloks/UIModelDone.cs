@@ -238,16 +238,19 @@ namespace Mirenor.PaiBloks
         private IEnumerator OpenPrefab(float duration)
         {
             yield return new WaitForSeconds(duration);
-            UISpineEffect.Find(mData.SpineEffectName + "(Clone)").Hide();
+            foreach (string effectName in mData.SpineEffectName.Split(';').Where(n => n.Contains("UI")))
+            {
+                UISpineEffect.Find(effectName + "(Clone)").Hide();
+            }
 
             GameObject speekPrefab = mResLoader.LoadSync<GameObject>("SPEEK");
             Vector3 speelPos = speekPrefab.transform.localPosition;
             Vector3 speekScale = speekPrefab.transform.localScale;
-            GameObject.Instantiate(speekPrefab, UISpineEffect).transform.LocalPosition(speelPos).LocalScale(speekScale).Show();
+            Transform speek = GameObject.Instantiate(speekPrefab, UISpineEffect).transform.LocalPosition(speelPos).LocalScale(speekScale).Show();
             mAudioUnit = AudioManager.Instance.PlaySound(mData.TravelName, false);
 
             yield return new WaitForSeconds(4f);
-            speekPrefab.GetComponent<Spine.Unity.SkeletonAnimation>().loop = false;
+            speek.GetComponent<Spine.Unity.SkeletonAnimation>().loop = false;
         }
 
         #endregion
