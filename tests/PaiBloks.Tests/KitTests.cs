@@ -14,7 +14,7 @@ namespace PaiBloks.Tests
     public class KitTests
     {
         const string NoNewResources = "{\"resources\": []}";
-        const string FreeCode = "PBK101A7Q2M9", UsedCode = "PBK101C4W8N3";
+        const string FreeCode = "PBK101A7Q2M9", UsedCode = "PBK101C4W8N3", SetCode = "PBK102D5R7X4", StoryCode = "PBK028P3T6K1";
 
         // A started app at the main menu; the camera shows a QR code of the given text, if any.
         sealed class KitApp : IDisposable
@@ -198,6 +198,57 @@ namespace PaiBloks.Tests
                 Assert.Empty(SKUManager.Instance.ShowedSkuList);
                 Assert.Empty(kit.App.Server.Redemptions);
                 Assert.NotNull(PTUIManager.Instance.GetUI<UIScanMenu>());
+            }
+        }
+
+        // The kit menu of the unlocked kits, once its showcase has loaded.
+        static UISKUMenu LoadedKitMenu()
+        {
+            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UISKUMenu>() != null, 10f));
+            Assert.True(PlayerLoop.RunUntil(() => !UIMaskLoadingPanel.CircleLoading, 5f));
+            PlayerLoop.Step(2);
+            return PTUIManager.Instance.GetUI<UISKUMenu>();
+        }
+
+        // The build's key point markers, by the step each marks.
+        static int[] KeyPointMarks(UIPlay play)
+        {
+            return play.PointContent.GetComponentsInChildren<Slider>().Where(s => s.name == "KeyPoint(Clone)").Select(s => (int)s.value).ToArray();
+        }
+
+        [Fact]
+        public void TheStoryKitOpensItsInstructionsWhoseThemeBuildsItsModelsOneAfterAnother()
+        {
+            using (var kit = new KitApp(QRText(StoryCode)))
+            {
+                kit.OpenScan();
+                UISKUMenu menu = LoadedKitMenu();
+                Assert.StartsWith("宠物医院", menu.NameSubtitle.text);
+                menu.BtnBuild.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIInstructionsPanel>() != null, 2f));
+                Assert.Null(PTUIManager.Instance.GetUI<UICarList>());
+                GameObject theme = GameObject.Find("ThemeItem(Clone)");
+                Assert.Equal("宠物医院\nPet Clinic", theme.transform.Find("Button/NameCard/Text").GetComponent<Text>().text);
+                // The variety models stay locked until the theme is built; the theme opens the build of its first model.
+                Assert.True(AppHarness.Active("VertItem(Clone)/Item1/LockButton"));
+                theme.transform.Find("Button").GetComponent<Button>().onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && PTUIManager.Instance.GetUI<UIMaskLoadingPanel>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
+                Assert.Null(PTUIManager.Instance.GetUI<UISKUMenu>());
+                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
+                Assert.Equal("0/2", play.StepsTextWhite.text);
+                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                Assert.Equal(new[] { "宠物诊所", "宠物病房" }, items.Select(i => i.transform.Find("TextSkuName").GetComponent<Text>().text));
+                Assert.Equal(new[] { 1 }, KeyPointMarks(play));
+                // Another model of the theme replaces the build, its steps and its key points; then back to the first.
+                items[1].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                Assert.Equal(new[] { 3 }, KeyPointMarks(play));
+                items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                Assert.Equal("0/2", play.StepsTextWhite.text);
+                Assert.True(items[0].transform.Find("ImgSkuChoose").gameObject.activeSelf);
+                Assert.False(items[1].transform.Find("ImgSkuChoose").gameObject.activeSelf);
             }
         }
     }

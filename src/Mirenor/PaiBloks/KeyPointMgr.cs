@@ -133,7 +133,7 @@ namespace Mirenor.PaiBloks
             {
                 foreach (var point in mKeyPoints)
                 {
-                    DestroyImmediate(point);
+                    DestroyImmediate(point.gameObject);
                 }
                 mKeyPoints.Clear();
             }

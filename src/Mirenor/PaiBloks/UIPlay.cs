@@ -390,7 +390,7 @@ namespace Mirenor.PaiBloks
         private void ClearKeyPointData()
         {
             mKeyPointMgr.UnRegisterKeyPointClick(OnKeyPointClick);
-            mKeyPointMgr.UnRegisterKeyPointClick(OnPoint2HighlightState);
+            mKeyPointMgr.UnRegisterPoint2HighlightStateEvent(OnPoint2HighlightState);
         }
 
         private StepHelpMgr mStepHelpMgr;
@@ -614,6 +614,8 @@ namespace Mirenor.PaiBloks
             });
             RegisterKeyframeEvent(false);
             InitBlokAndSliderValue();
+            ClearKeyPointData();
+            InitKeyPointView();
             RegisterKeyframeEvent(true);
             UpdateBtnPreView(false);
             UpdatePreviewImg(0);

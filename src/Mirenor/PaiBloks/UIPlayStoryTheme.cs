@@ -203,7 +203,7 @@ namespace Mirenor.PaiBloks
                     continue;
                 }
 
-                CreateItem(itemDef, i);
+                CreateItem(itemDef, mThemeItemList.Count);
             }
         }
 
