@@ -251,5 +251,66 @@ namespace PaiBloks.Tests
                 Assert.False(items[1].transform.Find("ImgSkuChoose").gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void ASetKitsCodeUnlocksTheKitsItNamesAndASwipeMovesToTheNextKitWhichTheSaveKeeps()
+        {
+            using (var kit = new KitApp(QRText(SetCode)))
+            {
+                kit.OpenScan();
+                UISKUMenu menu = LoadedKitMenu();
+                Assert.Equal(new[] { 101, 102, 0 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+                Assert.StartsWith("警车", menu.NameSubtitle.text);
+                Assert.False(AppHarness.Active("BtnLeft"));
+                // The user's swipe, as the host's typed input gives it.
+                typeof(PlayerLoop).GetMethod("Execute", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { "swipe left" });
+                Assert.True(PlayerLoop.RunUntil(() => menu.NameSubtitle.text.StartsWith("城市警务套装"), 2f));
+                Assert.True(AppHarness.Active("BtnLeft") && AppHarness.Active("BtnRight"));
+                Assert.Equal(102, SKUManager.Instance.SKUMenuSelectedSKUID);
+                // A new start opens the kit menu at the kit last chosen.
+                KitApp.CloseKitMenu();
+                PlayerLoop.Reset();
+                kit.App.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                KitApp.Tap("BtnStart");
+                Assert.StartsWith("城市警务套装", LoadedKitMenu().NameSubtitle.text);
+            }
+        }
+
+        [Fact]
+        public void ASetKitIsUnlockedOnceEveryKitItDependsOnIs()
+        {
+            using (var kit = new KitApp())
+            {
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(101));
+                Assert.Equal(new[] { 101 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(0));
+                Assert.Equal(new[] { 101, 102, 0 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+            }
+        }
+
+        [Fact]
+        public void ScanningTheNumberOfAKitWithBatteriesShowsTheBatteryHelpInTheKitMenu()
+        {
+            using (var kit = new KitApp("https://www.paibloks.example/scan?id=0"))
+            {
+                kit.OpenScan();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICarUnlock>() != null, 10f));
+                KitApp.Tap("BtnStart");
+                LoadedKitMenu();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UICellExplain"), 2f));
+                var help = PTUIManager.Instance.GetUI<UICellExplain>().GetComponent<UICellExplainComponents>();
+                help.BtnExplain.onClick.Invoke();
+                Assert.False(AppHarness.Active("PromptPlane"));
+                Assert.Equal("安装电池", help.FirstStepTitle.text);
+                Assert.StartsWith("1.用螺丝刀拧开电池盒盖", help.FirstStepText.text);
+                help.BtnNext.onClick.Invoke();
+                Assert.True(AppHarness.Active("SecondStepPlane") && !AppHarness.Active("FirstStepPlane"));
+                Assert.EndsWith("3.检查电线是否插紧", help.SecondStepText.text);
+                help.BtnComplete.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICellExplain>() == null, 1f));
+                Assert.NotNull(PTUIManager.Instance.GetUI<UISKUMenu>());
+            }
+        }
     }
 }
