@@ -222,8 +222,15 @@ namespace PaiBloks.Tests
             using (var kit = new KitApp(QRText(StoryCode)))
             {
                 kit.OpenScan();
+                // With the police car unlocked too, the story kit is the second kit.
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(101));
+                LoadedKitMenu().BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 2f));
+                PlayerLoop.Step(2);
+                KitApp.Tap("BtnStart");
                 UISKUMenu menu = LoadedKitMenu();
-                Assert.StartsWith("宠物医院", menu.NameSubtitle.text);
+                menu.BtnRight.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => menu.NameSubtitle.text.StartsWith("宠物医院"), 2f));
                 menu.BtnBuild.onClick.Invoke();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIInstructionsPanel>() != null, 2f));
                 Assert.Null(PTUIManager.Instance.GetUI<UICarList>());

@@ -101,7 +101,7 @@ namespace Mirenor.PaiBloks
 
         /// <summary>
         /// Read fresh from SKUManager on every access rather than derived from mCurIndex.
-        /// GetInitFocusIndex and GoToNextPanelBySeries both rely on it.
+        /// GetInitFocusIndex relies on it.
         /// </summary>
         private int CurSelectedSKUMenuSkuID
         {
@@ -117,13 +117,13 @@ namespace Mirenor.PaiBloks
         }
 
         /// <summary>
-        /// Config row for that code. GoToNextPanelBySeries branches on its SKUType.
+        /// Config row of the kit shown. GoToNextPanelBySeries branches on its SKUType.
         /// </summary>
         private SkuItem SelectedSKUDefine
         {
             get
             {
-                return ConfigManager.Instance.GetConfig<SkuConfig>().GetItemBySkuId(CurSelectedSKUMenuSkuID);
+                return ConfigManager.Instance.GetConfig<SkuConfig>().GetItemBySkuId(mSkuShowedList[mCurIndex].SKUCode);
             }
         }
 
@@ -362,11 +362,11 @@ namespace Mirenor.PaiBloks
             {
                 case "story"://剧情 大国工匠
                 case "daguo"://剧情 大国工匠
-                    // Both targets take the id from CurSelectedSKUMenuSkuID, not from mCurIndex.
-                    PTUIManager.Instance.OpenUI<UIInstructionsPanel>(0, new UIInstructionsPanelData(CurSelectedSKUMenuSkuID, UIFrom.UISKUMenu));
+                    // Both targets take the id of the kit shown (mCurIndex): the saved id reads an id under 100 as the first kit.
+                    PTUIManager.Instance.OpenUI<UIInstructionsPanel>(0, new UIInstructionsPanelData(mSkuShowedList[mCurIndex].SKUCode, UIFrom.UISKUMenu));
                     break;
                 default:
-                    PTUIManager.Instance.OpenUI<UICarList>(0, new UICarListData() { SelectedSKUID = CurSelectedSKUMenuSkuID, FromUI = UIFrom.UISKUMenu });
+                    PTUIManager.Instance.OpenUI<UICarList>(0, new UICarListData() { SelectedSKUID = mSkuShowedList[mCurIndex].SKUCode, FromUI = UIFrom.UISKUMenu });
                     break;
             }
         }
