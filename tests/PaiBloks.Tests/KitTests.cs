@@ -244,7 +244,7 @@ namespace PaiBloks.Tests
                 UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
                 Assert.Equal("0/2", play.StepsTextWhite.text);
                 var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
-                Assert.Equal(new[] { "宠物诊所", "宠物病房" }, items.Select(i => i.transform.Find("TextSkuName").GetComponent<Text>().text));
+                Assert.Equal(new[] { "宠物诊所", "宠物病房", "宠物乐园" }, items.Select(i => i.transform.Find("TextSkuName").GetComponent<Text>().text));
                 Assert.Equal(new[] { 1 }, KeyPointMarks(play));
                 // Another model of the theme replaces the build, its steps and its key points; then back to the first.
                 items[1].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
@@ -317,6 +317,44 @@ namespace PaiBloks.Tests
                 help.BtnComplete.onClick.Invoke();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICellExplain>() == null, 1f));
                 Assert.NotNull(PTUIManager.Instance.GetUI<UISKUMenu>());
+            }
+        }
+
+        // Builds the model on show to its last step and confirms it on the done screen.
+        static void BuildToTheEndAndConfirm(UIPlay play)
+        {
+            while (!play.StepsTextWhite.text.StartsWith(play.Steps.maxValue + "/"))
+            {
+                play.BtnNext.onClick.Invoke();
+                PlayerLoop.Step(90);
+            }
+            play.BtnNext.onClick.Invoke();
+            UIModelDone done = PTUIManager.Instance.GetUI<UIModelDone>();
+            done.BtnComplete.onClick.Invoke();
+            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIModelDone>() == null && play.gameObject.activeSelf, 2f));
+            PlayerLoop.Step(2);
+        }
+
+        [Fact]
+        public void AStoryThemeMovesOnToAModelNotYetBuilt()
+        {
+            using (var kit = new KitApp())
+            {
+                PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
+                PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 28, SkuCarItem = ResourceManager.Instance.GetAssembleCars(28)[0] });
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
+                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
+                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                // The first model built, the theme moves on to the second; the user goes back to the first, then on to the third.
+                BuildToTheEndAndConfirm(play);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                items[2].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                // The third built, the theme moves on to the second, the one not yet built.
+                BuildToTheEndAndConfirm(play);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                Assert.True(items[1].transform.Find("ImgSkuChoose").gameObject.activeSelf);
             }
         }
     }

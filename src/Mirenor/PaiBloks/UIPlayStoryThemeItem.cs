@@ -109,7 +109,10 @@ namespace Mirenor.PaiBloks
                 case StoryThemeItemStatus.Normal:
                     mImgSkuChoose.gameObject.SetActive(false);
                     mBtnBG.interactable = true;
-                    mStatus = StoryThemeItemStatus.Normal;
+                    if (mStatus != StoryThemeItemStatus.Finish)
+                    {
+                        mStatus = StoryThemeItemStatus.Normal;
+                    }
                     break;
             }
 
