@@ -1,5 +1,5 @@
-// The kits: the kit menu from the main menu, unlocking a kit by scanning its QR code (server redeem), the more-kits
-// panel, and the rules they rest on.
+// The kits: the kit menu from the main menu, unlocking a kit by scanning its QR code (server redeem), moving between
+// kits, the story kit's instructions and theme, the battery help, the more-kits panel, and the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -194,7 +194,7 @@ namespace PaiBloks.Tests
             {
                 kit.OpenScan();
                 Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ScanErrorQRCPanel"), 10f));
-                Assert.True(AppHarness.Active("ErrorText"));
+                Assert.Equal("二维码无法识别，请扫描积木包装盒上的二维码", GameObject.Find("ErrorText").GetComponent<Text>().text);
                 Assert.Empty(SKUManager.Instance.ShowedSkuList);
                 Assert.Empty(kit.App.Server.Redemptions);
                 Assert.NotNull(PTUIManager.Instance.GetUI<UIScanMenu>());
