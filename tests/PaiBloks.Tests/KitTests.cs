@@ -1,5 +1,5 @@
-// The kits: the kit menu from the main menu, unlocking a kit by scanning its QR code (server redeem), the more-kits
-// panel, and the rules they rest on.
+// The kits: the kit menu from the main menu, unlocking a kit by scanning its QR code (server redeem), moving between
+// kits, the story kit's instructions and theme, the battery help, the more-kits panel, and the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -14,7 +14,7 @@ namespace PaiBloks.Tests
     public class KitTests
     {
         const string NoNewResources = "{\"resources\": []}";
-        const string FreeCode = "PBK101A7Q2M9", UsedCode = "PBK101C4W8N3";
+        const string FreeCode = "PBK101A7Q2M9", UsedCode = "PBK101C4W8N3", SetCode = "PBK102D5R7X4", StoryCode = "PBK028P3T6K1";
 
         // A started app at the main menu; the camera shows a QR code of the given text, if any.
         sealed class KitApp : IDisposable
@@ -194,10 +194,167 @@ namespace PaiBloks.Tests
             {
                 kit.OpenScan();
                 Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ScanErrorQRCPanel"), 10f));
-                Assert.True(AppHarness.Active("ErrorText"));
+                Assert.Equal("二维码无法识别，请扫描积木包装盒上的二维码", GameObject.Find("ErrorText").GetComponent<Text>().text);
                 Assert.Empty(SKUManager.Instance.ShowedSkuList);
                 Assert.Empty(kit.App.Server.Redemptions);
                 Assert.NotNull(PTUIManager.Instance.GetUI<UIScanMenu>());
+            }
+        }
+
+        // The kit menu of the unlocked kits, once its showcase has loaded.
+        static UISKUMenu LoadedKitMenu()
+        {
+            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UISKUMenu>() != null, 10f));
+            Assert.True(PlayerLoop.RunUntil(() => !UIMaskLoadingPanel.CircleLoading, 5f));
+            PlayerLoop.Step(2);
+            return PTUIManager.Instance.GetUI<UISKUMenu>();
+        }
+
+        // The build's key point markers, by the step each marks.
+        static int[] KeyPointMarks(UIPlay play)
+        {
+            return play.PointContent.GetComponentsInChildren<Slider>().Where(s => s.name == "KeyPoint(Clone)").Select(s => (int)s.value).ToArray();
+        }
+
+        [Fact]
+        public void TheStoryKitOpensItsInstructionsWhoseThemeBuildsItsModelsOneAfterAnother()
+        {
+            using (var kit = new KitApp(QRText(StoryCode)))
+            {
+                kit.OpenScan();
+                // With the police car unlocked too, the story kit is the second kit.
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(101));
+                LoadedKitMenu().BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 2f));
+                PlayerLoop.Step(2);
+                KitApp.Tap("BtnStart");
+                UISKUMenu menu = LoadedKitMenu();
+                menu.BtnRight.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => menu.NameSubtitle.text.StartsWith("宠物医院"), 2f));
+                menu.BtnBuild.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIInstructionsPanel>() != null, 2f));
+                Assert.Null(PTUIManager.Instance.GetUI<UICarList>());
+                GameObject theme = GameObject.Find("ThemeItem(Clone)");
+                Assert.Equal("宠物医院\nPet Clinic", theme.transform.Find("Button/NameCard/Text").GetComponent<Text>().text);
+                // The variety models stay locked until the theme is built; the theme opens the build of its first model.
+                Assert.True(AppHarness.Active("VertItem(Clone)/Item1/LockButton"));
+                theme.transform.Find("Button").GetComponent<Button>().onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && PTUIManager.Instance.GetUI<UIMaskLoadingPanel>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
+                Assert.Null(PTUIManager.Instance.GetUI<UISKUMenu>());
+                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
+                Assert.Equal("0/2", play.StepsTextWhite.text);
+                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                Assert.Equal(new[] { "宠物诊所", "宠物病房", "宠物乐园" }, items.Select(i => i.transform.Find("TextSkuName").GetComponent<Text>().text));
+                Assert.Equal(new[] { 1 }, KeyPointMarks(play));
+                // Another model of the theme replaces the build, its steps and its key points; then back to the first.
+                items[1].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                Assert.Equal(new[] { 3 }, KeyPointMarks(play));
+                items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                Assert.Equal("0/2", play.StepsTextWhite.text);
+                Assert.True(items[0].transform.Find("ImgSkuChoose").gameObject.activeSelf);
+                Assert.False(items[1].transform.Find("ImgSkuChoose").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void ASetKitsCodeUnlocksTheKitsItNamesAndASwipeMovesToTheNextKitWhichTheSaveKeeps()
+        {
+            using (var kit = new KitApp(QRText(SetCode)))
+            {
+                kit.OpenScan();
+                UISKUMenu menu = LoadedKitMenu();
+                Assert.Equal(new[] { 101, 102, 0 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+                Assert.StartsWith("警车", menu.NameSubtitle.text);
+                Assert.False(AppHarness.Active("BtnLeft"));
+                // The user's swipe, as the host's typed input gives it.
+                typeof(PlayerLoop).GetMethod("Execute", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { "swipe left" });
+                Assert.True(PlayerLoop.RunUntil(() => menu.NameSubtitle.text.StartsWith("城市警务套装"), 2f));
+                Assert.True(AppHarness.Active("BtnLeft") && AppHarness.Active("BtnRight"));
+                Assert.Equal(102, SKUManager.Instance.SKUMenuSelectedSKUID);
+                // A new start opens the kit menu at the kit last chosen.
+                KitApp.CloseKitMenu();
+                PlayerLoop.Reset();
+                kit.App.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
+                KitApp.Tap("BtnStart");
+                Assert.StartsWith("城市警务套装", LoadedKitMenu().NameSubtitle.text);
+            }
+        }
+
+        [Fact]
+        public void ASetKitIsUnlockedOnceEveryKitItDependsOnIs()
+        {
+            using (var kit = new KitApp())
+            {
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(101));
+                Assert.Equal(new[] { 101 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(0));
+                Assert.Equal(new[] { 101, 102, 0 }, SKUManager.Instance.ShowedSkuList.Select(s => s.SKUCode));
+            }
+        }
+
+        [Fact]
+        public void ScanningTheNumberOfAKitWithBatteriesShowsTheBatteryHelpInTheKitMenu()
+        {
+            using (var kit = new KitApp("https://www.paibloks.example/scan?id=0"))
+            {
+                kit.OpenScan();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICarUnlock>() != null, 10f));
+                KitApp.Tap("BtnStart");
+                LoadedKitMenu();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UICellExplain"), 2f));
+                var help = PTUIManager.Instance.GetUI<UICellExplain>().GetComponent<UICellExplainComponents>();
+                help.BtnExplain.onClick.Invoke();
+                Assert.False(AppHarness.Active("PromptPlane"));
+                Assert.Equal("安装电池", help.FirstStepTitle.text);
+                Assert.StartsWith("1.用螺丝刀拧开电池盒盖", help.FirstStepText.text);
+                help.BtnNext.onClick.Invoke();
+                Assert.True(AppHarness.Active("SecondStepPlane") && !AppHarness.Active("FirstStepPlane"));
+                Assert.EndsWith("3.检查电线是否插紧", help.SecondStepText.text);
+                help.BtnComplete.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICellExplain>() == null, 1f));
+                Assert.NotNull(PTUIManager.Instance.GetUI<UISKUMenu>());
+            }
+        }
+
+        // Builds the model on show to its last step and confirms it on the done screen.
+        static void BuildToTheEndAndConfirm(UIPlay play)
+        {
+            while (!play.StepsTextWhite.text.StartsWith(play.Steps.maxValue + "/"))
+            {
+                play.BtnNext.onClick.Invoke();
+                PlayerLoop.Step(90);
+            }
+            play.BtnNext.onClick.Invoke();
+            UIModelDone done = PTUIManager.Instance.GetUI<UIModelDone>();
+            done.BtnComplete.onClick.Invoke();
+            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIModelDone>() == null && play.gameObject.activeSelf, 2f));
+            PlayerLoop.Step(2);
+        }
+
+        [Fact]
+        public void AStoryThemeMovesOnToAModelNotYetBuilt()
+        {
+            using (var kit = new KitApp())
+            {
+                PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
+                PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 28, SkuCarItem = ResourceManager.Instance.GetAssembleCars(28)[0] });
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
+                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
+                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                // The first model built, the theme moves on to the second; the user goes back to the first, then on to the third.
+                BuildToTheEndAndConfirm(play);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                items[2].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                // The third built, the theme moves on to the second, the one not yet built.
+                BuildToTheEndAndConfirm(play);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                Assert.True(items[1].transform.Find("ImgSkuChoose").gameObject.activeSelf);
             }
         }
     }
