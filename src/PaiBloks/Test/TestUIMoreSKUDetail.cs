@@ -14,7 +14,7 @@ namespace PaiBloks.Test
 						yield return new WaitForEndOfFrame ();
 						PTUIManager.Instance.SetResolution (1280, 720);
 						PTUIManager.Instance.SetMatchOnWidthOrHeight (0f);
-						PTUIManager.Instance.OpenUI<UIMoreSKUDetail> (0, new UIMoreSKUDetailData  () { SKUSceneType = "City" });
+						PTUIManager.Instance.OpenUI<UIMoreSKUDetail> (0, new UIMoreSKUDetailData  () { SKUSceneType = "City", SeriesName = "BlokSeries" });
 				}
 		}
 }
