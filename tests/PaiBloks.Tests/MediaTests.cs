@@ -88,15 +88,23 @@ namespace PaiBloks.Tests
             }
         }
 
-        // A web frame of the series display gets its video from the server's series display list and plays it.
+        // The series title opens the showcase of the series' row (its frames and characters); its web frame gets its video
+        // from the server's series display list and plays it, then the showcase is back.
         [Fact]
         public void ASeriesDisplayFramePlaysItsVideoAndGoesBackToTheDisplay()
         {
             using (var app = new MovieApp())
             {
-                MovieApp.Boot();
-                var series = new SkuMoreSeriesInfoItem { Series = "Blok", AgeRange = "3+", DisplayBg = "display_bg_city", ImgTitle = "series_title_city", SloganTextKey = "BlokSeries", FrameImgs = new List<string> { "web_blok_1" }, IPRoles = new List<string> { "role_blok" } };
-                UISeriesDisplayPanel panel = PTUIManager.Instance.OpenUI<UISeriesDisplayPanel>(0, new UISeriesDisplayPanelData { SeriesInfo = series });
+                UIMoreSkuPanel more = MovieApp.OpenCatalogue();
+                Assert.False(more.Content.Find("HeadPanel(Clone)/Title").GetComponent<Button>().interactable);
+                Button title = more.Content.Find("SeriesTitlePanel(Clone)/Title").GetComponent<Button>();
+                Assert.True(title.interactable);
+                title.onClick.Invoke();
+                UISeriesDisplayPanel panel = PTUIManager.Instance.GetUI<UISeriesDisplayPanel>();
+                Assert.False(AppHarness.Active("UIMoreSkuPanel"));
+                Assert.Equal("display_bg_city", panel.Bg.sprite.name);
+                Assert.Equal(new[] { "role_blok_1", "role_blok_2" }, panel.RoleContent.GetComponentsInChildren<RoleItem>().Select(r => r.GetComponent<Image>().sprite.name));
+                Assert.Equal("frame_blok_1", panel.FrameContent.GetChild(1).GetComponent<Image>().sprite.name);
                 Assert.True(PlayerLoop.RunUntil(() => MovieInfoMgr.Instance.GetSeriesDisplayInfoByKey("web_blok_1") != null, 10f));
                 Assert.Single(MovieInfoMgr.Instance.SeriesDisplayMovies);
                 Assert.Equal(new[] { "type=SeriesDisplay&series=Blok" }, app.Server.MovieRequests);
@@ -109,6 +117,26 @@ namespace PaiBloks.Tests
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMovie>() == null, 10f));
                 Assert.Equal(new[] { "blok_display_1.mp4" }, app.Ended);
                 Assert.True(panel.gameObject.activeSelf);
+            }
+        }
+
+        // A series panel with its cartoons on loops its video and its video plane opens the series' cartoons from the
+        // server; back returns to the catalogue.
+        [Fact]
+        public void ASeriesVideoPlaneOpensTheSeriesCartoons()
+        {
+            using (var app = new MovieApp())
+            {
+                UIMoreSkuPanel more = MovieApp.OpenCatalogue();
+                Transform plane = more.Content.Find("SeriesTitlePanel(Clone)/BtnVideoPlane");
+                Assert.True(plane.gameObject.activeSelf);
+                Assert.EndsWith("/series_blok.mp4", plane.Find("ImgVideo").GetComponent<MediaPlayerCtrl>().m_strFileName);
+                plane.GetComponent<Button>().onClick.Invoke();
+                UIMovie movie = app.WaitForList(2);
+                Assert.Equal(new[] { "type=Animation&series=Blok" }, app.Server.MovieRequests);
+                Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep1.mp4"), 10f));
+                movie.BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UIMoreSkuPanel"), 2f));
             }
         }
 
@@ -174,6 +202,15 @@ namespace PaiBloks.Tests
             PTSingleton<ConfigManager>.Instance.Load();
             PTMonoSingleton<PTLanguageManager>.Instance.Init(PTSingleton<ConfigManager>.Instance.GetConfig<I18nConfig>());
             AudioManager.Instance.Init();
+        }
+
+        // The catalogue, as TestUIMoreSkuPanel opens it.
+        public static UIMoreSkuPanel OpenCatalogue()
+        {
+            new GameObject("TestUIMoreSkuPanel").AddComponent<TestUIMoreSkuPanel>();
+            UIMoreSkuPanel more = null;
+            Assert.True(PlayerLoop.RunUntil(() => (more = PTUIManager.Instance.GetUI<UIMoreSkuPanel>()) != null, 10f));
+            return more;
         }
 
         public static List<string> ItemNames(UIMovie movie)

@@ -13,6 +13,8 @@ namespace PaiBloks.Tests
         [InlineData("TestUISKUMenu", "UISKUMenu")]
         [InlineData("TestUICarList", "UICarList", "mSKUIndex=101")]
         [InlineData("TestUIMoreSkuPanel", "UIMoreSkuPanel")]
+        [InlineData("TestUISeriesDisplayPanel", "UISeriesDisplayPanel", "SeriesName=Blok")]
+        [InlineData("TestUIMoreSKUDetail", "UIMoreSKUDetail")]
         [InlineData("TestUIMovie", "UIMovie")]
         [InlineData("TestUIPlayPanel", "UIPlay", "mSelectedSKUID=101")]
         [InlineData("TestUIMaskLoadingPanel", "UIMaskLoadingPanel")]
