@@ -17,6 +17,8 @@ namespace PaiBloks.Tests
         [InlineData("TestUIInstructionsPanel", "UIInstructionsPanel")]
         [InlineData("TestUICellExplain", "UICellExplain")]
         [InlineData("TestUIMoreSkuPanel", "UIMoreSkuPanel")]
+        [InlineData("TestUISeriesDisplayPanel", "UISeriesDisplayPanel", "SeriesName=Blok")]
+        [InlineData("TestUIMoreSKUDetail", "UIMoreSKUDetail")]
         [InlineData("TestUIMovie", "UIMovie")]
         [InlineData("TestUIPlayPanel", "UIPlay", "mSelectedSKUID=101")]
         [InlineData("TestUIPlayPanel", "UIPlay")]
