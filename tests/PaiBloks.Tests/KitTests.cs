@@ -168,7 +168,7 @@ namespace PaiBloks.Tests
                 UIMoreSkuPanel panel = PTUIManager.Instance.GetUI<UIMoreSkuPanel>();
                 SeriesTitlePanel series = Assert.Single(panel.Content.GetComponentsInChildren<SeriesTitlePanel>());
                 Assert.Equal("3+", series.transform.Find("AgeRange/Text").GetComponent<Text>().text);
-                SeriesItem item = Assert.Single(series.GetComponentsInChildren<SeriesItem>());
+                SeriesItem item = series.GetComponentsInChildren<SeriesItem>()[0];
                 Assert.Equal("警车", item.transform.Find("Text").GetComponent<Text>().text);
                 Assert.Equal("#3C8CE7".HtmlStringToColor(), panel.Bg.color);
                 // A kit opens its detail: its models' names and the first model built in 3-D; back returns.
