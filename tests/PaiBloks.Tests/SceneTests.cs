@@ -17,7 +17,7 @@ namespace PaiBloks.Tests
         [InlineData("TestUIInstructionsPanel", "UIInstructionsPanel")]
         [InlineData("TestUICellExplain", "UICellExplain")]
         [InlineData("TestUIMoreSkuPanel", "UIMoreSkuPanel")]
-        [InlineData("TestUISeriesDisplayPanel", "UISeriesDisplayPanel", "SeriesName=Blok")]
+        [InlineData("TestUISeriesDisplayPanel", "UISeriesDisplayPanel")]
         [InlineData("TestUIMoreSKUDetail", "UIMoreSKUDetail")]
         [InlineData("TestUIMovie", "UIMovie")]
         [InlineData("TestUIPlayPanel", "UIPlay", "mSelectedSKUID=101")]

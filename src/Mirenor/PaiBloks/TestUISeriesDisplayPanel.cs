@@ -19,7 +19,7 @@ namespace Mirenor.PaiBloks
         [SerializeField]
         private SystemLanguage mSystemLanguage = SystemLanguage.ChineseSimplified;
 
-        public string SeriesName = "Head";
+        public string SeriesName = "Head_Blok";
         private SkuMoreSeriesInfoConfig SeriesInfoConfig
         {
             get
@@ -47,7 +47,7 @@ namespace Mirenor.PaiBloks
             PTUIManager.Instance.SetMatchOnWidthOrHeight(0f);
             PTUIManager.Instance.OpenUI<UIMoreSkuPanel>(0, new UIMoreSkuPanelData());
             PTUIManager.Instance.HideUI<UIMoreSkuPanel>();
-            // FirstOrDefault takes the first item whose Series equals SeriesName, "Head" by
+            // FirstOrDefault takes the first item whose Series equals SeriesName, "Head_Blok" by
             // default; with no match it gives null, which is still passed to the panel.
             SkuMoreSeriesInfoItem seriesInfo =
                     MoreSeriesInfoItems.Where(t => t.Series.Equals(SeriesName)).FirstOrDefault();
