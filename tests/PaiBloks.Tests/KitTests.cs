@@ -234,6 +234,20 @@ namespace PaiBloks.Tests
                 menu.BtnBuild.onClick.Invoke();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIInstructionsPanel>() != null, 2f));
                 Assert.Null(PTUIManager.Instance.GetUI<UICarList>());
+                // The variety models past the first page fill a second page, with a point for each page; the templates are
+                // hidden. A point and a drag move between the pages.
+                UIInstructionsPanel panel = PTUIManager.Instance.GetUI<UIInstructionsPanel>();
+                Assert.Equal(new[] { "猫咪车", "小狗车" }, panel.ScrollRectImage.content.Find("PageGrid(Clone)").GetComponentsInChildren<CarListPageItem>().Select(i => i.transform.Find("Button/Name").GetComponent<Text>().text));
+                Assert.DoesNotContain(new[] { panel.ThemeItem, panel.VertItem, panel.PageGrid, panel.PageItem }, t => t.gameObject.activeSelf);
+                Func<string> activePoint = () => panel.Points.GetComponentsInChildren<Image>().Single(i => i.sprite.name == "DOT_YELLLOW_ACTIVE").name;
+                PlayerLoop.Step(30);
+                Assert.Equal("Point_0", activePoint());
+                PlayerLoop.Command("tap Point_1");
+                PlayerLoop.Step(30);
+                Assert.Equal("Point_1", activePoint());
+                PlayerLoop.Command("swipe right ScrollRectImage");
+                PlayerLoop.Step(30);
+                Assert.Equal("Point_0", activePoint());
                 GameObject theme = GameObject.Find("ThemeItem(Clone)");
                 Assert.Equal("宠物医院\nPet Clinic", theme.transform.Find("Button/NameCard/Text").GetComponent<Text>().text);
                 // The variety models stay locked until the theme is built; the theme opens the build of its first model.

@@ -117,6 +117,10 @@ namespace PaiBloks.Tests
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMovie>() == null, 10f));
                 Assert.Equal(new[] { "blok_display_1.mp4" }, app.Ended);
                 Assert.True(panel.gameObject.activeSelf);
+                // A drag to the left across the frame sends it off tilted to the left, for the next frame.
+                PlayerLoop.Command("swipe left FrameItem(Clone)");
+                PlayerLoop.Step(30);
+                Assert.Equal(15f, panel.FrameContent.GetChild(0).localEulerAngles.z, 3);
             }
         }
 

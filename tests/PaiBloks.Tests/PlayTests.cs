@@ -134,10 +134,7 @@ namespace PaiBloks.Tests
             using (new AppHarness(withServer: false))
             {
                 UIPlay play = OpenKitCar();
-                PTUIEventListener slider = PTUIEventListener.Get(play.Steps.gameObject);
-                slider.onPointerDown(null);
-                play.Steps.value = 3;
-                slider.onPointerUp(null);
+                PlayerLoop.Command("set Steps 3");
                 Assert.Equal("3/3", play.StepsTextWhite.text);
                 Assert.True(Enumerable.Range(1, 4).All(id => Block(id).activeSelf));
                 Assert.Equal(new Vector3(-0.5f, 1, 0), Block(2).transform.localPosition);
@@ -151,9 +148,7 @@ namespace PaiBloks.Tests
                 Assert.Equal("PartWhite01", part.PartDetail.Description);
                 Assert.Equal(new[] { 2, 2 }, model.BlockTypeInfos().Select(p => p.Count));
 
-                slider.onPointerDown(null);
-                play.Steps.value = 1;
-                slider.onPointerUp(null);
+                PlayerLoop.Command("set Steps 1");
                 PlayerLoop.Step(90);
                 Assert.False(Block(2).activeSelf || Block(4).activeSelf);
                 play.BtnPrevActive.onClick.Invoke();

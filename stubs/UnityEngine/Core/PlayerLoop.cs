@@ -145,7 +145,12 @@ namespace UnityEngine
                     HostCommands.Set(gap < 0 ? rest : rest.Substring(0, gap), gap < 0 ? "" : rest.Substring(gap + 1));
                     break;
                 case "swipe":
-                    if (Swiped != null)
+                    int across = rest.IndexOf(' ');
+                    if (across > 0)
+                    {
+                        HostCommands.Swipe(rest.Substring(0, across), rest.Substring(across + 1).Trim());
+                    }
+                    else if (Swiped != null)
                     {
                         Swiped(rest);
                     }

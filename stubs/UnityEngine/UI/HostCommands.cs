@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: the host's typed UI commands (tap NAME, set NAME VALUE, show) on the active objects,
-// on what OnGUI draws and on the native windows of plug-in stand-ins.
+// Stand-in for the Unity engine: the host's typed UI commands (tap NAME[#N], set NAME VALUE, swipe left|right NAME,
+// show) on the active objects, on what OnGUI draws and on the native windows of plug-in stand-ins.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -67,12 +67,7 @@ namespace UnityEngine
                 }
                 return Say("no active clickable named " + name);
             }
-            Vector3 at = target.transform.position;
-            PointerEventData data = new PointerEventData(EventSystem.current);
-            data.button = PointerEventData.InputButton.Left;
-            data.position = new Vector2(at.x, at.y);
-            data.pressPosition = data.position;
-            data.pointerEnter = target;
+            PointerEventData data = Pointer(target);
             data.pointerPress = target;
             data.eligibleForClick = true;
             data.clickCount = 1;
@@ -83,7 +78,59 @@ namespace UnityEngine
             return Say("tapped " + Path(target));
         }
 
-        // Sets an InputField's text (then ends the edit), a Slider's value, a Dropdown's index or a Toggle's isOn.
+        // Drags a finger across the active object called name (or the nearest parent that takes drags) to the left
+        // or right: begin drag, drag and end drag go to its handlers with the pointer's delta to that side.
+        public static string Swipe(string direction, string name)
+        {
+            float dx = direction == "left" ? -DragDistance : direction == "right" ? DragDistance : 0f;
+            if (dx == 0f)
+            {
+                return Say("swipe left or right across an object, not " + direction);
+            }
+            GameObject target = null;
+            foreach (GameObject go in Matching(name))
+            {
+                for (Transform t = go.transform; t != null && target == null; t = t.parent)
+                {
+                    target = Handles<IBeginDragHandler>(t.gameObject) || Handles<IDragHandler>(t.gameObject)
+                        || Handles<IEndDragHandler>(t.gameObject) ? t.gameObject : null;
+                }
+                if (target != null)
+                {
+                    break;
+                }
+            }
+            if (target == null)
+            {
+                return Say("no active draggable named " + name);
+            }
+            PointerEventData data = Pointer(target);
+            data.pointerDrag = target;
+            data.dragging = true;
+            data.delta = new Vector2(dx, 0f);
+            Send<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
+            data.position += data.delta;
+            Send<IDragHandler>(target, h => h.OnDrag(data));
+            Send<IEndDragHandler>(target, h => h.OnEndDrag(data));
+            return Say("swiped " + direction + " across " + Path(target));
+        }
+
+        const float DragDistance = 200f;
+
+        // A left-button pointer over target, pressed where it stands.
+        static PointerEventData Pointer(GameObject target)
+        {
+            Vector3 at = target.transform.position;
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            data.button = PointerEventData.InputButton.Left;
+            data.position = new Vector2(at.x, at.y);
+            data.pressPosition = data.position;
+            data.pointerEnter = target;
+            return data;
+        }
+
+        // Sets an InputField's text (then ends the edit), a Slider's value (dragged there), a Dropdown's index or a
+        // Toggle's isOn.
         public static string Set(string name, string value)
         {
             if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
@@ -124,7 +171,18 @@ namespace UnityEngine
                 }
                 else if (found is Slider && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
                 {
+                    // As a finger moves it: pointer down, begin drag, the new value, then pointer up before end drag (as the
+                    // event system releases a drag).
+                    GameObject go = found.gameObject;
+                    PointerEventData data = Pointer(go);
+                    data.pointerPress = go;
+                    data.pointerDrag = go;
+                    Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+                    data.dragging = true;
+                    Send<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
                     ((Slider)found).value = number;
+                    Send<IPointerUpHandler>(go, h => h.OnPointerUp(data));
+                    Send<IEndDragHandler>(go, h => h.OnEndDrag(data));
                 }
                 else if (found is Dropdown && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
                 {
@@ -247,9 +305,17 @@ namespace UnityEngine
             return path;
         }
 
-        // Active objects named name, or whose path is name or ends in "/name", in hierarchy order.
+        // Active objects named name, or whose path is name or ends in "/name", in hierarchy order; `name#N` keeps
+        // only the Nth of them (from 1).
         static List<GameObject> Matching(string name)
         {
+            int hash = name.LastIndexOf('#');
+            int nth;
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out nth))
+            {
+                List<GameObject> all = Matching(name.Substring(0, hash));
+                return nth >= 1 && nth <= all.Count ? all.GetRange(nth - 1, 1) : new List<GameObject>();
+            }
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject root in SceneObjects.Roots)
             {
@@ -287,6 +353,18 @@ namespace UnityEngine
         {
             Behaviour b = c as Behaviour;
             return b == null || b.isActiveAndEnabled;
+        }
+
+        static bool Handles<T>(GameObject go) where T : class
+        {
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if (c is T && Live(c))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         // Has an enabled pointer handler that would act (a Selectable one only while usable), under canvas groups
