@@ -105,11 +105,8 @@ namespace UnityEngine
                 return Say("no active draggable named " + name);
             }
             PointerEventData data = Pointer(target);
-            data.pointerDrag = target;
-            data.dragging = true;
             data.delta = new Vector2(dx, 0f);
             Send<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
-            data.position += data.delta;
             Send<IDragHandler>(target, h => h.OnDrag(data));
             Send<IEndDragHandler>(target, h => h.OnEndDrag(data));
             return Say("swiped " + direction + " across " + Path(target));
@@ -175,10 +172,7 @@ namespace UnityEngine
                     // event system releases a drag).
                     GameObject go = found.gameObject;
                     PointerEventData data = Pointer(go);
-                    data.pointerPress = go;
-                    data.pointerDrag = go;
                     Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
-                    data.dragging = true;
                     Send<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
                     ((Slider)found).value = number;
                     Send<IPointerUpHandler>(go, h => h.OnPointerUp(data));
