@@ -260,9 +260,11 @@ namespace PaiBloks.Tests
                 var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
                 Assert.Equal(new[] { "宠物诊所", "宠物病房", "宠物乐园" }, items.Select(i => i.transform.Find("TextSkuName").GetComponent<Text>().text));
                 Assert.Equal(new[] { 1 }, KeyPointMarks(play));
-                // Another model of the theme replaces the build, its steps and its key points; then back to the first.
+                // Another model of the theme replaces the build, its steps, its key points and its analytics page; then back to the first.
+                Umeng.Analytics.Calls.Clear();
                 items[1].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
                 PlayerLoop.Step(2);
+                Assert.Equal(new[] { "PageEnd 车库-宠物医院-宠物诊所", "PageBegin 车库-宠物医院-宠物病房" }, Umeng.Analytics.Calls.Where(c => c.StartsWith("Page")));
                 Assert.Equal("0/3", play.StepsTextWhite.text);
                 Assert.Equal(new[] { 3 }, KeyPointMarks(play));
                 items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();

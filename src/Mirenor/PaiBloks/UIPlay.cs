@@ -610,7 +610,7 @@ namespace Mirenor.PaiBloks
             mData.SkuCarItem = refreshMsg.SkuCarItem;
             SendMsg(new DataCollectionBeginPageMsg()
             {
-                PageName = pageName
+                PageName = GameConstDefine.CHEKU_SKU_BAIBIAN(mData.mDataCollectSkuName, mData.BloksName)
             });
             RegisterKeyframeEvent(false);
             InitBlokAndSliderValue();
