@@ -1,6 +1,6 @@
 /*
  * Returns the elapsed time since the epoch built in the code, in seconds by default or in
- * milliseconds when tenBits is false, as an int.
+ * milliseconds when tenBits is false, as a long.
  */
 using System;
 using UnityEngine;
@@ -18,7 +18,7 @@ namespace RalviTor.Framework {
 		/// 获取当前时间的时间戳
 		/// </summary>
 		/// <returns>返回距离 1970年1月1号0点的秒数</returns>
-		public static int GetTimeStamp(bool tenBits = true) {
+		public static long GetTimeStamp(bool tenBits = true) {
 			//编写时间戳转换代码
 			TimeSpan timeSpan = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Local);
 			long timestamp = 0;
@@ -31,7 +31,7 @@ namespace RalviTor.Framework {
 				timestamp = Convert.ToInt64(timeSpan.TotalMilliseconds);
 			}
 			
-			return (int)timestamp;
+			return timestamp;
 		}
 
 	}
