@@ -73,13 +73,16 @@ namespace RalviTor.Utils.PTImgPicker {
             // Yielding the WWW suspends the coroutine until the file read finishes, so the
             // callback always runs on a later frame.
             yield return www;
-            Texture2D texture = www.texture;
+            // Each read of www.texture makes a new Texture2D, so it is read once, and only after a
+            // successful read; the request is then disposed.
+            Texture2D texture = www.error == null ? www.texture : null;
+            www.Dispose();
             // A read error and an undecodable file both hand null to the caller.
-            if (www.error != null || www.texture == null) {
+            if (texture == null) {
                 Debug.LogError("Failed to load texture url:" + url);
                 onLoadComplete(null);
             } else {
-                onLoadComplete(www.texture);
+                onLoadComplete(texture);
             }
         }
 
