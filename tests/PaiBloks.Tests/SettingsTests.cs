@@ -106,9 +106,10 @@ namespace PaiBloks.Tests
                 Assert.Equal(new[] { "图纸看不懂", "第三步缺了一块" }, Questions(upload));
                 Assert.False(AppHarness.Active("UICommitingPad"));
 
-                // Closing the prompt closes the centre; BtnSetting opens it again.
+                // Closing the prompt closes the centre and releases its bundle; BtnSetting opens it again.
                 At<Button>(canvas, "UICommitSuccessPrompt/BtnClose").onClick.Invoke();
                 PlayerLoop.Step(2);
+                Assert.Equal(0, PTMonoSingleton<ResMgr>.Instance.GetRes<AssetBundleRes>(PTFAQCanvas.BundleName).RefCount);
                 PTUIManager.Instance.GetUI<UIMainMenu>().BtnSetting.onClick.Invoke();
                 PlayerLoop.Step(2);
                 canvas = PTFAQCanvas.Instance;

@@ -219,6 +219,8 @@ namespace RalviTor.FAQ
                     {
                         Destroy(gameObject);
                         mInstance = null;
+                        mResLoader.Recycle2Cache();
+                        mResLoader = null;
                     });
                     break;
                 case "CommitQuestionFailed":
