@@ -28,6 +28,7 @@ namespace RalviTor.FAQ {
         private ResLoader mResLoader = ResLoader.Allocate();
 
         private List<Texture2D> mTextureRes = new List<Texture2D>();
+        private List<Sprite> mSpriteRes = new List<Sprite>();
         private List<GameObject> mDynamicManagedGo = new List<GameObject>();
 
         public int AnswerIndex {
@@ -127,6 +128,12 @@ namespace RalviTor.FAQ {
 
             mTextureRes.Clear();
 
+            foreach (Sprite sprite in mSpriteRes) {
+                Object.Destroy(sprite);
+            }
+
+            mSpriteRes.Clear();
+
             foreach (GameObject go in mDynamicManagedGo) {
                 Object.Destroy(go);
             }
@@ -153,6 +160,7 @@ namespace RalviTor.FAQ {
                         Vector2.one * 0.5f);
 
                     mTextureRes.Add(texture2D);
+                    mSpriteRes.Add(spriteTex);
 
                     Transform imageTrans = Instantiate(mTutoImagePrefab);
                     Image image = imageTrans.GetComponent<Image>();

@@ -61,6 +61,7 @@ namespace RalviTor.FAQ {
             // as-cast yields null and the next line throws.
             TextAsset resAsset = loader.LoadSync ("ptfaq_config") as TextAsset;
             string content = resAsset.text;
+            loader.Recycle2Cache ();
 
             XmlDocument document = new XmlDocument ();
             document.XmlResolver = null;
