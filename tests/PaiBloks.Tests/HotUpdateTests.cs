@@ -98,5 +98,32 @@ namespace PaiBloks.Tests
                 Assert.False(Application.IsQuitRequested);
             }
         }
+
+        // A server that answers the check with a page that is not JSON (a Wi-Fi sign-in page, say) fails the check
+        // like a server that is down: a first launch shows the window that quits.
+        [Fact]
+        public void ACheckAnsweredWithAPageThatIsNotJsonShowsTheWindowThatQuits()
+        {
+            using (var app = new AppHarness(withServer: false))
+            using (var page = new System.Net.HttpListener())
+            {
+                string hosts = System.Environment.GetEnvironmentVariable("UNITY_HOSTS");
+                page.Prefixes.Add("http://127.0.0.1:" + hosts.Substring(hosts.LastIndexOf(':') + 1) + "/");
+                page.Start();
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    while (page.IsListening)
+                    {
+                        System.Net.HttpListenerContext ctx = page.GetContext();
+                        byte[] body = System.Text.Encoding.UTF8.GetBytes("<html><body>Sign in to the network</body></html>");
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                        ctx.Response.Close();
+                    }
+                });
+                app.StartScene1();
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("DonwloadPopBox"), 10f));
+                Assert.Null(PTUIManager.Instance.GetUI<UIMainMenu>());
+            }
+        }
     }
 }

@@ -71,7 +71,20 @@ namespace RalviTor.HotUpdate
                 else
                 {
                     ServerConfigData serverConfigData = new ServerConfigData() { status = InfoResultStatus.Success };
-                    ServerResponse resResult = JsonUtility.FromJson<ServerResponse>(response);
+                    ServerResponse resResult = null;
+                    try
+                    {
+                        resResult = JsonUtility.FromJson<ServerResponse>(response);
+                    }
+                    catch (ArgumentException)
+                    {
+                    }
+                    // A body that is not the expected JSON fails like an empty one.
+                    if (resResult == null || resResult.data == null || resResult.data.resource == null)
+                    {
+                        callback.InvokeGracefully(new ServerConfigData() { status = InfoResultStatus.Error });
+                        return;
+                    }
                     foreach (var resConfig in resResult.data.resource)
                     {
                         if (resConfig.version_res_current == appVerWithoutDot)
