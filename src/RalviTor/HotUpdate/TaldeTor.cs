@@ -73,7 +73,7 @@ namespace RalviTor.HotUpdate
                 return;
             }
 
-            if(serverConfigData.curResConfig == null)
+            if(serverConfigData.curResConfig == null && !serverConfigData.hasNewAppVerson)
             {
                 mOnUpdateFinish.InvokeGracefully(UpdateStatus.NoNewRes, "没有新资源");
                 return;
@@ -114,6 +114,11 @@ namespace RalviTor.HotUpdate
 
         void GotoUpdateRes(ServerConfigData serverConfigData)
         {
+            if (serverConfigData.curResConfig == null)
+            {
+                mOnUpdateFinish.InvokeGracefully(UpdateStatus.NoNewRes, "没有新资源");
+                return;
+            }
             mResUpdate.StartResUdate(serverConfigData.resUrl, OnResUpdateCallback);
         }
 
