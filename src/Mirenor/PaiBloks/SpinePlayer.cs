@@ -77,7 +77,7 @@ namespace Mirenor.PaiBloks
 
         public void Play(bool isLoop, Action onComplete = null)
         {
-            Play(string.Empty, false, onComplete);
+            Play(AnimName, isLoop, onComplete);
         }
 		/// <summary>
 		/// 可通过设置 onComplete 参数来处理动画播放完后的逻辑
