@@ -56,7 +56,7 @@ namespace Mirenor.PaiBloks
 
             ClearData();
 
-            mPointIntros = pbPointIntros;
+            mPointIntros = new List<PBPointIntro>(pbPointIntros);
             mSumStep = mPointIntros.Count;
 
             RegisetClickEvent();

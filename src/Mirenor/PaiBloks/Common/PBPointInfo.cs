@@ -39,7 +39,7 @@ namespace Mirenor.PaiBloks.Common
             mPointIntros = pointIntros;
         }
 
-        // A copy: the help panel clears the list it was given when it is opened again.
+        // A copy: the point's own list stays as it is.
         public List<PBPointIntro> GetPointIntroList()
         {
             return new List<PBPointIntro>(mPointIntros);
