@@ -15,6 +15,7 @@ namespace Mirenor.PaiBloks {
             trsf.DOLocalMove(toPos, duration).OnComplete( () => {
                 // The moved object must carry a SkuSceneElement component.
                 trsf.GetComponent<SkuSceneElement>().CustomShow();
+                onComplete.InvokeGracefully();
             });
         }
 
