@@ -90,6 +90,7 @@ namespace Mirenor.PaiBloks
             }
             PBCamManager.Instance.Init(mCamera,new PBCameraData(){ResultCameraPosOffset = new Vector3(0,1f,0)});
             mFocusIndex = focusIndex;
+            mBlockPartsList.Clear();
             for (int i = 0; i < mPbPartInfos.Count; i++)
             {
                 var blockInfo = mPbPartInfos[i];
