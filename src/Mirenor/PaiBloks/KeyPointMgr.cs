@@ -30,6 +30,7 @@ namespace Mirenor.PaiBloks
                 return;
             }
 
+            gameObject.SetActive(true);
             Debug.Log(pointInfos[0].SpriteAnimInfo);
             Init(pointInfos[0].SpriteAnimInfo.AssetName);
             mPointInfos = pointInfos;
