@@ -162,6 +162,7 @@ namespace Mirenor.PaiBloks
                 Tips.gameObject.SetActive(false);
                 return;
             }
+            Tips.gameObject.SetActive(true);
             if (mIcon == null)
             {
                 mIcon = Tips.Find("Icon").GetComponent<Image>();
