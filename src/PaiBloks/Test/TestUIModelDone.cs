@@ -19,14 +19,12 @@ namespace PaiBloks.Test
 						yield return new WaitForEndOfFrame ();
 						PTUIManager.Instance.SetResolution (1280, 720);
 						PTUIManager.Instance.SetMatchOnWidthOrHeight (0f);
-						if (!string.IsNullOrEmpty (mConfigName)) {
-								PTUIManager.Instance.OpenUI<UIModelDone> (0, new UIModelDoneData {
-										SkuCarItem = new SkuCarItem {
-												ConfigFile = string.IsNullOrEmpty (mConfigName) ? "config_cwzs_01" : mConfigName,
-												FinishedFilmName = "AssetBundles/iOS/pf_block.mp4"
-										}
-								});
-						}
+						PTUIManager.Instance.OpenUI<UIModelDone> (0, new UIModelDoneData {
+								SkuCarItem = new SkuCarItem {
+										ConfigFile = string.IsNullOrEmpty (mConfigName) ? "config_cwzs_01" : mConfigName,
+										FinishedFilmName = "AssetBundles/iOS/pf_block.mp4"
+								}
+						});
 				}
 		}
 }
