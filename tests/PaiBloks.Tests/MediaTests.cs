@@ -3,6 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading;
 using Mirenor.PaiBloks;
 using PaiBloks.Test;
 using RalviTor.Framework;
@@ -47,6 +52,14 @@ namespace PaiBloks.Tests
                 Assert.True(PlayerLoop.RunUntil(() => (movie = PTUIManager.Instance.GetUI<UIMovie>()) != null && movie.NetworkErrorPanel.gameObject.activeSelf, 10f));
                 Assert.Equal("服务器开小差了，请稍后再试", movie.NetworkErrorPanel.GetComponentInChildren<Text>().text);
 
+                // A gateway's own error page (not JSON) in place of the list shows the same error.
+                using (GatewayPage gateway = new GatewayPage())
+                {
+                    movie.NetworkErrorPanel.GetComponentInChildren<Button>().onClick.Invoke();
+                    Assert.False(movie.NetworkErrorPanel.gameObject.activeSelf);
+                    Assert.True(PlayerLoop.RunUntil(() => movie.NetworkErrorPanel.gameObject.activeSelf, 10f));
+                }
+
                 // Replay asks for the list again (twice in one click): it is listed once.
                 File.Move(list + ".off", list);
                 movie.NetworkErrorPanel.GetComponentInChildren<Button>().onClick.Invoke();
@@ -72,11 +85,22 @@ namespace PaiBloks.Tests
         {
             using (var app = new MovieApp())
             {
+                // The list also holds an unbox video with no kit number yet, and kit 101's video twice.
+                JsonArray movies = JsonNode.Parse(File.ReadAllText(app.ServerFile("movies.json"))).AsArray();
+                JsonNode unbox = movies.First(m => (string)m["type"] == "UnBox");
+                JsonNode unnumbered = unbox.DeepClone();
+                unnumbered["index"] = "";
+                movies.Insert(0, unnumbered);
+                movies.Add(unbox.DeepClone());
+                File.WriteAllText(app.ServerFile("movies.json"), movies.ToJsonString());
                 MovieApp.Boot();
                 GameSaveMgr.Instance.SaveSeriesMovieData(new SeriesMovieSavedData { Series = "Blok", Index = 1, ScanTime = 1 });
+                bool loaded = false;
+                MovieInfoMgr.Instance.OnloadComplete += () => loaded = true;
                 PTUIManager.Instance.SendMsg(new RequestMoviesMsg(MovieInfoEvent.GetUnBoxData, MovieSeries.Blok));
-                Assert.True(PlayerLoop.RunUntil(() => MovieInfoMgr.Instance.MovieBlocksDict.ContainsKey(101), 10f));
+                Assert.True(PlayerLoop.RunUntil(() => loaded, 10f));
                 Assert.Single(MovieInfoMgr.Instance.MovieBlocksDict);
+                Assert.True(MovieInfoMgr.Instance.MovieBlocksDict.ContainsKey(101));
                 UIMovie movie = PTUIManager.Instance.OpenUI<UIMovie>(0, new UIMovieData { FromUI = UIFrom.UIMoreSKUDetail, MovieInfo = MovieInfoMgr.Instance.MovieBlocksDict[101] });
                 app.Hook(movie.NormalMoviePlane.GetComponent<MediaPlayerCtrl>());
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMovie>() == null, 10f));
@@ -177,6 +201,49 @@ namespace PaiBloks.Tests
                 PlayerLoop.Step(2);
                 Assert.Null(GameObject.Find("UIMovie"));
             }
+        }
+    }
+
+    // A gateway in front of the server (UNITY_HOSTS points 127.0.0.1 at it) that answers every request with its own
+    // HTML error page; disposing it points the host back.
+    sealed class GatewayPage : IDisposable
+    {
+        readonly HttpListener mListener = new HttpListener();
+        readonly string mHosts = Environment.GetEnvironmentVariable("UNITY_HOSTS");
+
+        public GatewayPage()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            mListener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            mListener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext ctx = mListener.GetContext();
+                        byte[] page = Encoding.UTF8.GetBytes("<html><body><h1>502 Bad Gateway</h1></body></html>");
+                        ctx.Response.StatusCode = 502;
+                        ctx.Response.ContentType = "text/html";
+                        ctx.Response.OutputStream.Write(page, 0, page.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            Environment.SetEnvironmentVariable("UNITY_HOSTS", "127.0.0.1=127.0.0.1:" + port);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("UNITY_HOSTS", mHosts);
+            mListener.Close();
         }
     }
 

@@ -263,7 +263,11 @@ namespace Mirenor.PaiBloks
 
 						Debug.LogFormat ("MovieInfoData:{0}", www.text);
 
-						MovieInfoState movieInfoState = JsonMapper.ToObject<MovieInfoState> (www.text);
+						MovieInfoState movieInfoState = null;
+						try {
+								movieInfoState = JsonMapper.ToObject<MovieInfoState> (www.text);
+						} catch (JsonException) {
+						}
 
 						if (movieInfoState != null && movieInfoState.http_status_code == 200) {
 
@@ -277,6 +281,7 @@ namespace Mirenor.PaiBloks
 								Log.I ("服务器异常：{0}", www.error);
 								RalviTor.Framework.FuncOrActionOrEventExtension.InvokeGracefully (OnError);
 						}
+						www.Dispose ();
 				}
 
 				private void SetMovieData2List(MovieInfo movieInfo)
@@ -285,7 +290,10 @@ namespace Mirenor.PaiBloks
 							mMovieAdvertiseList.Add (movieInfo);
 
 						} else if (movieInfo.type == MovieType.UnBox.ToString ()) {
-							mMovieBlocksDict.Add (Convert.ToInt32 (movieInfo.index), movieInfo);
+							int skuId;
+							if (int.TryParse (movieInfo.index, out skuId)) {
+								mMovieBlocksDict [skuId] = movieInfo;
+							}
 
 						} else if (movieInfo.type == MovieType.SeriesDisplay.ToString ()) {
 							mSeriesDisplayMovies.Add (movieInfo);
