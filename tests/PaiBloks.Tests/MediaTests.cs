@@ -188,6 +188,48 @@ namespace PaiBloks.Tests
             }
         }
 
+        // MoviePlayCtrl on a video object: a seek lands on the asked second while playing and after a stop, and a
+        // player error reaches OnVideoError.
+        [Fact]
+        public void MoviePlayCtrlSeeksToTheAskedSecondAndReportsAPlayerError()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                GameObject video = new GameObject("Video", typeof(RawImage), typeof(MediaPlayerCtrl));
+                MoviePlayCtrl ctrl = video.AddComponent<MoviePlayCtrl>();
+                MediaPlayerCtrl player = video.GetComponent<MediaPlayerCtrl>();
+                int errors = 0;
+                ctrl.OnVideoError = () => errors++;
+                ctrl.LoadMovie("logo.mp4");
+                Assert.True(PlayerLoop.RunUntil(() => ctrl.MovieTime == 1, 3f));
+                ctrl.MovieSeekTo(1);
+                Assert.Equal(1000, player.GetSeekPosition());
+                ctrl.MovieStop();
+                ctrl.MovieSeekTo(1);
+                Assert.Equal(1000, player.GetSeekPosition());
+
+                ctrl.LoadMovie("missing.mp4");
+                Assert.True(PlayerLoop.RunUntil(() => errors == 1, 2f));
+            }
+        }
+
+        // A material given to VideoPlayerMgr (as the inspector gives it) goes onto its RawImage, which has none of its own.
+        [Fact]
+        public void VideoPlayerMgrPutsItsVideoMaterialOnTheRawImage()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                GameObject video = new GameObject("Video");
+                video.SetActive(false);
+                RawImage image = video.AddComponent<RawImage>();
+                video.AddComponent<MediaPlayerCtrl>();
+                VideoPlayerMgr mgr = video.AddComponent<VideoPlayerMgr>();
+                mgr.VideoMaterial = new Material(Shader.Find("Unlit/Unlit_YUV"));
+                video.SetActive(true);
+                Assert.Same(mgr.VideoMaterial, image.material);
+            }
+        }
+
         // Closing the cartoon list while offline, with the list loaded but no cartoon begun, closes it.
         [Fact]
         public void UIMovieClosesWhenNoCartoonWasBegun()

@@ -51,6 +51,7 @@ namespace Mirenor.PaiBloks
         private int mTotalTime;
         private bool mIsLoaded;
         private int mMovieTime;
+        private Coroutine mOverTimeCoroutine;
         //视频播放
         public Action OnMoviePlay = null;
         //加载超時
@@ -106,6 +107,7 @@ namespace Mirenor.PaiBloks
             mMediaPlayerCtrl.OnVideoFirstFrameReady = this.OnVideoFirstFrameReady;
             mMediaPlayerCtrl.OnReady = this.LoadComplete;
             mMediaPlayerCtrl.OnEnd = this.OnEnd;
+            mMediaPlayerCtrl.OnVideoError = this.OnError;
         }
         /// <summary>
         /// 加载视频
@@ -118,9 +120,11 @@ namespace Mirenor.PaiBloks
             // Cleared before the timer starts, so OverTime sees an unfinished load until the first
             // frame sets it again.
             mIsLoaded = false;
-            // Each call starts its own timer; only the StopAllCoroutines in MovieStop cancels
-            // earlier ones.
-            StartCoroutine(OverTime());
+            // Each call replaces the timer of an earlier load; the StopAllCoroutines in MovieStop
+            // also cancels it.
+            if (mOverTimeCoroutine != null)
+                StopCoroutine(mOverTimeCoroutine);
+            mOverTimeCoroutine = StartCoroutine(OverTime());
             this.MovieUnLoad();
             mMediaPlayerCtrl.m_bLoop = false;
             mMediaPlayerCtrl.m_strFileName = moviePath;
@@ -199,9 +203,8 @@ namespace Mirenor.PaiBloks
         /// <param name="pointTime">秒</param>
         public void MovieSeekTo(int pointTime)
         {
-            // Multiplies before dividing so that integer arithmetic keeps its precision; 30 s with
-            // a duration of 120000 and mTotalTime of 120 seeks to 30000.
-            mMediaPlayerCtrl.SeekTo(mMediaPlayerCtrl.GetDuration() * pointTime / mTotalTime);
+            // The player's positions are in milliseconds, so 30 s seeks to 30000.
+            mMediaPlayerCtrl.SeekTo(pointTime * 1000);
         }
         /// <summary>
         /// 初始化进度条的事件
@@ -324,7 +327,7 @@ namespace Mirenor.PaiBloks
             if (ScanTime != 0)
             {
                 this.MoviePause();
-                mMediaPlayerCtrl.SeekTo(mMediaPlayerCtrl.GetDuration() * ScanTime / mTotalTime);
+                mMediaPlayerCtrl.SeekTo(ScanTime * 1000);
                 if (mCtrlExist) {
                     Bar.value = 1.0f * ScanTime / mTotalTime;
                 }
@@ -340,7 +343,7 @@ namespace Mirenor.PaiBloks
             OnVideoEnd.InvokeGracefully();
         }
 
-        private void OnError()
+        private void OnError(MediaPlayerCtrl.MEDIAPLAYER_ERROR errorCode, MediaPlayerCtrl.MEDIAPLAYER_ERROR errorCodeExtra)
         {
             OnVideoError.InvokeGracefully();
         }

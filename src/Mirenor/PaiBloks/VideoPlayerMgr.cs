@@ -129,7 +129,7 @@ namespace  Mirenor.PaiBloks
             mMediaPlayerCtrl.m_bAutoPlay = false;
             // A material already set on the RawImage is kept, and VideoMaterial is used only when
             // none is set.
-            if (this.mMovieRawImage.material == null)
+            if (this.mMovieRawImage.material == this.mMovieRawImage.defaultMaterial)
             {
                 this.mMovieRawImage.material = VideoMaterial;
             }
