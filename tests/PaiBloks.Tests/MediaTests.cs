@@ -185,6 +185,29 @@ namespace PaiBloks.Tests
                 app.WaitForList(2);
                 Assert.False(movie.NetworkErrorPanel.gameObject.activeSelf);
                 Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep1.mp4"), 10f));
+
+                // On mobile data the cartoon waits under the data prompt; back on wifi it plays again.
+                Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "carrier");
+                Assert.True(PlayerLoop.RunUntil(() => movie.NetWorkFlowPanel.gameObject.activeSelf, 2f));
+                Assert.False(app.Playing("blok_ep1.mp4"));
+                Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "wifi");
+                Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep1.mp4"), 10f));
+                Assert.False(movie.NetWorkFlowPanel.gameObject.activeSelf);
+            }
+        }
+
+        // A saved place past the end of the server's list (it lists fewer cartoons now) starts at the first cartoon.
+        [Fact]
+        public void UIMovieStartsAtTheFirstCartoonWhenTheSavedOneIsNoLongerListed()
+        {
+            using (var app = new MovieApp())
+            {
+                MovieApp.Boot();
+                GameSaveMgr.Instance.SaveSeriesMovieData(new SeriesMovieSavedData { Series = "Blok", Index = 2, ScanTime = 1 });
+                PTUIManager.Instance.OpenUI<UIMovie>(0, new UIMovieData { FromUI = UIFrom.UIMoreSkuPanel });
+                UIMovie movie = app.WaitForList(2);
+                Assert.True(PlayerLoop.RunUntil(() => app.Playing("blok_ep1.mp4"), 10f));
+                Assert.Equal("积木小镇 第1集", movie.MovieName.text);
             }
         }
 

@@ -487,7 +487,7 @@ namespace Mirenor.PaiBloks
             NetWorkFlowPanel.gameObject.SetActive(false);
             NetworkErrorPanel.gameObject.SetActive(false);
             Debug.Log(mLastNetWorkState);
-            if (mLastNetWorkState == NetWorkState.Null)
+            if (mLastNetWorkState == NetWorkState.Null || (mLastNetWorkState == NetWorkState.Flow && !isAllowPlay))
             {
                 ContinuePlay();
             }
@@ -535,6 +535,11 @@ namespace Mirenor.PaiBloks
 
         private void InitMainEntryMovie()
         {
+            // 已保存的索引超出当前列表时从第一个开始
+            if (mCurPlayIndex >= mData.MoviesCount)
+            {
+                mCurPlayIndex = 0;
+            }
             mCurMovieInfo.UpdateData(mCurPlayIndex);
             mVideoMgr.LoadVideo(mCurMovieInfo.MovieInfo.link_address);
             SendMsg(new DataCollectionBeginPageMsg()
