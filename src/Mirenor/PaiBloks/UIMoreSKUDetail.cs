@@ -199,6 +199,7 @@ namespace Mirenor.PaiBloks
                 mBlockBtnList[mCarCurrentIndex].Find("Car").LocalPositionY(0);
 				//埋点
 				SendMsg(new DataCollectionEndPageMsg() { PageName = GameConstDefine.GENGDUO_XILIE_SKU_BAIBIAN(mData.SeriesName, mData.SKUName, GameDataModule.GetTextByKey(mBlockNames[mCarCurrentIndex], mLanguage)) });
+				SendMsg(new DataCollectionBeginPageMsg() { PageName = GameConstDefine.GENGDUO_XILIE_SKU_BAIBIAN(mData.SeriesName, mData.SKUName, GameDataModule.GetTextByKey(mBlockNames[mCarChangeIndex], mLanguage)) });
 			}
 			mBlockBtnList[mCarChangeIndex].GetComponent<Image>().enabled = false;
 			mBlockBtnList[mCarChangeIndex].Find("Image").GetComponent<Image>().enabled = true;
@@ -217,7 +218,7 @@ namespace Mirenor.PaiBloks
                 if (longestWord.Length > 15)
                 {
                     words[i - 1] = words[i - 1] + System.Environment.NewLine;
-                    longestWord = string.Empty;
+                    longestWord = words[i];
                 }
                 else
                 {
