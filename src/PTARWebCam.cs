@@ -66,14 +66,14 @@ public class PTARWebCam : MonoBehaviour {
 	/// <param name="onFinish">完成后回调函数</param>
     public bool StartCamera(Action onFinish, DeviceType camType = DeviceType.DEVICE_BACK)
 	{
-		// Only a start already in progress is refused; a start during WAITFORFINISH or FINISHSTART
-		// opens a new texture over the current one.
-		if(camState == CameraState.STARTING)
+		// Only a start still waiting for frames is refused; a start during FINISHSTART releases the
+		// current texture and opens a new one.
+		if(camState == CameraState.STARTING || camState == CameraState.WAITFORFINISH)
 			return false;
 
 		camState = CameraState.STARTING;
 
-        // The stored deviceType field chooses the camera, not the camType argument.
+        deviceType = camType;
         OpenCamera(onFinish, deviceType);
         return true;
 	}
@@ -162,7 +162,7 @@ public class PTARWebCam : MonoBehaviour {
     /// 关闭WebCameraTexture
     /// </summary>
     private void StopWebCamTexture() {
-        if (webCamTexture != null && webCamTexture.isPlaying)
+        if (webCamTexture != null)
         {
             webCamTexture.Stop();
 			Destroy(webCamTexture);
@@ -290,6 +290,7 @@ public class PTARWebCam : MonoBehaviour {
     private void OpenCamera(Action onFinish, DeviceType deviceType)
     {
         onOpenFinish = onFinish;
+        StopWebCamTexture();
 
         // Only a front-facing device is searched for. A back request, or no front device, falls
         // through to the default camera.

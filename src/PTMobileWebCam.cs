@@ -137,12 +137,12 @@ public class PTMobileWebCam: MonoBehaviour
     }
 
     /// <summary>
-    /// Returns false only while the state is STARTING; otherwise it opens the camera and returns
-    /// true, and onFinish runs later from Update once frames arrive.
+    /// Returns false while a start is still waiting for frames; otherwise it opens the camera and
+    /// returns true, and onFinish runs later from Update once frames arrive.
     /// </summary>
     public bool StartCamera(Action onFinish, WebDeviceType deviceType = WebDeviceType.DEVICE_BACK)
     {
-        if (camState == CameraState.STARTING)
+        if (camState == CameraState.STARTING || camState == CameraState.WAITFORFINISH)
         {
             return false;
         }
@@ -218,7 +218,7 @@ public class PTMobileWebCam: MonoBehaviour
 
     private void StopWebCamTexture()
     {
-        if (!(webCamTexture == null) && webCamTexture.isPlaying)
+        if (!(webCamTexture == null))
         {
             webCamTexture.Stop();
             UnityEngine.Object.Destroy(webCamTexture);
@@ -466,12 +466,14 @@ public class PTMobileWebCam: MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the first front-facing device only when the front camera is asked for. Otherwise, or if
-    /// none is found, it uses the default device and records the type as DEVICE_BACK.
+    /// Releases the current texture, then uses the first front-facing device only when the front
+    /// camera is asked for. Otherwise, or if none is found, it uses the default device and records
+    /// the type as DEVICE_BACK.
     /// </summary>
     private void OpenCamera(Action onFinish, WebDeviceType deviceType)
     {
         onOpenFinish = onFinish;
+        StopWebCamTexture();
         for (int i = 0; i < WebCamTexture.devices.Length; i++)
         {
             WebCamDevice val = WebCamTexture.devices[i];

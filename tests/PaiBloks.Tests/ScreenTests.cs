@@ -98,6 +98,65 @@ namespace PaiBloks.Tests
         }
 
         [Fact]
+        public void ASwitchWhileThePhotoIsShownOpensANewCamera_AStartAgainReleasesTheOldOne()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", CameraImage);
+                try
+                {
+                    StartScene("TestCaptureMenu").SetActive(true);
+                    Renderer videoBack = null;
+                    Assert.True(PlayerLoop.RunUntil(() => (videoBack = Find<Renderer>("VideoBack")) != null && videoBack.material.mainTexture != null && AppHarness.Active("BtnCapture"), 10f), "the camera does not start");
+                    Texture paused = videoBack.material.mainTexture;
+                    Tap("BtnCapture");
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("PhotoFrame"), 5f));
+                    Tap("BtnSwitch");
+                    Assert.True(PlayerLoop.RunUntil(() => videoBack.material.mainTexture != paused, 5f), "switching replays the paused camera");
+                    Assert.True(paused == null, "the paused camera is not released");
+
+                    PTMobileWebCam cam = Find<PTMobileWebCam>("ARcamera(Clone)");
+                    Texture running = videoBack.material.mainTexture;
+                    Assert.True(cam.StartCamera(null));
+                    Assert.False(cam.StartCamera(null), "a start still waiting for frames is not refused");
+                    PlayerLoop.Step();
+                    Assert.True(running == null, "the camera that was running is not released");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", null);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheARWebCamOpensTheCameraAskedFor_ASwitchAfterAPauseOpensTheOther()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", CameraImage);
+                try
+                {
+                    PTARWebCam cam = Object.Instantiate(Resources.Load<GameObject>("ARWebCam")).GetComponent<PTARWebCam>();
+                    Assert.True(cam.StartCamera(null, PTARWebCam.DeviceType.DEVICE_FRONT));
+                    Assert.True(PlayerLoop.RunUntil(() => cam.videoBack.material.mainTexture is WebCamTexture, 5f), "the camera does not start");
+                    Assert.True(cam.videoBack.transform.localScale.x < 0, "the picture is not mirrored as the front camera's");
+
+                    Texture front = cam.videoBack.material.mainTexture;
+                    Assert.True(cam.PauseCamera());
+                    cam.GotoSwitchCamera();
+                    Assert.True(PlayerLoop.RunUntil(() => cam.videoBack.material.mainTexture != front, 5f), "switching replays the paused front camera");
+                    Assert.True(front == null && ((WebCamTexture)cam.videoBack.material.mainTexture).isPlaying);
+                    Assert.True(cam.videoBack.transform.localScale.x > 0);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", null);
+                }
+            }
+        }
+
+        [Fact]
         public void TheLoginButtonComesOnWithPhoneAndPassword_TheSmsButtonCountsDownAMinute()
         {
             using (new AppHarness(withServer: false))
