@@ -6,6 +6,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class PPKeyFrameInfo {
 	public int index = 0;
@@ -69,8 +70,8 @@ public class PPMovementInfo {
 	public void Parse(XmlNode xmlNode) {
 		// The "delay" and "duration" attributes are required; if either is missing, reading its
 		// `Value` throws.
-		delay = float.Parse(xmlNode.Attributes["delay"].Value);
-		duration = float.Parse(xmlNode.Attributes["duration"].Value);
+		delay = float.Parse(xmlNode.Attributes["delay"].Value, CultureInfo.InvariantCulture);
+		duration = float.Parse(xmlNode.Attributes["duration"].Value, CultureInfo.InvariantCulture);
 		// "type" is optional and holds an integer; when absent, the movement stays `Simple`.
 		if(xmlNode.Attributes["type"] != null) {
 			type = (PPMovementType)int.Parse(xmlNode.Attributes["type"].Value);

@@ -1,4 +1,5 @@
 // The step-by-step 3D build (UIPlay), its done screen (UIModelDone), and the step rules they rest on.
+using System.Globalization;
 using System.Linq;
 using Mirenor.PaiBloks;
 using Mirenor.PaiBloks.Common;
@@ -89,6 +90,26 @@ namespace PaiBloks.Tests
                 Assert.True(Block(1).activeSelf);
                 Assert.False(Block(2).activeSelf || Block(3).activeSelf);
                 Assert.Equal(new Vector3(0.5f, 6, 0), Block(3).transform.localPosition);
+            }
+        }
+
+        [Fact]
+        public void AModelsBlocksMoveInTheirTimeOnADeviceWithCommaDecimals()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (new AppHarness(withServer: false))
+                {
+                    // Block 1 takes 0.5 s to drop to its place, well within the 3 s that Next waits.
+                    Next(OpenKitCar());
+                    Assert.Equal(Vector3.zero, Block(1).transform.localPosition);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
