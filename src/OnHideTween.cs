@@ -1,10 +1,11 @@
 /*
  * Slides a showcase element out of view over a given duration, then parks it far along local z and
- * calls CustomHide on its SkuSceneElement.
+ * calls CustomHide on its SkuSceneElement and then the given callback.
  */
 using DG.Tweening;
 using UnityEngine;
 using Mirenor.PaiBloks;
+using RalviTor.Framework;
 
 public class OnHideTween : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class OnHideTween : MonoBehaviour
         transform.DOLocalMove(-ToPos, duration).OnComplete(() => {
             transform.localPosition = Vector3.forward * 100;
             gameObject.GetComponent<SkuSceneElement>().CustomHide();
+            onComplete.InvokeGracefully();
         });
     }
 
@@ -29,6 +31,7 @@ public class OnHideTween : MonoBehaviour
         transform.DOLocalMove(ToPos, duration).OnComplete(() => {
             transform.localPosition = Vector3.forward * 100;
             gameObject.GetComponent<SkuSceneElement>().CustomHide();
+            onComplete.InvokeGracefully();
         });
     }
 

@@ -1,6 +1,6 @@
 /*
  * Slides a showcase element from an offset to the local origin, then calls CustomShow on its
- * SkuSceneElement.
+ * SkuSceneElement and then the given callback.
  */
 using DG.Tweening;
 using UnityEngine;
@@ -24,6 +24,7 @@ public class OnShowTween: MonoBehaviour
         transform.DOLocalMove(ToPos, duration).OnComplete(() =>
         {
             gameObject.GetComponent<SkuSceneElement>().CustomShow();
+            onComplete.InvokeGracefully();
         });
     }
 
@@ -36,6 +37,7 @@ public class OnShowTween: MonoBehaviour
         transform.DOLocalMove(ToPos, duration).OnComplete(() =>
         {
             gameObject.GetComponent<SkuSceneElement>().CustomShow();
+            onComplete.InvokeGracefully();
         });
     }
 }
