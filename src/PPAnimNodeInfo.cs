@@ -36,15 +36,15 @@ public class PPSectionInfo : PPAnimNodeInfo
     public List<PPAnimNodeInfo> NodeInfos = new List<PPAnimNodeInfo>();
 
     /// <summary>
-    /// Keeps children ordered by `Index` only when a new node is at most one place out of order.
+    /// Keeps children ordered by `Index`; a node whose index is already present goes after it.
     /// </summary>
     public void AddSubNode(PPAnimNodeInfo nodeInfo)
     {
-        // Only the last element is compared: adding index 3 to [1, 5] gives [1, 3, 5], while
-        // adding 0 gives [1, 0, 5].
+        // A node out of order goes after the last one with an index not above its own: adding 3
+        // to [1, 5] gives [1, 3, 5], and adding 0 gives [0, 1, 5].
         if (NodeInfos.Count > 0 && nodeInfo.Index < NodeInfos[NodeInfos.Count - 1].Index)
         {
-            NodeInfos.Insert(NodeInfos.Count - 1, nodeInfo);
+            NodeInfos.Insert(NodeInfos.FindLastIndex(n => n.Index <= nodeInfo.Index) + 1, nodeInfo);
         }
         else
         {
@@ -120,7 +120,7 @@ public class PosAngle
         Angle = a;
     }
 
-    public string ToString()
+    public override string ToString()
     {
         // Produces text such as "Pos:(0.0, 1.0, 0.0) Angle:(0.0, 90.0, 0.0)".
         return string.Format("Pos:{0} Angle:{1}", Pos, Angle);

@@ -22,7 +22,7 @@ public class PPEffectInfo {
 		EffectType = effectType;
 	}
 
-	public virtual string ToString() {
+	public override string ToString() {
 		return String.Format("PID:{0} EffectType:{1}", PID, EffectType);
 	}
 

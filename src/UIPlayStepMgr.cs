@@ -37,6 +37,12 @@ public class UIPlayStepMgr : StepMgr
         mBtnPreStep.onClick.AddListener(OnBtnPreStepClick);
     }
 
+    private void OnDestroy()
+    {
+        mResLoader.Recycle2Cache();
+        mResLoader = null;
+    }
+
     #region StepMgr 抽象方法实现
 
     protected override void OnBeforeGuide()
