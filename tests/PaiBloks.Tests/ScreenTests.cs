@@ -76,6 +76,34 @@ namespace PaiBloks.Tests
         }
 
         [Fact]
+        public void TheBackKeyOnAPhotoUnlocksTheRotationAndReturnsToTheCamera_AgainItLeaves()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", CameraImage);
+                try
+                {
+                    StartScene("TestCaptureMenu").SetActive(true);
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("BtnCapture"), 10f), "the camera does not start");
+                    // On Android the app's start turns the listener off: the screen reads the back key itself.
+                    AndroidBackKeyListener.Instance.Enable = false;
+                    Tap("BtnCapture");
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("PhotoFrame"), 5f));
+                    PlayerLoop.Command("key escape");
+                    PlayerLoop.Step(2);
+                    Assert.False(AppHarness.Active("PhotoFrame"));
+                    Assert.True(Screen.autorotateToPortrait && Screen.autorotateToPortraitUpsideDown && Screen.autorotateToLandscapeLeft && Screen.autorotateToLandscapeRight, "the rotation stays locked");
+                    PlayerLoop.Command("key escape");
+                    Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICaptureMenu>() == null, 5f), "the back key no longer leaves");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", null);
+                }
+            }
+        }
+
+        [Fact]
         public void TheARWebCamSceneStartsItsWiredCamera()
         {
             using (new AppHarness(withServer: false))

@@ -221,8 +221,14 @@ namespace Mirenor.PaiBloks
 						
 					if(Input.GetKeyDown(KeyCode.Escape))
 					{
+						Screen.orientation = ScreenOrientation.AutoRotation;
+						Screen.autorotateToPortrait = true;
+						Screen.autorotateToPortraitUpsideDown = true;
+						Screen.autorotateToLandscapeLeft = true;
+						Screen.autorotateToLandscapeRight = true;
 						mPhotoFrame.gameObject.SetActive(false);
 						mMiniCam.ResumeCamera();
+						GotoNone();
 					}
 				}
 				break;
