@@ -18,6 +18,9 @@ namespace PaiBloks.Tests
                 LoadingCanvas loading = app.StartScene1();
                 Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIMainMenu>() != null, 20f));
                 Assert.StartsWith("Updating resources2/2", loading.UIDownloadProgress.ResultText.text);
+                float shown = loading.UIDownloadProgress.ProgressSlider.value;
+                Assert.True(shown > 0f, "the bar does not move");
+                Assert.Equal((int)(shown * 100) + "%", loading.UIDownloadProgress.PercentText.text);
                 Assert.True(File.Exists(app.BundlePath("csvconfigdata/I18n.csv")));
                 Assert.True(File.Exists(app.BundlePath("skumusicbg/BGM_2001.wav")));
                 Assert.False(File.Exists(app.BundlePath("gameconfigdata/QRCodeUrl.csv")));

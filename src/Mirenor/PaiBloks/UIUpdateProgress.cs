@@ -65,13 +65,13 @@ namespace Mirenor.PaiBloks
                 // The bar only moves up; a target below the current value leaves it in place.
                 if (ProgressSlider.value < m_targetValue)
                 {
-                    ProgressSlider.value += m_progressSpeed;
+                    SetProgressValue(ProgressSlider.value + m_progressSpeed);
                 }
                 // Only a full bar ends the loop, so onFinish never runs while targets stay below
                 // 1.
                 if (ProgressSlider.value >= 1.0f)
                 {
-                    ProgressSlider.value = 1.0f;
+                    SetProgressValue(1.0f);
                     m_state = STATE_FINISH;
                 }
                 yield return new WaitForSeconds(0.033333334f);/**1/30 = 0.033333334 30为找的最接近帧率的数值*/
