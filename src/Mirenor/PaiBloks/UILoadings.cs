@@ -29,6 +29,15 @@ namespace Mirenor.PaiBloks
             InitCirCleInfoList();
         }
 
+        private void OnEnable()
+        {
+            // Deactivation ends the coroutine and CirclePlay starts none while inactive: a wheel still loading turns again when shown.
+            if (mCircleLoading == true)
+            {
+                StartCoroutine("CircleLoading");
+            }
+        }
+
         private void OnDestroy()
         {
             mCirCleInfoList.Clear();
