@@ -110,6 +110,7 @@ namespace Mirenor.PaiBloks
         {
             StopCoroutine("CircleToDark");
             StopCoroutine("CircleToBright");
+            mCircleState = CircleState.Bright;
             CircleLoading = false;
             mUIComponents.BtnBlueCircle.gameObject.Hide();
         }
