@@ -43,7 +43,9 @@ namespace Mirenor.PaiBloks {
                 string[] pairs = query.Split('&');
                 foreach (string p in pairs) {
                     string[] tmparr = p.Split('=');
-                    Paras.Add(tmparr[0], tmparr[1]);
+                    if (tmparr.Length > 1) {
+                        Paras[tmparr[0]] = tmparr[1];
+                    }
                 }
             } catch (Exception e) {
                 Debug.Log(e);
