@@ -288,7 +288,7 @@ namespace Mirenor.PaiBloks
             {
                 title = "Network Error";
                 content = " It is recommended to update in a wi-fi environment";
-                btnName = "Re-try";
+                btnName = "OK";
             }
 
             // The window's only action quits the app, which is what makes these cases block
