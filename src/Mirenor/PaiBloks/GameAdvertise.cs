@@ -31,6 +31,7 @@ namespace Mirenor.PaiBloks
             {
                 image.texture = www.texture;
             }
+            www.Dispose();
            
             AudioManager.Instance.Init();
             this.AppLoader.gameObject.Show();
