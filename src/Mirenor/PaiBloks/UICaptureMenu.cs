@@ -167,6 +167,8 @@ namespace Mirenor.PaiBloks
 			base.OnClose();
 			PTMonoSingleton<AndroidBackKeyListener>.Instance.Pop();
 			mMiniCam.GotoDestroyCamera();
+			mResLoader.Recycle2Cache();
+			mResLoader = null;
 		}
 
 		/// <summary>
