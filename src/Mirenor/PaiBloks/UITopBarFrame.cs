@@ -1,8 +1,8 @@
 /*
  * A top bar whose back and device-info buttons report clicks to parent objects through the
  * ReceiveMsgFromChildPage message, with each click also sending a BUTTON sound message. Start
- * registers the back button with the Android back-key listener and OnDestroy pops it, so the two
- * calls must stay paired.
+ * registers the back button with the Android back-key listener and OnDestroy pops it only after
+ * that push, so the two calls stay paired.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,6 +19,8 @@ namespace Mirenor.PaiBloks {
 
 		[SerializeField]
 		private GameObject mShadowGo;
+
+		private bool mPushed;
 
 		protected override IManager mMgr {
 			get {
@@ -43,6 +45,7 @@ namespace Mirenor.PaiBloks {
 			}, callback, null);
 
 			AndroidBackKeyListener.Instance.Push(name, mBtnBack.onClick);
+			mPushed = true;
 
 			mBtnDeviceInfo.RegOnClickEvent (delegate {
 				SendMessageUpwards("ReceiveMsgFromChildPage", new object[]{"BtnDeviceInfoClick"});
@@ -58,7 +61,9 @@ namespace Mirenor.PaiBloks {
 		}
 
 		void OnDestroy() {
-			AndroidBackKeyListener.Instance.Pop ();
+			if (mPushed) {
+				AndroidBackKeyListener.Instance.Pop ();
+			}
 		}
 	}
 }
