@@ -76,7 +76,7 @@ namespace PaiBloks.Tests
         }
 
         [Fact]
-        public void TheBackKeyOnAPhotoUnlocksTheRotationAndReturnsToTheCamera_AgainItLeaves()
+        public void TheBackKeyOnAPhotoUnlocksTheRotationAndReturnsToTheCamera()
         {
             using (new AppHarness(withServer: false))
             {
@@ -89,15 +89,20 @@ namespace PaiBloks.Tests
                     AndroidBackKeyListener.Instance.Enable = false;
                     Tap("BtnCapture");
                     Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("PhotoFrame"), 5f));
+                    RectTransform frame = Find<Image>("Framework").rectTransform;
                     PlayerLoop.Command("key escape");
                     PlayerLoop.Step(2);
                     Assert.False(AppHarness.Active("PhotoFrame"));
                     Assert.True(Screen.autorotateToPortrait && Screen.autorotateToPortraitUpsideDown && Screen.autorotateToLandscapeLeft && Screen.autorotateToLandscapeRight, "the rotation stays locked");
-                    PlayerLoop.Command("key escape");
-                    Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UICaptureMenu>() == null, 5f), "the back key no longer leaves");
+                    // The phone turned to portrait: the camera screen no longer lays out the hidden photo.
+                    Vector2 size = frame.sizeDelta;
+                    Screen.orientation = ScreenOrientation.Portrait;
+                    PlayerLoop.Step(2);
+                    Assert.Equal(size, frame.sizeDelta);
                 }
                 finally
                 {
+                    Screen.orientation = ScreenOrientation.LandscapeLeft;
                     Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", null);
                 }
             }
