@@ -76,6 +76,39 @@ namespace PaiBloks.Tests
         }
 
         [Fact]
+        public void TheBackKeyOnAPhotoUnlocksTheRotationAndReturnsToTheCamera()
+        {
+            using (new AppHarness(withServer: false))
+            {
+                Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", CameraImage);
+                try
+                {
+                    StartScene("TestCaptureMenu").SetActive(true);
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("BtnCapture"), 10f), "the camera does not start");
+                    // On Android the app's start turns the listener off: the screen reads the back key itself.
+                    AndroidBackKeyListener.Instance.Enable = false;
+                    Tap("BtnCapture");
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("PhotoFrame"), 5f));
+                    RectTransform frame = Find<Image>("Framework").rectTransform;
+                    PlayerLoop.Command("key escape");
+                    PlayerLoop.Step(2);
+                    Assert.False(AppHarness.Active("PhotoFrame"));
+                    Assert.True(Screen.autorotateToPortrait && Screen.autorotateToPortraitUpsideDown && Screen.autorotateToLandscapeLeft && Screen.autorotateToLandscapeRight, "the rotation stays locked");
+                    // The phone turned to portrait: the camera screen no longer lays out the hidden photo.
+                    Vector2 size = frame.sizeDelta;
+                    Screen.orientation = ScreenOrientation.Portrait;
+                    PlayerLoop.Step(2);
+                    Assert.Equal(size, frame.sizeDelta);
+                }
+                finally
+                {
+                    Screen.orientation = ScreenOrientation.LandscapeLeft;
+                    Environment.SetEnvironmentVariable("UNITY_WEBCAM_IMAGE", null);
+                }
+            }
+        }
+
+        [Fact]
         public void TheARWebCamSceneStartsItsWiredCamera()
         {
             using (new AppHarness(withServer: false))

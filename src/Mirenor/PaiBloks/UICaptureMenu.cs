@@ -167,6 +167,8 @@ namespace Mirenor.PaiBloks
 			base.OnClose();
 			PTMonoSingleton<AndroidBackKeyListener>.Instance.Pop();
 			mMiniCam.GotoDestroyCamera();
+			mResLoader.Recycle2Cache();
+			mResLoader = null;
 		}
 
 		/// <summary>
@@ -221,8 +223,14 @@ namespace Mirenor.PaiBloks
 						
 					if(Input.GetKeyDown(KeyCode.Escape))
 					{
+						Screen.orientation = ScreenOrientation.AutoRotation;
+						Screen.autorotateToPortrait = true;
+						Screen.autorotateToPortraitUpsideDown = true;
+						Screen.autorotateToLandscapeLeft = true;
+						Screen.autorotateToLandscapeRight = true;
 						mPhotoFrame.gameObject.SetActive(false);
 						mMiniCam.ResumeCamera();
+						GotoNone();
 					}
 				}
 				break;
