@@ -58,7 +58,6 @@ namespace Mirenor.PaiBloks
         public void Load<T>(string fileName)
         {
             var config = mResLoader.LoadSync<TextAsset>(fileName.Replace("Config",string.Empty));
-            SkuCarConfig configData = DataConfigBase<SkuCarConfig>.LoadConfig(config.text) as SkuCarConfig;
             T conf = (T)Activator.CreateInstance(typeof(T));
             Type t = typeof(T);
             MethodInfo[] methodinfos = t.GetMethods();
@@ -70,7 +69,7 @@ namespace Mirenor.PaiBloks
                     break;
                 }
             }
-            configList.Add(fileName, configData);
+            configList.Add(fileName, conf);
         }
 
     }
