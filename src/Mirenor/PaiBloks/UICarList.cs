@@ -94,6 +94,7 @@ namespace Mirenor.PaiBloks
                 carSelectPage.transform.SetParent(mScrollContent.transform,false);
 
                 var data = listOfCars[i];
+                var pageIndex = i;
 
                 Sprite btnSprite = mResLoader.LoadSprite("IMG_SKUPROPERTY", itemBg);
                 Texture carTex = mResLoader.LoadSync<Texture>(data.Thumb);
@@ -101,7 +102,7 @@ namespace Mirenor.PaiBloks
                     () =>
                     {
                         SendMsg(new AudioSoundMsg("BUTTON"));
-                        SendMsg(new UpdateSKUCarListPageIndexMsg(mPageIndex));
+                        SendMsg(new UpdateSKUCarListPageIndexMsg(pageIndex));
                         PTUIManager.Instance.CloseUI<UICarList>();
                         PTUIManager.Instance.CloseUI<UISKUMenu>();
                         PTUIManager.Instance.OpenUI<UIPlay>(
