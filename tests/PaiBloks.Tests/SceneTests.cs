@@ -18,6 +18,7 @@ namespace PaiBloks.Tests
         [InlineData("TestUICellExplain", "UICellExplain")]
         [InlineData("TestUIMoreSkuPanel", "UIMoreSkuPanel")]
         [InlineData("TestUISeriesDisplayPanel", "UISeriesDisplayPanel")]
+        [InlineData("TestUISeriesDisplayPanel", "UISeriesDisplayPanel", "SeriesName=Daguo")]
         [InlineData("TestUIMoreSKUDetail", "UIMoreSKUDetail")]
         [InlineData("TestUIMovie", "UIMovie")]
         [InlineData("TestUIPlayPanel", "UIPlay", "mSelectedSKUID=101")]

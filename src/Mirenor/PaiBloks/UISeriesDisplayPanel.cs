@@ -130,6 +130,8 @@ namespace Mirenor.PaiBloks
         /// </summary>
         private void InitUIData()
         {
+            if (mData.SeriesInfo == null) { return; }
+
             //发起请求
             SendMsg(new RequestMoviesMsg(MovieInfoEvent.GetSeriesDisplayData, mData.GetMovieSeries));
             MovieInfoMgr.Instance.OnloadComplete += OnLoadComplete; //注册加载完成事件
