@@ -159,6 +159,35 @@ namespace PaiBloks.Tests
         }
 
         [Fact]
+        public void AScanAnsweredByAGatewayErrorPageShowsTheBadNetworkNoteAndUnlocksNothing()
+        {
+            using (var kit = new KitApp(QRText(FreeCode)))
+            {
+                // The server's address answers with a proxy's error page instead of the redeem reply.
+                int port = kit.App.Server.Port;
+                kit.App.Server.Dispose();
+                using (var gateway = new System.Net.HttpListener())
+                {
+                    gateway.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                    gateway.Start();
+                    gateway.BeginGetContext(r =>
+                    {
+                        var ctx = gateway.EndGetContext(r);
+                        byte[] page = System.Text.Encoding.UTF8.GetBytes("<html><body>502 Bad Gateway</body></html>");
+                        ctx.Response.StatusCode = 502;
+                        ctx.Response.ContentType = "text/html";
+                        ctx.Response.OutputStream.Write(page, 0, page.Length);
+                        ctx.Response.Close();
+                    }, null);
+                    kit.OpenScan();
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UIBadNet"), 15f));
+                    Assert.True(AppHarness.Active("ScanErrorQRCPanel"));
+                    Assert.Empty(SKUManager.Instance.ShowedSkuList);
+                }
+            }
+        }
+
+        [Fact]
         public void TheMoreKitsPanelShowsTheSeriesOfKitsOnSale()
         {
             using (var kit = new KitApp())
@@ -313,6 +342,35 @@ namespace PaiBloks.Tests
         }
 
         [Fact]
+        public void TheKitMenuOpensAtTheFirstKitWhenTheSavedKitIsNotShown()
+        {
+            using (var kit = new KitApp())
+            {
+                PTUIManager.Instance.SendMsg(new UpdateSKUMenuSelectedSkuIdMsg(102));
+                PTUIManager.Instance.SendMsg(new ActivatedSKUBySKUIDMsg(101));
+                KitApp.Tap("BtnStart");
+                Assert.StartsWith("警车", LoadedKitMenu().NameSubtitle.text);
+                Assert.Equal(101, SKUManager.Instance.SKUMenuSelectedSKUID);
+            }
+        }
+
+        [Fact]
+        public void TheStoryKitsInstructionsReleaseTheirPicturesWhenClosed()
+        {
+            using (var kit = new KitApp())
+            {
+                AssetBundleRes dots = PTMonoSingleton<ResMgr>.Instance.GetRes<AssetBundleRes>("img_skumoreseries");
+                int held = dots.RefCount;
+                PTUIManager.Instance.OpenUI<UIInstructionsPanel>(0, new UIInstructionsPanelData(28, UIFrom.UISKUMenu));
+                Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("BtnBack"), 2f));
+                Assert.Equal(held + 1, dots.RefCount);
+                PTUIManager.Instance.GetUI<UIInstructionsPanel>().BtnBack.onClick.Invoke();
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIInstructionsPanel>() == null, 2f));
+                Assert.Equal(held, dots.RefCount);
+            }
+        }
+
+        [Fact]
         public void ScanningTheNumberOfAKitWithBatteriesShowsTheBatteryHelpInTheKitMenu()
         {
             using (var kit = new KitApp("https://www.paibloks.example/scan?id=0"))
@@ -371,6 +429,30 @@ namespace PaiBloks.Tests
                 BuildToTheEndAndConfirm(play);
                 Assert.Equal("0/3", play.StepsTextWhite.text);
                 Assert.True(items[1].transform.Find("ImgSkuChoose").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void AStoryThemeModelBuiltAgainCountsOnce()
+        {
+            using (var kit = new KitApp())
+            {
+                PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
+                PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 28, SkuCarItem = ResourceManager.Instance.GetAssembleCars(28)[0] });
+                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
+                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
+                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                // The first model built twice, then the second: the third is still to build, and the variety models stay locked.
+                BuildToTheEndAndConfirm(play);
+                items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
+                PlayerLoop.Step(2);
+                BuildToTheEndAndConfirm(play);
+                Assert.Equal("0/3", play.StepsTextWhite.text);
+                BuildToTheEndAndConfirm(play);
+                Assert.Equal("0/2", play.StepsTextWhite.text);
+                Assert.True(items[2].transform.Find("ImgSkuChoose").gameObject.activeSelf);
+                Assert.Null(PTUIManager.Instance.GetUI<UISKUMenu>());
+                Assert.NotEqual(1, PTSingleton<CommonDataManager>.Instance.GetStoryThemeLockState("ThemeTitle28"));
             }
         }
     }

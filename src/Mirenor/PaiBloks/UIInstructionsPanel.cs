@@ -213,6 +213,8 @@ namespace Mirenor.PaiBloks
             base.OnClose();
             SendMsg(new DataCollectionEndPageMsg() { PageName = GameConstDefine.CHEKU_SKU_YULAN(mData.mDataCollectSkuName) });
             PTMonoSingleton<AndroidBackKeyListener>.Instance.Pop();
+            mResLoader.Recycle2Cache();
+            mResLoader = null;
         }
 
         #endregion
@@ -228,6 +230,10 @@ namespace Mirenor.PaiBloks
             int otherItemCount = mData.mAssembleDataList.Count - 3;
             if (otherItemCount <= 0)
             {
+                PageGrid.gameObject.SetActive(false);
+                PageItem.gameObject.SetActive(false);
+                VertItem.gameObject.SetActive(false);
+                ThemeItem.gameObject.SetActive(false);
                 return;
             }
 

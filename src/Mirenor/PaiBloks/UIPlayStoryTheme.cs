@@ -146,7 +146,10 @@ namespace Mirenor.PaiBloks
                     break;
                 case (int)UIPlayStoryThemeEvent.CompletePlay:
                     {
-                        mCompleteCount++;
+                        if (!mThemeItemList[mCurIndex].IsFinish)
+                        {
+                            mCompleteCount++;
+                        }
 
                         mThemeItemList[mCurIndex].RefreItem(StoryThemeItemStatus.Finish);
 

@@ -347,7 +347,7 @@ namespace Mirenor.PaiBloks
 
                 index++;
             }
-            return index;
+            return 0;
         }
 
         /// <summary>

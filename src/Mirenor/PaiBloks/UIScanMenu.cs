@@ -308,7 +308,8 @@ namespace Mirenor.PaiBloks {
             WWW www = new WWW(mQRCodeUrl, postBytes, header);
             yield return www;
 
-            QrcodeReturn mQrcodeReturn = JsonMapper.ToObject<QrcodeReturn>(www.text);
+            QrcodeReturn mQrcodeReturn = string.IsNullOrEmpty(www.error) ? JsonMapper.ToObject<QrcodeReturn>(www.text) : null;
+            www.Dispose();
             if (mQrcodeReturn == null) { StartCoroutine(BadNet()); OpenScanErrorPanle(); yield break; }
 
             if(mQrcodeReturn.erro_code == 0 && mQrcodeReturn.error_code == 0)
