@@ -230,6 +230,29 @@ namespace PaiBloks.Tests
             }
         }
 
+        [Fact]
+        public void AUsedCodePickedFromTheAlbumShowsTheErrorPanelWithoutTheLoadingCircle()
+        {
+            using (var kit = new KitApp())
+            {
+                Environment.SetEnvironmentVariable("UNITY_ALBUM_IMAGE", WriteQRCode(QRText(UsedCode), kit.App.PersistentPath + "-album.png"));
+                try
+                {
+                    kit.OpenScan();
+                    PlayerLoop.Step(2);
+                    KitApp.Tap("BtnAlbum");
+                    Assert.True(UIMaskLoadingPanel.CircleLoading);
+                    Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("ScanErrorQRCPanel"), 10f));
+                    Assert.True(PlayerLoop.RunUntil(() => !AppHarness.Active("BtnBlueCircle"), 2f));
+                    Assert.Empty(SKUManager.Instance.ShowedSkuList);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UNITY_ALBUM_IMAGE", null);
+                }
+            }
+        }
+
         // The kit menu of the unlocked kits, once its showcase has loaded.
         static UISKUMenu LoadedKitMenu()
         {
@@ -365,7 +388,7 @@ namespace PaiBloks.Tests
                 Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("BtnBack"), 2f));
                 Assert.Equal(held + 1, dots.RefCount);
                 PTUIManager.Instance.GetUI<UIInstructionsPanel>().BtnBack.onClick.Invoke();
-                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIInstructionsPanel>() == null, 2f));
+                Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("UIInstructionsPanel") == null, 2f));
                 Assert.Equal(held, dots.RefCount);
             }
         }

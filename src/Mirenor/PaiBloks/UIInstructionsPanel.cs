@@ -213,8 +213,12 @@ namespace Mirenor.PaiBloks
             base.OnClose();
             SendMsg(new DataCollectionEndPageMsg() { PageName = GameConstDefine.CHEKU_SKU_YULAN(mData.mDataCollectSkuName) });
             PTMonoSingleton<AndroidBackKeyListener>.Instance.Pop();
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
             mResLoader.Recycle2Cache();
-            mResLoader = null;
         }
 
         #endregion

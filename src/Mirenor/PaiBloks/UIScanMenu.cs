@@ -259,6 +259,7 @@ namespace Mirenor.PaiBloks {
                 this.ErrorText.Show();
             }
             ScanErrorQRCPanel.Show();
+            this.SendEvent<UIMaskLoadingPanelEvent>(UIMaskLoadingPanelEvent.BeginCircleCloseAmi);
         }
 
         private void InitQRCodeUrl()
