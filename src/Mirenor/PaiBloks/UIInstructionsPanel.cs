@@ -215,6 +215,12 @@ namespace Mirenor.PaiBloks
             PTMonoSingleton<AndroidBackKeyListener>.Instance.Pop();
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            mResLoader.Recycle2Cache();
+        }
+
         #endregion
 
         /// <summary>
@@ -228,6 +234,10 @@ namespace Mirenor.PaiBloks
             int otherItemCount = mData.mAssembleDataList.Count - 3;
             if (otherItemCount <= 0)
             {
+                PageGrid.gameObject.SetActive(false);
+                PageItem.gameObject.SetActive(false);
+                VertItem.gameObject.SetActive(false);
+                ThemeItem.gameObject.SetActive(false);
                 return;
             }
 
