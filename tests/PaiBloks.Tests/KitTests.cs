@@ -432,16 +432,23 @@ namespace PaiBloks.Tests
             PlayerLoop.Step(2);
         }
 
+        // Opens the story kit's first model, its guide already seen; gives the theme bar's items.
+        static UIPlay OpenStoryModel(out UIPlayStoryThemeItem[] items)
+        {
+            PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
+            PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 28, SkuCarItem = ResourceManager.Instance.GetAssembleCars(28)[0] });
+            Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
+            items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+            return PTUIManager.Instance.GetUI<UIPlay>();
+        }
+
         [Fact]
         public void AStoryThemeMovesOnToAModelNotYetBuilt()
         {
             using (var kit = new KitApp())
             {
-                PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
-                PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 28, SkuCarItem = ResourceManager.Instance.GetAssembleCars(28)[0] });
-                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
-                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
-                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                UIPlayStoryThemeItem[] items;
+                UIPlay play = OpenStoryModel(out items);
                 // The first model built, the theme moves on to the second; the user goes back to the first, then on to the third.
                 BuildToTheEndAndConfirm(play);
                 Assert.Equal("0/3", play.StepsTextWhite.text);
@@ -460,11 +467,8 @@ namespace PaiBloks.Tests
         {
             using (var kit = new KitApp())
             {
-                PTSingleton<CommonDataManager>.Instance.SetGuideUIPlayOver();
-                PTUIManager.Instance.OpenUI<UIPlay>(0, new UIPlayData() { SelectedSKUID = 28, SkuCarItem = ResourceManager.Instance.GetAssembleCars(28)[0] });
-                Assert.True(PlayerLoop.RunUntil(() => PTUIManager.Instance.GetUI<UIPlayStoryTheme>() != null && !UIMaskLoadingPanel.CircleLoading, 5f));
-                UIPlay play = PTUIManager.Instance.GetUI<UIPlay>();
-                var items = PTUIManager.Instance.GetUI<UIPlayStoryTheme>().GetComponentsInChildren<UIPlayStoryThemeItem>();
+                UIPlayStoryThemeItem[] items;
+                UIPlay play = OpenStoryModel(out items);
                 // The first model built twice, then the second: the third is still to build, and the variety models stay locked.
                 BuildToTheEndAndConfirm(play);
                 items[0].transform.Find("ImgBG").GetComponent<Button>().onClick.Invoke();
