@@ -102,28 +102,28 @@ public class PTMobileWebCam: MonoBehaviour
     {
         if (WebCamSize != Vector2.zero && WebCamSize.x != 16f)
         {
-            float num = videoBack.transform.localScale.x;
-            float num2 = videoBack.transform.localScale.z;
-            if (global::System.Math.Abs(num) > global::System.Math.Abs(num2))
+            float scaleX = videoBack.transform.localScale.x;
+            float scaleZ = videoBack.transform.localScale.z;
+            if (global::System.Math.Abs(scaleX) > global::System.Math.Abs(scaleZ))
             {
-                if (num2 < 0f)
+                if (scaleZ < 0f)
                 {
-                    num2 = (0f - global::System.Math.Abs(num)) * WebCamSize.y / WebCamSize.x;
+                    scaleZ = -global::System.Math.Abs(scaleX) * WebCamSize.y / WebCamSize.x;
                 }
                 else
                 {
-                    num2 = global::System.Math.Abs(num) * WebCamSize.y / WebCamSize.x;
+                    scaleZ = global::System.Math.Abs(scaleX) * WebCamSize.y / WebCamSize.x;
                 }
             }
-            else if (num < 0f)
+            else if (scaleX < 0f)
             {
-                num = (0f - global::System.Math.Abs(num2)) * WebCamSize.x / WebCamSize.y;
+                scaleX = -global::System.Math.Abs(scaleZ) * WebCamSize.x / WebCamSize.y;
             }
             else
             {
-                num = global::System.Math.Abs(num2) * WebCamSize.x / WebCamSize.y;
+                scaleX = global::System.Math.Abs(scaleZ) * WebCamSize.x / WebCamSize.y;
             }
-            videoBack.transform.localScale = new Vector3(num, videoBack.transform.localScale.y, num2);
+            videoBack.transform.localScale = new Vector3(scaleX, videoBack.transform.localScale.y, scaleZ);
             Debug.Log(videoBack.transform.localScale + " van ResizeByWebCam");
         }
     }
@@ -261,27 +261,25 @@ public class PTMobileWebCam: MonoBehaviour
             PTUIManager.Instance.SetResolution(720, 1280);
             PTUIManager.Instance.SetMatchOnWidthOrHeight(1f);
         }
-        float num = 0f;
-        float num2 = 0f;
-        // Width and height are swapped below when they disagree with the orientation, so num4 is
-        // always the short side in portrait and the long side in landscape.
-        int num3 = Screen.height;
-        int num4 = Screen.width;
+        float viewWidth = 0f;
+        float viewHeight = 0f;
+        // Width and height are swapped below when they disagree with the orientation, so
+        // screenWidth is always the short side in portrait and the long side in landscape.
+        int screenHeight = Screen.height;
+        int screenWidth = Screen.width;
         if (Screen.orientation == ScreenOrientation.Portrait || Screen.orientation == ScreenOrientation.PortraitUpsideDown)
         {
-            if (num3 < num4)
+            if (screenHeight < screenWidth)
             {
-                int num5 = num4;
-                num4 = num3;
-                num3 = num5;
+                int swap = screenWidth;
+                screenWidth = screenHeight;
+                screenHeight = swap;
             }
             // Twice the orthographic size is the view height in world units; the width follows
             // from the screen ratio. Example: size 5 on a 1080x1920 portrait screen gives 10 and
             // 10 * 1080 / 1920 = 5.625, so the rear camera gets scale (1, 1, 0.5625).
-            float num6 = _targetCam.orthographicSize * 2f;
-            float num7 = num6 * (float)num4 / (float)num3;
-            num2 = num6;
-            num = num7;
+            viewHeight = _targetCam.orthographicSize * 2f;
+            viewWidth = viewHeight * screenWidth / screenHeight;
             videoBack.transform.localEulerAngles = new Vector3(0f, 270f, 90f);
             // Negative scale components mirror the picture: the front camera, the upside-down
             // orientation and the special-device check each get their own sign pattern.
@@ -289,87 +287,83 @@ public class PTMobileWebCam: MonoBehaviour
             {
                 if (Screen.orientation == ScreenOrientation.Portrait)
                 {
-                    videoBack.transform.localScale = new Vector3(0f - num2 / 10f, 1f, num / 10f);
+                    videoBack.transform.localScale = new Vector3(-viewHeight / 10f, 1f, viewWidth / 10f);
                 }
                 else
                 {
-                    videoBack.transform.localScale = new Vector3(num2 / 10f, 1f, 0f - num / 10f);
+                    videoBack.transform.localScale = new Vector3(viewHeight / 10f, 1f, -viewWidth / 10f);
                 }
             }
             else if (Mirenor.Paibloks.BLECoding.SpecialChecker.IsGoogleNexus())
             {
                 if (Screen.orientation == ScreenOrientation.PortraitUpsideDown)
                 {
-                    videoBack.transform.localScale = new Vector3(num2 / 10f, 1f, num / 10f);
+                    videoBack.transform.localScale = new Vector3(viewHeight / 10f, 1f, viewWidth / 10f);
                 }
                 else
                 {
-                    videoBack.transform.localScale = new Vector3(0f - num2 / 10f, 1f, 0f - num / 10f);
+                    videoBack.transform.localScale = new Vector3(-viewHeight / 10f, 1f, -viewWidth / 10f);
                 }
             }
             else if (Screen.orientation == ScreenOrientation.PortraitUpsideDown)
             {
-                videoBack.transform.localScale = new Vector3(0f - num2 / 10f, 1f, 0f - num / 10f);
+                videoBack.transform.localScale = new Vector3(-viewHeight / 10f, 1f, -viewWidth / 10f);
             }
             else
             {
-                videoBack.transform.localScale = new Vector3(num2 / 10f, 1f, num / 10f);
+                videoBack.transform.localScale = new Vector3(viewHeight / 10f, 1f, viewWidth / 10f);
             }
             Debug.Log(videoBack.transform.localScale + ":van potrait localScale********");
         }
         else if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeLeft)
         {
-            if (num3 > num4)
+            if (screenHeight > screenWidth)
             {
-                int num8 = num4;
-                num4 = num3;
-                num3 = num8;
+                int swap = screenWidth;
+                screenWidth = screenHeight;
+                screenHeight = swap;
             }
             // Same sizing as portrait, but with the long side as width and a different rotation
             // for the plane.
-            float num9 = _targetCam.orthographicSize * 2f;
-            float num10 = num9 * (float)num4 / (float)num3;
-            num2 = num9;
-            num = num10;
+            viewHeight = _targetCam.orthographicSize * 2f;
+            viewWidth = viewHeight * screenWidth / screenHeight;
             videoBack.transform.localEulerAngles = new Vector3(90f, 180f, 0f);
             Debug.Log(webCamType + " van webCamType----------->>>>>>");
             if (webCamType == WebDeviceType.DEVICE_FRONT)
             {
-                videoBack.transform.localScale = new Vector3(0f - num / 10f, 1f, num2 / 10f);
+                videoBack.transform.localScale = new Vector3(-viewWidth / 10f, 1f, viewHeight / 10f);
             }
             else if (Mirenor.Paibloks.BLECoding.SpecialChecker.IsGoogleNexus())
             {
-                videoBack.transform.localScale = new Vector3(0f - num / 10f, 1f, 0f - num2 / 10f);
+                videoBack.transform.localScale = new Vector3(-viewWidth / 10f, 1f, -viewHeight / 10f);
             }
             else
             {
-                videoBack.transform.localScale = new Vector3(num / 10f, 1f, num2 / 10f);
+                videoBack.transform.localScale = new Vector3(viewWidth / 10f, 1f, viewHeight / 10f);
             }
         }
         else if (Screen.orientation == ScreenOrientation.LandscapeRight)
         {
-            if (num3 > num4)
+            if (screenHeight > screenWidth)
             {
-                int num11 = num4;
-                num4 = num3;
-                num3 = num11;
+                int swap = screenWidth;
+                screenWidth = screenHeight;
+                screenHeight = swap;
             }
-            float num12 = _targetCam.orthographicSize * 2f;
-            float num13 = num12 * (float)num4 / (float)num3;
-            num2 = num12;
-            num = num13;
+            viewHeight = _targetCam.orthographicSize * 2f;
+            viewWidth = viewHeight * screenWidth / screenHeight;
             videoBack.transform.localEulerAngles = new Vector3(-90f, 0f, 0f);
             if (webCamType == WebDeviceType.DEVICE_FRONT)
             {
-                videoBack.transform.localScale = new Vector3(0f - num / 10f, 1f, num2 / 10f);
+                videoBack.transform.localScale = new Vector3(-viewWidth / 10f, 1f, viewHeight / 10f);
             }
             else if (Mirenor.Paibloks.BLECoding.SpecialChecker.IsGoogleNexus())
             {
-                videoBack.transform.localScale = new Vector3(0f - num / 10f, 1f, 0f - num2 / 10f);
+                videoBack.transform.localScale = new Vector3(-viewWidth / 10f, 1f, -viewHeight / 10f);
             }
             else
             {
-                videoBack.transform.localScale = new Vector3(num / 10f, 1f, num2 / 10f);
+                videoBack.transform.localScale = new Vector3(viewWidth / 10f, 1f, viewHeight / 10f);
             }
         }
         // Saved only after layout, so the early return above holds until the next change.
@@ -422,12 +416,12 @@ public class PTMobileWebCam: MonoBehaviour
         {
             return null;
         }
-        Texture2D val = new Texture2D(webCamTexture.width, webCamTexture.height, TextureFormat.ARGB32, false);
+        Texture2D photo = new Texture2D(webCamTexture.width, webCamTexture.height, TextureFormat.ARGB32, false);
         Color32[] pixels = webCamTexture.GetPixels32();
-        val.SetPixels32(pixels);
-        val.Apply();
-        onComplete.Invoke(val, webCamType);
-        return val;
+        photo.SetPixels32(pixels);
+        photo.Apply();
+        onComplete.Invoke(photo, webCamType);
+        return photo;
     }
 
     /// <summary>
@@ -476,10 +470,10 @@ public class PTMobileWebCam: MonoBehaviour
         StopWebCamTexture();
         for (int i = 0; i < WebCamTexture.devices.Length; i++)
         {
-            WebCamDevice val = WebCamTexture.devices[i];
-            if (val.isFrontFacing && deviceType == WebDeviceType.DEVICE_FRONT)
+            WebCamDevice device = WebCamTexture.devices[i];
+            if (device.isFrontFacing && deviceType == WebDeviceType.DEVICE_FRONT)
             {
-                webCamTexture = new WebCamTexture(val.name, (int)camSize.x, (int)camSize.y, frameRequest);
+                webCamTexture = new WebCamTexture(device.name, (int)camSize.x, (int)camSize.y, frameRequest);
                 webCamType = WebDeviceType.DEVICE_FRONT;
                 break;
             }
