@@ -16,7 +16,7 @@ public static class StringHelper{
     {
        // ToHtmlStringRGBA gives eight hex digits with no '#', so the tag adds one; red becomes
        // <color=#FF0000FF>.
-       return string.Format("<color=#{0}>{1}</color>", (object)ColorUtility.ToHtmlStringRGBA(color), (object)text);
+       return string.Format("<color=#{0}>{1}</color>", ColorUtility.ToHtmlStringRGBA(color), text);
     }
     /// <summary>
     /// Color16进制字符串格式化
@@ -26,9 +26,9 @@ public static class StringHelper{
         // Adds '#' only when the caller left it off, so "FF0000" and "#FF0000" give the same tag.
         if (HexColorStr.StartsWith("#"))
         {
-            return string.Format("<color={0}>{1}</color>", (object)HexColorStr, (object)text);
+            return string.Format("<color={0}>{1}</color>", HexColorStr, text);
         }
-        return string.Format("<color=#{0}>{1}</color>", (object)HexColorStr, (object)text);
+        return string.Format("<color=#{0}>{1}</color>", HexColorStr, text);
     }
 
     public static Color ToColor(this string text)
