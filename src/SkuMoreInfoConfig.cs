@@ -30,8 +30,7 @@ public class SkuMoreInfoConfig : DataConfigBase<SkuMoreInfoConfig>
     {
         // First throws InvalidOperationException when no row has this SkuId, so callers get an
         // exception rather than null. If SkuIds repeat, the earliest row in Items wins.
-        SkuMoreInfoItem temp = Items.First(t => t.SkuId == skuId);
-        return temp;
+        return Items.First(t => t.SkuId == skuId);
     }
     public SkuMoreInfoItem GetItemById(object id)
     {
