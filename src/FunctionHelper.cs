@@ -83,7 +83,7 @@ using RalviTor.Core;
     public static string[] GetAssetNamesFromAssetbundle(string assetBundleName) {
         assetBundleName = GetAssetbundleName(assetBundleName);
         string[] nameList;
-        AssetBundleRes abRes = PTMonoSingleton<ResMgr>.Instance.GetRes<AssetBundleRes>(assetBundleName) as AssetBundleRes;
+        AssetBundleRes abRes = PTMonoSingleton<ResMgr>.Instance.GetRes<AssetBundleRes>(assetBundleName);
         nameList = abRes.assetBundle.GetAllAssetNames();
         //处理字符串，取出名字
         for (int i = 0; i < nameList.Length; i++) {
