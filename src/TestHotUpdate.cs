@@ -12,20 +12,20 @@ public class TestHotUpdate : MonoBehaviour
         TaldeTor.Instance.StartHotUpdate(RuntimeType.TEST, OnReadToDownlaod, OnFinishedOneItem, OnUpdateFinish, OnHasNewAppVersion, SystemLanguage.English);
     }
 
-    private void OnUpdateFinish(UpdateStatus obj, string msg)
+    private void OnUpdateFinish(UpdateStatus status, string msg)
     {
-        Debug.Log(obj + ">>>>>>>>>>>>" + msg);
+        Debug.Log(status + ">>>>>>>>>>>>" + msg);
     }
 
-    private void OnFinishedOneItem(int arg1, int arg2)
+    private void OnFinishedOneItem(int finishedCount, int finishedSize)
     {
-        Debug.LogError("已完成个数:" + arg1 + "  已完成字节数：" + arg2);
+        Debug.LogError("已完成个数:" + finishedCount + "  已完成字节数：" + finishedSize);
     }
 
     /// <summary>
     /// Both arguments are ignored, so the download starts whenever this fires.
     /// </summary>
-    private void OnReadToDownlaod(int arg1, float arg2)
+    private void OnReadToDownlaod(int totalCount, float totalSize)
     {
         TaldeTor.Instance.StartDownloadRes();
     }
