@@ -365,7 +365,7 @@ namespace Mirenor.PaiBloks
         {
             // Sixty seconds is the load limit; a first frame or a MovieStop before then leaves
             // mIsLoaded true, and nothing happens.
-            yield return new WaitForSeconds(60.0f);
+            yield return new WaitForSeconds(GameConstDefine.MOVIE_OVERTIME);
             if (!mIsLoaded)
             {
                 mIsLoaded = true;

@@ -71,16 +71,16 @@ namespace Mirenor.PaiBloks
                 mTestResult = String.Empty;
             }
             mTimeCounter = 0;
-            mScanState = 1;
+            mScanState = GameConstDefine.STATE_SCAN_SCAN;
         }
 
         void Update()
         {
             switch (mScanState)
             {
-                case 0:
+                case GameConstDefine.STATE_SCAN_INIT:
                     break;
-                case 1:
+                case GameConstDefine.STATE_SCAN_SCAN:
                     mTimeCounter += Time.deltaTime;
                     if (mTimeCounter >= 1f)
                     {
@@ -88,14 +88,14 @@ namespace Mirenor.PaiBloks
                         StartCoroutine(Scan());
                     }
                     break;
-                case 2:
+                case GameConstDefine.STATE_SCAN_FINISH:
                     break;
-                case 3:
+                case GameConstDefine.STATE_SCAN_CLOSE:
                     DoClose();
                     break;
-                case 4:
+                case GameConstDefine.STATE_SCAN_NONE:
                     break;
-                case 5:
+                case GameConstDefine.STATE_SCAN_PAUSE:
                     DoPause();
                     break;
             }
@@ -110,24 +110,24 @@ namespace Mirenor.PaiBloks
             }
             mReader = null;
             mOnDetectCompleteCallback = null;
-            mScanState = 4;
+            mScanState = GameConstDefine.STATE_SCAN_NONE;
             Destroy(this.gameObject);
         }
 
         public void GoToClose()
         {
-            if (mScanState == 3 || mScanState == 4)
+            if (mScanState == GameConstDefine.STATE_SCAN_CLOSE || mScanState == GameConstDefine.STATE_SCAN_NONE)
             {
                 return;
             }
-            mScanState = 3;
+            mScanState = GameConstDefine.STATE_SCAN_CLOSE;
         }
 
         public void GoToPause()
         {
-            if (mScanState == 1)
+            if (mScanState == GameConstDefine.STATE_SCAN_SCAN)
             {
-                mScanState = 5;
+                mScanState = GameConstDefine.STATE_SCAN_PAUSE;
             }
         }
 
@@ -155,7 +155,7 @@ namespace Mirenor.PaiBloks
 
         private void OnDetectFinish(string scanResult)
         {
-            mScanState = 2;
+            mScanState = GameConstDefine.STATE_SCAN_FINISH;
             if (mOnDetectCompleteCallback != null)
             {
                 mOnDetectCompleteCallback(scanResult);

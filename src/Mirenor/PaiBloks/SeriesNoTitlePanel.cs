@@ -168,9 +168,9 @@ namespace Mirenor.PaiBloks
                 prefabTemp = i % 2 == 0 ? prefab_5_1 : prefab_5_2;
                 var go = Instantiate(prefabTemp, mSpanGrid, false);
 
-                for (int j = 0; j < 5; j++)
+                for (int j = 0; j < PageCount; j++)
                 {
-                    var index = j + i * 5;
+                    var index = j + i * PageCount;
                     if (index >= count)
                         break;
 

@@ -22,8 +22,8 @@ namespace Mirenor.PaiBloks.Test
 			PTFAQCanvas.SetSettingDefaultValue (false, Speed.Fast);
 			PTFAQCanvas.SetSettingBlockCallbacks (
 				(bool musicOn) => {
-				AudioManager.Instance.SendMsg (new AudioMsgWithBool (6002, musicOn));
-				AudioManager.Instance.SendMsg (new AudioMsgWithBool (6001, musicOn));
+				AudioManager.Instance.SendMsg (new AudioMsgWithBool ((int)AudioEvent.MusicSwitch, musicOn));
+				AudioManager.Instance.SendMsg (new AudioMsgWithBool ((int)AudioEvent.SoundSwitch, musicOn));
 				},
 				(Speed speed)=>{ Debug.Log (speed);}
 			);
