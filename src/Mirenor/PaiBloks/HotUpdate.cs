@@ -143,17 +143,17 @@ namespace Mirenor.PaiBloks
         /// Settles the update result. Any status not handled below leaves mFinished false, so the
         /// startup step keeps waiting.
         /// </summary>
-        private void OnUpdateFinish(UpdateStatus obj, string msg)
+        private void OnUpdateFinish(UpdateStatus status, string msg)
         {
-            Debug.Log(obj + ">>>>>>>>>>>>" + msg);
+            Debug.Log(status + ">>>>>>>>>>>>" + msg);
             // On a later launch a failed update does not stop the game: startup carries on with
             // the resources already present.
-            if (obj == UpdateStatus.Failed || obj == UpdateStatus.NONET || obj == UpdateStatus.TimeOut || obj == UpdateStatus.NotAvalibaleSpace)
+            if (status == UpdateStatus.Failed || status == UpdateStatus.NONET || status == UpdateStatus.TimeOut || status == UpdateStatus.NotAvalibaleSpace)
             {
                 //如果是处于第一次进入游戏，弹窗强制刷新
                 if (RalviTor.Framework.PTSingleton<CommonDataManager>.Instance.IsFirstEnterGame)
                 {
-                    PopSystemTipWindow(obj);
+                    PopSystemTipWindow(status);
                     return;
                 }
                 else
@@ -163,14 +163,14 @@ namespace Mirenor.PaiBloks
                 }
 
             }        
-            if (obj == UpdateStatus.NoNewRes)
+            if (status == UpdateStatus.NoNewRes)
             {
                 mFinished = true;
                 return;
             }
             // After a download the version is read again, so res_version matches the new local
             // resources; then the app's current version is recorded.
-            if (obj == UpdateStatus.Success)
+            if (status == UpdateStatus.Success)
             {
                 GameDataModule.ResHasNew = false;
                 TaldeTor.Instance.GetLocalResVersion(OnGetResVersion);

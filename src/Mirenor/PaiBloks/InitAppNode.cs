@@ -64,8 +64,8 @@ namespace Mirenor.PaiBloks
             // with 3.0f. The reply is only logged and does not hold up the step.
             mActions.Enqueue(() =>
             {
-                int sku = SKUManager.Instance.ActivedSkuList.Count;
-                if(sku <= 0)
+                int activedSkuCount = SKUManager.Instance.ActivedSkuList.Count;
+                if(activedSkuCount <= 0)
                 {
                     string url = NetworkDataModule.GetPostDeviceActiveSku(0);
                     WWWHelper.Instance.WWWGetText(url, 3.0f, (s) =>

@@ -26,8 +26,8 @@ namespace Mirenor.PaiBloks
             Debug.Log(sku_id);
 
             List<DataInfo> dataList = new List<DataInfo>() { new DataInfo("device_id", device_id), new DataInfo("sku_id", sku_id) };
-            string result = GetSign(dataList);
-            var url = GetPostDeviceIDUrl(result, device_id, sku_id);
+            string sign = GetSign(dataList);
+            var url = GetPostDeviceIDUrl(sign, device_id, sku_id);
             Debug.Log(url);
             return url;
 

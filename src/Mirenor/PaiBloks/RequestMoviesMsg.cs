@@ -7,10 +7,10 @@ namespace Mirenor.PaiBloks
 				public MovieInfoEvent MovieInfoEvent;
 				public MovieSeries MovieSeries;
 
-				public RequestMoviesMsg(MovieInfoEvent movieInfoEventevent, MovieSeries series):base()
+				public RequestMoviesMsg(MovieInfoEvent movieInfoEvent, MovieSeries series):base()
 				{
-						this.EventID = (int)movieInfoEventevent;
-						MovieInfoEvent = movieInfoEventevent;
+						this.EventID = (int)movieInfoEvent;
+						MovieInfoEvent = movieInfoEvent;
 						MovieSeries = series;
 				}
 		}

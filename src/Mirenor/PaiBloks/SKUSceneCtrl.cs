@@ -58,9 +58,9 @@ namespace Mirenor.PaiBloks
 			var loader = ResLoader.Allocate();
 
 			var prefab = loader.LoadSync<GameObject>("SKUSCENEPREFAB", "SKUSCENE");
-			var obj = (GameObject)Instantiate(prefab);
+			var scene = (GameObject)Instantiate(prefab);
 
-			var ctrl = obj.AddComponent<SKUSceneCtrl>();
+			var ctrl = scene.AddComponent<SKUSceneCtrl>();
 			ctrl.ResLoader = loader;
 
 			ctrl.Init();
