@@ -12,8 +12,7 @@ namespace Mirenor.PaiBloks
         public static Sprite CreateSprite(this Texture texture) {
             // The sprite covers the whole texture and has its pivot at the centre; the `as` cast
             // turns any texture that is not a Texture2D into null.
-            Sprite sprite = Sprite.Create(texture as Texture2D, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-            return sprite;
+            return Sprite.Create(texture as Texture2D, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         }
 
         public static List<string> ToStringList(this List<int> list) {

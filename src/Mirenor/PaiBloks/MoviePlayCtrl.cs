@@ -226,8 +226,7 @@ namespace Mirenor.PaiBloks
             // a drag, the user's value is left alone.
             if (mMediaPlayerCtrl.GetSeekPosition() != 0 && !mIsCtrlMovie && mCtrlExist)
             {
-                float value = (float)mMediaPlayerCtrl.GetSeekPosition() / (float)mMediaPlayerCtrl.GetDuration();
-                Bar.value = value;
+                Bar.value = (float)mMediaPlayerCtrl.GetSeekPosition() / mMediaPlayerCtrl.GetDuration();
             }
         }
         /// <summary>

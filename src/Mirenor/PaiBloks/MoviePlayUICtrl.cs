@@ -47,8 +47,7 @@ namespace Mirenor.PaiBloks {
         private void UpdateMovieSlider() {
             if (Bar == null || mCtrlMovie)
                 return;
-            float value = (float)mMediaPlayerCtrl.GetSeekPosition() / (float)mMediaPlayerCtrl.GetDuration();
-            Bar.value = value;
+            Bar.value = (float)mMediaPlayerCtrl.GetSeekPosition() / mMediaPlayerCtrl.GetDuration();
         }
         //更新视频时间
         private void UpdateMovieTime() {

@@ -58,7 +58,7 @@ namespace Mirenor.PaiBloks
 			var loader = ResLoader.Allocate();
 
 			var prefab = loader.LoadSync<GameObject>("SKUSCENEPREFAB", "SKUSCENE");
-			var scene = (GameObject)Instantiate(prefab);
+			var scene = Instantiate(prefab);
 
 			var ctrl = scene.AddComponent<SKUSceneCtrl>();
 			ctrl.ResLoader = loader;

@@ -156,32 +156,27 @@ namespace  Mirenor.PaiBloks
         public float GetVideoProgress()
         {
             // The cast to float before dividing gives a fraction instead of an integer 0 or 1.
-            float rate = (float)mMediaPlayerCtrl.GetSeekPosition() / mMediaPlayerCtrl.GetDuration();
-            return rate;
+            return (float)mMediaPlayerCtrl.GetSeekPosition() / mMediaPlayerCtrl.GetDuration();
         }
 
         public string GetVideoRemainTime()
         {
-            string str = string.Empty;
             // Integer division drops the partial second: a 200000 ms duration at 65000 ms leaves
             // 135 s, formatted as -02:15.
             int totalSecond = (mMediaPlayerCtrl.GetDuration() - mMediaPlayerCtrl.GetSeekPosition()) / SencondUnit;
             int minute = totalSecond / 60;
             int second = totalSecond - minute * 60;
-            str = string.Format("-{0:D2}:{1:D2}", minute, second);
-            return str;
+            return string.Format("-{0:D2}:{1:D2}", minute, second);
         }
 
         public string GetVideoCostTime()
         {
-            string str = string.Empty;
             // 65500 ms truncates to 65 s and prints as 01:05, and minutes above 99 just widen the
             // field.
             int totalSecond = mMediaPlayerCtrl.GetSeekPosition() / SencondUnit;
             int minute = totalSecond / 60;
             int second = totalSecond - minute * 60;
-            str = string.Format("{0:D2}:{1:D2}", minute, second);
-            return str;
+            return string.Format("{0:D2}:{1:D2}", minute, second);
         }
 
         public int GetVideoScanTime()

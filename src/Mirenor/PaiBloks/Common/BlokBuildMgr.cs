@@ -62,8 +62,7 @@ namespace Mirenor.PaiBloks.Common
 		{
 			Transform rotTrans = BlockCamera.transform.Find (namePath);
 			if (rotTrans != null) {
-				MeshRenderer meshRender = rotTrans.GetComponent<MeshRenderer> ();
-				return meshRender;
+				return rotTrans.GetComponent<MeshRenderer> ();
 			}
 			return null;
 		}
