@@ -226,8 +226,7 @@ namespace Mirenor.PaiBloks
             // a drag, the user's value is left alone.
             if (mMediaPlayerCtrl.GetSeekPosition() != 0 && !mIsCtrlMovie && mCtrlExist)
             {
-                float value = (float)mMediaPlayerCtrl.GetSeekPosition() / (float)mMediaPlayerCtrl.GetDuration();
-                Bar.value = value;
+                Bar.value = (float)mMediaPlayerCtrl.GetSeekPosition() / mMediaPlayerCtrl.GetDuration();
             }
         }
         /// <summary>
@@ -365,7 +364,7 @@ namespace Mirenor.PaiBloks
         {
             // Sixty seconds is the load limit; a first frame or a MovieStop before then leaves
             // mIsLoaded true, and nothing happens.
-            yield return new WaitForSeconds(60.0f);
+            yield return new WaitForSeconds(GameConstDefine.MOVIE_OVERTIME);
             if (!mIsLoaded)
             {
                 mIsLoaded = true;
