@@ -99,7 +99,7 @@ namespace Mirenor.PaiBloks
             Slogan.gameObject.SetActive(LanguageUtil.IsChinese);
             BtnMoreFunny.gameObject.SetActive(LanguageUtil.IsChinese);
 
-            PTUIManager.Instance.OpenUI<UIMaskLoadingPanel>(4);
+            PTUIManager.Instance.OpenUI<UIMaskLoadingPanel>((int)UILevel.Loading);
         }
         #endregion
     }
