@@ -135,8 +135,8 @@ namespace Mirenor.PaiBloks
                 var partType = GameDataModule.GetPartTypeInfo(PPBlockDB.Instance.GetLargeParticlesType(info.PrefabName));
 
                 var imgThumb = PBResLoader.Instance.Load<Texture>(PPBlockDB.Instance.GetABNameForThumb(info.PrefabName),info.ThumbName);
-                string num = "x" + info.Count;
-                partItem.SetData(partType.BgColor, imgThumb, num, mData.HasMultiPart,
+                string partAmount = "x" + info.Count;
+                partItem.SetData(partType.BgColor, imgThumb, partAmount, mData.HasMultiPart,
                     () =>
                     {
                         PTUIManager.Instance.HideUI<UIPlay>();
@@ -181,16 +181,16 @@ namespace Mirenor.PaiBloks
         /// </summary>
         private int CalPages(int itemNum)
         {
-            int num;
-            if(itemNum <= 0) num = 0;
-            else if(itemNum <= 8) num = 1;
+            int pageCount;
+            if(itemNum <= 0) pageCount = 0;
+            else if(itemNum <= 8) pageCount = 1;
             else
             {
-                num = itemNum/8;
-                if(itemNum%8 >0) num += 1;
+                pageCount = itemNum/8;
+                if(itemNum%8 >0) pageCount += 1;
             }
-            PointsInit(num);//顺便初始化一个页码的东西。
-            return num;
+            PointsInit(pageCount);//顺便初始化一个页码的东西。
+            return pageCount;
         }
 
         private void PointsInit(int pageNum)
