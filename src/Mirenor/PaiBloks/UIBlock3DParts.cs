@@ -44,8 +44,8 @@ namespace Mirenor.PaiBloks
         {
             mResLoader = ResLoader.Allocate();
             mData = uiData as UIBlock3DPartsData;
-            var bundle = mResLoader.LoadSync<GameObject>("GAMEPREFAB", "BLOCKPARTS");
-            mBlockPartsCtrl = Instantiate(bundle).GetComponent<BlockPartsCtrl>();
+            var prefab = mResLoader.LoadSync<GameObject>("GAMEPREFAB", "BLOCKPARTS");
+            mBlockPartsCtrl = Instantiate(prefab).GetComponent<BlockPartsCtrl>();
         }
 
         protected override void ProcessMsg(int eventId, PTMsg msg)
