@@ -58,7 +58,7 @@ namespace Mirenor.PaiBloks
             PTFAQCanvas.SetSettingDefaultValue(AudioManager.Instance.MusicOn, (Speed)speedValue);
 
 			PTFAQCanvas.SetSettingBlockCallbacks((bool musicOn) => {
-				this.SendMsg(new AudioMsgWithBool(6002, musicOn));
+				this.SendMsg(new AudioMsgWithBool((int)AudioEvent.MusicSwitch, musicOn));
 			}, (Speed speed)=> {
                 SendMsg(new AudioSoundMsg("BUTTON"));
                 SendMsg(new UpdateBlockSpeedMsg((int)speed));
