@@ -24,10 +24,10 @@ namespace RalviTor.HotUpdate
         InstructionTxt mInstructionTxt;
         void CheckAppVersion()
         {
-            string mLastAppVersion = PlayerPrefs.GetString(KEY_HOTUPDATE_APPVERSION, "0.0.0");
+            string lastAppVersion = PlayerPrefs.GetString(KEY_HOTUPDATE_APPVERSION, "0.0.0");
             string appVersion = Application.version;
             PlayerPrefs.SetString(KEY_HOTUPDATE_APPVERSION, appVersion);
-            if (mLastAppVersion != appVersion)
+            if (lastAppVersion != appVersion)
             {
                 string path = Application.persistentDataPath + "/AssetBundles/" + PTUtils.GetPlatformName();
                 if (Directory.Exists(path))
@@ -90,17 +90,17 @@ namespace RalviTor.HotUpdate
             }
         }
 
-        void GotoUpdateAppVersion(string mAppStoreUrl, ServerConfigData serverConfigData)
+        void GotoUpdateAppVersion(string appStoreUrl, ServerConfigData serverConfigData)
         {
-            if (!string.IsNullOrEmpty(mAppStoreUrl))
+            if (!string.IsNullOrEmpty(appStoreUrl))
             {
                 if (serverConfigData.forceUpdate)
                 {
-                    PTUniInterface.ShowNewAppVersionInAppStoreForeceUpdate(mAppStoreUrl, mInstructionTxt.strHasNewVersion, mInstructionTxt.strUpdate, Application.Quit);
+                    PTUniInterface.ShowNewAppVersionInAppStoreForeceUpdate(appStoreUrl, mInstructionTxt.strHasNewVersion, mInstructionTxt.strUpdate, Application.Quit);
                 }
                 else
                 {
-                    PTUniInterface.ShowNewAppVersionInAppStore(mAppStoreUrl, mInstructionTxt.strHasNewVersion, mInstructionTxt.strUpdate, mInstructionTxt.strCancle, OnSelectUpdateApp, () =>
+                    PTUniInterface.ShowNewAppVersionInAppStore(appStoreUrl, mInstructionTxt.strHasNewVersion, mInstructionTxt.strUpdate, mInstructionTxt.strCancle, OnSelectUpdateApp, () =>
                     {
                         GotoUpdateRes(serverConfigData);
                     });
@@ -158,10 +158,10 @@ namespace RalviTor.HotUpdate
             {
                 if (content != null)
                 {
-                    ABConfig mServerConfig = JsonUtility.FromJson<ABConfig>(content);
+                    ABConfig localConfig = JsonUtility.FromJson<ABConfig>(content);
                     if (callback != null)
                     {
-                        callback(mServerConfig.resversion);
+                        callback(localConfig.resversion);
                     }
                 }
             }));
