@@ -24,8 +24,8 @@ namespace RalviTor.FAQ
 
         void Awake()
         {
-            var mBtnFinish = transform.Find("BtnClose").GetComponent<Button>();
-            mBtnFinish.onClick.AddListener(() =>
+            var btnFinish = transform.Find("BtnClose").GetComponent<Button>();
+            btnFinish.onClick.AddListener(() =>
             {
                 if (mCloseCallback != null)
                 {
