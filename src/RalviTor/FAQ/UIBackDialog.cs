@@ -63,13 +63,13 @@ namespace RalviTor.FAQ
             });
         }
 
-        void privateShow(string title,string contentText,string sureText1,string cancelText2, PTFAQCanvas.PTFAQCallback sureCallback = null, PTFAQCanvas.PTFAQCallback cancelCallback = null)
+        void privateShow(string title,string contentText,string sureText,string cancelText, PTFAQCanvas.PTFAQCallback sureCallback = null, PTFAQCanvas.PTFAQCallback cancelCallback = null)
         {
 			gameObject.SetActive(true);
             mTitle.text = title;
             mTextContent.text = contentText;
-            mBtnSure.GetComponentInChildren<Text>().text = sureText1;
-            mBtnCancel.GetComponentInChildren<Text>().text = cancelText2;
+            mBtnSure.GetComponentInChildren<Text>().text = sureText;
+            mBtnCancel.GetComponentInChildren<Text>().text = cancelText;
 
             mSureCallback = sureCallback;
             mCancelCallback = cancelCallback;
