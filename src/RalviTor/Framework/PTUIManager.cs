@@ -33,7 +33,7 @@ namespace RalviTor.Framework {
 			var name = typeof(T).Name;
 			var ui = GetUI<T>();
 			if (ui == null) {
-				var obj = (GameObject)Instantiate(mResLoader.LoadSync<GameObject>(name));
+				var obj = Instantiate(mResLoader.LoadSync<GameObject>(name));
 				obj.name = name;
 				obj.transform.SetParent(GetLayer(layer), false);
 				ui = obj.GetComponent<T>();
