@@ -180,7 +180,7 @@ public class PTMobileWebCam: MonoBehaviour
         // Cleared first so a pending open cannot invoke its callback on a destroyed object.
         onOpenFinish = null;
         StopWebCamTexture();
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 
     /// <summary>
@@ -218,10 +218,10 @@ public class PTMobileWebCam: MonoBehaviour
 
     private void StopWebCamTexture()
     {
-        if (!(webCamTexture == null))
+        if (webCamTexture != null)
         {
             webCamTexture.Stop();
-            UnityEngine.Object.Destroy(webCamTexture);
+            Destroy(webCamTexture);
             webCamTexture = null;
         }
     }
@@ -401,7 +401,7 @@ public class PTMobileWebCam: MonoBehaviour
         _targetCam.targetTexture = null;
         RenderTexture.active = null;
         mRenderTex.Release();
-        UnityEngine.Object.Destroy(mRenderTex);
+        Destroy(mRenderTex);
         onComplete?.Invoke(mTexture, orientation);
     }
 
