@@ -104,24 +104,24 @@ public class PTMobileWebCam: MonoBehaviour
         {
             float scaleX = videoBack.transform.localScale.x;
             float scaleZ = videoBack.transform.localScale.z;
-            if (global::System.Math.Abs(scaleX) > global::System.Math.Abs(scaleZ))
+            if (Math.Abs(scaleX) > Math.Abs(scaleZ))
             {
                 if (scaleZ < 0f)
                 {
-                    scaleZ = -global::System.Math.Abs(scaleX) * WebCamSize.y / WebCamSize.x;
+                    scaleZ = -Math.Abs(scaleX) * WebCamSize.y / WebCamSize.x;
                 }
                 else
                 {
-                    scaleZ = global::System.Math.Abs(scaleX) * WebCamSize.y / WebCamSize.x;
+                    scaleZ = Math.Abs(scaleX) * WebCamSize.y / WebCamSize.x;
                 }
             }
             else if (scaleX < 0f)
             {
-                scaleX = -global::System.Math.Abs(scaleZ) * WebCamSize.x / WebCamSize.y;
+                scaleX = -Math.Abs(scaleZ) * WebCamSize.x / WebCamSize.y;
             }
             else
             {
-                scaleX = global::System.Math.Abs(scaleZ) * WebCamSize.x / WebCamSize.y;
+                scaleX = Math.Abs(scaleZ) * WebCamSize.x / WebCamSize.y;
             }
             videoBack.transform.localScale = new Vector3(scaleX, videoBack.transform.localScale.y, scaleZ);
             Debug.Log(videoBack.transform.localScale + " van ResizeByWebCam");
