@@ -163,22 +163,26 @@ namespace PaiBloks.Tests
         {
             using (var kit = new KitApp(QRText(FreeCode)))
             {
-                // The server's address answers with a proxy's error page instead of the redeem reply.
+                // The server's address answers every request (the start's kit list post too) with a proxy's error page.
                 int port = kit.App.Server.Port;
                 kit.App.Server.Dispose();
                 using (var gateway = new System.Net.HttpListener())
                 {
                     gateway.Prefixes.Add("http://127.0.0.1:" + port + "/");
                     gateway.Start();
-                    gateway.BeginGetContext(r =>
+                    AsyncCallback answer = null;
+                    answer = r =>
                     {
-                        var ctx = gateway.EndGetContext(r);
+                        System.Net.HttpListenerContext ctx;
+                        try { ctx = gateway.EndGetContext(r); } catch (Exception) { return; }
+                        gateway.BeginGetContext(answer, null);
                         byte[] page = System.Text.Encoding.UTF8.GetBytes("<html><body>502 Bad Gateway</body></html>");
                         ctx.Response.StatusCode = 502;
                         ctx.Response.ContentType = "text/html";
                         ctx.Response.OutputStream.Write(page, 0, page.Length);
                         ctx.Response.Close();
-                    }, null);
+                    };
+                    gateway.BeginGetContext(answer, null);
                     kit.OpenScan();
                     Assert.True(PlayerLoop.RunUntil(() => AppHarness.Active("UIBadNet"), 15f));
                     Assert.True(AppHarness.Active("ScanErrorQRCPanel"));
